@@ -1,0 +1,18 @@
+using GalaSoft.MvvmLight.Command;
+
+namespace Elsalix.Rooster.ViewModel.Enums
+{
+    /// <summary>
+    /// DEFAULT is 0, and the other six kinds take 1 to 6 in order.
+    /// </summary>
+    public enum CONTROL_TYPE
+    {
+        DEFAULT,
+        BOOLEAN,
+        COMMAND,
+        LEVEL,
+        SELECTOR,
+        LABEL,
+        LINE
+    }
+}

@@ -1,0 +1,16 @@
+namespace Elsalix.Rooster.ViewModel.Enums
+{
+    public enum DISPLAY_ITEM_TYPE
+    {
+        /// <summary>
+        /// DEFAULT is 0, and the others take 1 to 6 in order.
+        /// </summary>
+        DEFAULT,
+        DR_DISPLAY_LABEL,
+        DR_LIST_ITEM,
+        PAGER1_LIST_ITEM,
+        RAD26_HEADER,
+        RAD26_ITEM,
+        RAD26_LABEL_ITEM
+    }
+}

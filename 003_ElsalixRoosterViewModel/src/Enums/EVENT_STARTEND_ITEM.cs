@@ -1,0 +1,16 @@
+namespace Elsalix.Rooster.ViewModel.Enums
+{
+    /// <summary>
+    /// END_AFTER_RADIO and END_AFTER are separate members, with values 5 and 6.
+    /// </summary>
+    public enum EVENT_STARTEND_ITEM
+    {
+        START_AT_WEEKLY,
+        START_AT_MONTHLY,
+        START_ON,
+        END_AT_RADIO,
+        END_ON_RADIO,
+        END_AFTER_RADIO,
+        END_AFTER,
+    }
+}

@@ -1,0 +1,27 @@
+using GalaSoft.MvvmLight.Command;
+
+namespace Elsalix.Rooster.ViewModel.Enums
+{
+    /// <summary>
+    /// DEFAULT is 0. DANTE_INPUT here is 14, which is unrelated to BLOCK_TYPE.DANTE_INPUT.
+    /// </summary>
+    public enum FAMILY_TYPE
+    {
+        DEFAULT,
+        HAL,
+        EXP,
+        RAD,
+        DR,
+        LOGIC,
+        RELAY,
+        IR,
+        LOGICOUT,
+        ANALOG_INPUT,
+        ANALOG_OUTPUT,
+        DIGITAL_INPUT,
+        DIGITAL_OUTPUT,
+        LINE_PLUS_INPUT,
+        DANTE_INPUT,
+        DANTE_OUTPUT
+    }
+}

@@ -1,0 +1,13 @@
+namespace Elsalix.Rooster.ViewModel.Enums
+{
+    public enum INPUTPLUSPLUS_MODE
+    {
+        /// <summary>
+        /// Line is 0, so an unassigned mode equals Line.
+        /// </summary>
+        Line,
+        LinePlus,
+        DynamicMic,
+        CondenserMic
+    }
+}

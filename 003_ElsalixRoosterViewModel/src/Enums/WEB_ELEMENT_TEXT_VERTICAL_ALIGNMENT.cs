@@ -1,0 +1,12 @@
+namespace Elsalix.Rooster.ViewModel.Enums
+    {
+    /// <summary>
+    /// The order is used as a cast index, so do not reorder the entries.
+    /// </summary>
+    public enum WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT
+        {
+        TOP,
+        MIDDLE,
+        BOTTOM,
+        }
+    }

@@ -1,0 +1,21 @@
+using System.Linq.Expressions;
+
+using Elsalix.ElsalixFrame.MVVM;
+using Elsalix.Rooster.Model;
+using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.AudioConnections;
+
+namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
+    {
+    /// <summary>
+    /// The numbers are explicit mode codes and are not sequential, so values must never be
+    /// renumbered.
+    /// </summary>
+    public enum DR3_CONTROL_MODE
+        {
+        Disabled = 0,
+        LevelAndSelect = 3,
+        LevelAndListOfBools = 5,
+        ListOfLevels = 24,
+        }
+    }

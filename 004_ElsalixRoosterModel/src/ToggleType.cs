@@ -1,0 +1,16 @@
+namespace Elsalix.Rooster.Model
+{
+    /// <summary>
+    /// This enum indicates how Rooster and Device expect Toggle control to be presented on UIs and web manager.
+    /// </summary>
+    public enum ToggleType
+    {
+        /// <summary>
+        /// Switch = 1 is reused by EventControlMode.Toggle and PresetType.Boolean, so changing it
+        /// changes those values too.
+        /// </summary>
+        Switch = 1,
+        Button,
+        Indicator
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+
+using System.Windows;
+using System.Windows.Data;
+
+using GalaSoft.MvvmLight;
+
+using Elsalix.BridaNix.Converters;
+using Elsalix.ElsalixFrame.Utilities;
+using Elsalix.Rooster.ViewModel.Enums;
+
+namespace Elsalix.Rooster.View.Converters
+{
+    /// <summary>
+    /// This converter converts a value to the image resource for a toggle
+    /// </summary>
+    [ValueConversion(typeof(FORMAT_TYPE), typeof(object))]
+    class RAD26DisplayBooleanToToggleImage : MultiValueConverterBase<RAD26DisplayBooleanToToggleImage>
+    {
+        public override object DoConvert(object[] value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            // value[0] is the checked state and value[1] the dark theme flag; together they pick
+            // one of four toggle images.
+            bool bvalue = (bool)value[0];
+            bool dark = (bool)value[1];
+            if (bvalue)
+            {
+                return (dark) ? RH.Get("Image.RAD26.VirtualLCD.Toggle_Checked_Dark") : RH.Get("Image.RAD26.VirtualLCD.Toggle_Checked_Light");
+            }
+            return (dark) ? RH.Get("Image.RAD26.VirtualLCD.Toggle_Unchecked_Dark") : RH.Get("Image.RAD26.VirtualLCD.Toggle_Unchecked_Light"); ;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+using System.Windows;
+using System.Windows.Data;
+using System.Windows.Media;
+
+using GalaSoft.MvvmLight;
+
+using Elsalix.BridaNix.Converters;
+using Elsalix.ElsalixFrame.Utilities;
+using Elsalix.Rooster.ViewModel.Enums;
+
+namespace Elsalix.Rooster.View.Converters
+{
+    /// <summary>
+    /// This converter converts a dark boolean to the RAD26 display control fill brush
+    /// </summary>
+    [ValueConversion(typeof(DISPLAY_FONT_SIZE), typeof(FORMAT_TYPE))]
+    class RAD26DisplayControl_IsDark_Fill : ValueConverterBase<RAD26DisplayControl_IsDark_Fill>
+    {
+        public override object DoConvert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            // Light fill brush when not dark, dark fill brush otherwise. The value is a bool, not
+            // the font size type named in the attribute.
+            if ((bool)value == false)
+            {
+                return RH.Get("RFUI.Brush.RAD26Display_ControlFill_Light");
+            }
+            return RH.Get("RFUI.Brush.RAD26Display_ControlFill_Dark");
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
+{
+    /// <summary>
+    /// RAD26Display_ListLineItemControl.xaml 的交互逻辑
+    /// </summary>
+    public partial class RAD26Display_ListLineItemControl : UserControl
+    {
+        public RAD26Display_ListLineItemControl()
+        {
+            InitializeComponent();
+        }
+
+        #region Dependency Properties
+        [Category("Elsalix")]
+        [Bindable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool ControlEnabled
+        {
+            get => (bool)GetValue(ControlEnabledProperty);
+            set => SetValue(ControlEnabledProperty, value);
+        }
+
+        /// <summary>
+        /// Defaults to true. The callback runs only when the value changes, so a control never set
+        /// stays visible.
+        /// </summary>
+        public static readonly DependencyProperty ControlEnabledProperty =
+            DependencyProperty.Register("ControlEnabled", typeof(bool), typeof(RAD26Display_ListLineItemControl), new FrameworkPropertyMetadata(true, OnControlEnabledChanged));
+
+        static void OnControlEnabledChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
+        {
+            if (o is RAD26Display_ListLineItemControl control)
+            {
+                // Disabled entries are collapsed rather than hidden, so the entries after them
+                // move up and no blank row is left.
+                if ((bool)e.NewValue)
+                {
+                    control.Visibility = Visibility.Visible;
+                }
+                else
+                {
+                    control.Visibility = Visibility.Collapsed;
+                }
+            }
+        }
+        #endregion
+    }
+}

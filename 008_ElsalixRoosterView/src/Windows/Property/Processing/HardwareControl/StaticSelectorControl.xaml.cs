@@ -1,0 +1,21 @@
+using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using System.Windows;
+using System.Windows.Controls;
+using xcEXS = Xceed.Wpf.Toolkit;
+namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
+{
+    /// <summary>
+    /// Interaction logic for StaticSelectorControl.xaml
+    /// </summary>
+    public partial class StaticSelectorControl : UserControl
+    {
+        /// <summary>
+        /// Selector editor used when the selector control is not dynamic, whatever its device model
+        /// or third-party origin.
+        /// </summary>
+        public StaticSelectorControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

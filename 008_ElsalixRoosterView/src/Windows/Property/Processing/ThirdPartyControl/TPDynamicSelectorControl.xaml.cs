@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using Elsalix.BridaNix.Controls;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.ThirdPartyControl;
+using Elsalix.Rooster.ViewModel.ThirdPartyControlManager.DynamicSelector;
+
+namespace Elsalix.Rooster.View.Windows.Property.Processing.ThirdPartyControl
+{
+	/// <summary>
+	/// Interaction logic for TPDynamicSelectorControl.xaml
+	/// </summary>
+	public partial class TPDynamicSelectorControl : UserControl
+	{
+		/// <summary>
+		/// A plain UserControl with no behavior of its own; its content is defined by the XAML.
+		/// </summary>
+		public TPDynamicSelectorControl()
+		{
+			this.InitializeComponent();
+		}
+	}
+}
