@@ -164,9 +164,10 @@ namespace getHalLogs
             try
             {
                 ZipFile newZip = new ZipFile();
-                // The "\\" argument puts the files at the root of the archive rather than under
-                // the full desktop path.
-                newZip.AddSelectedFiles("*.*", desktop, "\\");
+                // "*" takes every log, with or without a dot in its name. The "\\" argument puts the
+                // files at the root of the archive rather than under the full desktop path; that
+                // needs the folder spelled with the separators of the system the tool runs on.
+                newZip.AddSelectedFiles("*", desktop.Replace('\\', System.IO.Path.DirectorySeparatorChar), "\\");
                 newZip.Save(desktop + ".zip");
             }
             catch (Exception e)
