@@ -5,8 +5,6 @@ using Elsalix.ElsalixFrame.Interfaces;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Comm;
-using Elsalix.Rooster.Model.Operation;
-using Elsalix.Rooster.Model.Functionality;
 
 namespace Elsalix.Rooster.Model
 {

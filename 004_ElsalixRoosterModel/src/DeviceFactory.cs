@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.ElsalixFrame.PpalDatabase;
 using Elsalix.common.messages;
 using Elsalix.common.messages.ops;
 using Elsalix.Rooster.Comm;

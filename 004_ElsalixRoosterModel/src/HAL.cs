@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.ElsalixFrame.PpalDatabase;
 
 using Elsalix.common.messages;
 using Elsalix.common.messages.model;

@@ -6,6 +6,10 @@ namespace Elsalix.Rooster.Model
         /// Latching is 0, so it is the value of an unset field.
         /// </summary>
         Latching = 0,
-        Momentary
+        Momentary,
+        /// <summary>
+        /// A toggle that the user cannot switch: read-only, and in no preset.
+        /// </summary>
+        Fixed
     }
 }

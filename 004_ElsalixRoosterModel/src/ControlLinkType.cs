@@ -1,0 +1,6 @@
+namespace Elsalix.Rooster.Model
+{
+    public enum ControlLinkType
+    {
+    }
+}

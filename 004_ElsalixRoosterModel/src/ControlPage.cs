@@ -1,0 +1,6 @@
+namespace Elsalix.Rooster.Model
+{
+    public class ControlPage
+    {
+    }
+}

@@ -1,0 +1,66 @@
+namespace Elsalix.common.messages.ops {
+  /// <summary>
+  /// An operational message: the devices it reads or writes, answered under the same refId.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"OpsMessage")]
+  public partial class OpsMessage : global::ProtoBuf.IExtensible {
+    public OpsMessage() {}
+
+    private OpsMessage.MessageType? _messageType;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"messageType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public OpsMessage.MessageType messageType {
+      get { return _messageType ?? default(OpsMessage.MessageType); }
+      set { _messageType = value; }
+    }
+    [global::System.Xml.Serialization.XmlIgnore]
+    [global::System.ComponentModel.Browsable(false)]
+    public bool messageTypeSpecified {
+      get { return _messageType != null; }
+      set {
+        if (value == (_messageType == null))
+          _messageType = value ? this.messageType : (OpsMessage.MessageType?)null;
+      }
+    }
+    private bool ShouldSerializemessageType() { return messageTypeSpecified; }
+    private void ResetmessageType() { messageTypeSpecified = false; }
+
+    private uint? _refId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"refId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public uint refId {
+      get { return _refId ?? default(uint); }
+      set { _refId = value; }
+    }
+    [global::System.Xml.Serialization.XmlIgnore]
+    [global::System.ComponentModel.Browsable(false)]
+    public bool refIdSpecified {
+      get { return _refId != null; }
+      set {
+        if (value == (_refId == null))
+          _refId = value ? this.refId : (uint?)null;
+      }
+    }
+    private bool ShouldSerializerefId() { return refIdSpecified; }
+    private void ResetrefId() { refIdSpecified = false; }
+
+    private readonly global::System.Collections.Generic.List<Device> _devices = new global::System.Collections.Generic.List<Device>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"devices", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Device> devices {
+      get { return _devices; }
+    }
+
+    /// <summary>
+    /// DEVICES carries device changes, CONTROL control reads and writes.
+    /// </summary>
+    [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
+    public enum MessageType {
+      [global::ProtoBuf.ProtoEnum(Name=@"DEVICES", Value=0)]
+      DEVICES = 0,
+      [global::ProtoBuf.ProtoEnum(Name=@"CONTROL", Value=1)]
+      CONTROL = 1
+    }
+
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

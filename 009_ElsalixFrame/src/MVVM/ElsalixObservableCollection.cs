@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+
+namespace Elsalix.ElsalixFrame.MVVM
+{
+    /// <summary>
+    /// The base of the parts' observable lists. Changes are raised on the thread that makes
+    /// them; handlers that touch the UI marshal for themselves.
+    /// </summary>
+    public class ElsalixObservableCollection<T> : ObservableCollection<T>
+    {
+    }
+}
