@@ -139,7 +139,7 @@ namespace Elsalix.Rooster.Model
 
             // if its an event list control we can make a new event
             // otherwise its a another type of control
-            if (ParentDeviceControl.DeviceControlTypeID == DeviceControlType.EVENT_LIST)
+            if (ParentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.EVENT_LIST)
                 cModelMsg.name = _configMgr.dbManager.UniquifyEventName("Event", true);
             else
                 cModelMsg.name = _configMgr.dbManager.UniquifyControlName(Control.getControlTypeString(controlType), controlType, true);
@@ -155,10 +155,10 @@ namespace Elsalix.Rooster.Model
             // For GPIO-style lists, the port numbering below counts the existing Items only.
             Control ctrl = createControl(_configMgr, _parentDevice, _parentDeviceControl, _parentDeviceControl.SelectedModeIndex, this, cModelMsg);
 
-            if (_parentDeviceControl.DeviceControlTypeID == DeviceControlType.DTP_4R ||
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.GPIO ||
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.RP22_GPIO ||
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+            if (_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DTP_4R ||
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.GPIO ||
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RP22_GPIO ||
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
             {
                 //add the control, so the control id is known in order to correctly create the read message
                 MessageBuilder.AddWriteMessage(getControlMessage(ctrl.parentList.ParentDevice.DeviceID, ctrl.ControlID));
@@ -304,10 +304,10 @@ namespace Elsalix.Rooster.Model
 
             Control ctrl = duplicateControl(_configMgr, _parentDevice, _parentDeviceControl, _parentDeviceControl.SelectedModeIndex, this, originalEvent);
 
-            if (_parentDeviceControl.DeviceControlTypeID == DeviceControlType.DTP_4R ||
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.GPIO ||
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.RP22_GPIO ||
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+            if (_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DTP_4R ||
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.GPIO ||
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RP22_GPIO ||
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
             {
                 //add the control, so the control id is known in order to correctly create the read message
                 MessageBuilder.AddWriteMessage(getControlMessage(ctrl.parentList.ParentDevice.DeviceID, ctrl.ControlID));
@@ -541,10 +541,10 @@ namespace Elsalix.Rooster.Model
 
                 readInstID = cl.getListItemInputPeriphParamId(parentDevice, cModelMsg.sequence);
 
-                if (parentDeviceControlID == DeviceControlType.DTP_4R ||
-                    parentDeviceControlID == DeviceControlType.GPIO ||
-                    parentDeviceControlID == DeviceControlType.RP22_GPIO ||
-                    parentDeviceControlID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+                if (parentDeviceControlID == (uint)DeviceControlType.DTP_4R ||
+                    parentDeviceControlID == (uint)DeviceControlType.GPIO ||
+                    parentDeviceControlID == (uint)DeviceControlType.RP22_GPIO ||
+                    parentDeviceControlID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
                 {
                     // GPIO-style lists replace the sequence-based input with one chosen by port
                     // number, because selectors take more than one port. No value parameter is
@@ -571,7 +571,7 @@ namespace Elsalix.Rooster.Model
             string resource = "null";
             // DSIO onboard GPIO controls get a running control number as their resource. All other
             // controls store the text "null".
-            if (parentDeviceControlID == DeviceControlType.DEVICE_CONTROL_DSIO_ONBOARD_GPIO)
+            if (parentDeviceControlID == (uint)DeviceControlType.DEVICE_CONTROL_DSIO_ONBOARD_GPIO)
                 resource = configMgr.dbManager.GetNextControlNumber().ToString();
 
             configMgr.dbManager.CreateControlParams(ref cModelMsg, parentDeviceControl.DeviceControlTypeID, enabledInstID, labelInstID, valueInstID, readInstID, resource);
@@ -589,10 +589,10 @@ namespace Elsalix.Rooster.Model
             {
                 c.Value.PeripheralParameter = configMgr.PeripheralParameters[valueInstID];
             }
-            if (parentDeviceControlID == DeviceControlType.DTP_4R ||
-                parentDeviceControlID == DeviceControlType.GPIO ||
-                parentDeviceControlID == DeviceControlType.RP22_GPIO ||
-                parentDeviceControlID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+            if (parentDeviceControlID == (uint)DeviceControlType.DTP_4R ||
+                parentDeviceControlID == (uint)DeviceControlType.GPIO ||
+                parentDeviceControlID == (uint)DeviceControlType.RP22_GPIO ||
+                parentDeviceControlID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
             {
                 if (cModelMsg.controlType == (uint)ControlType.Selector)
                 {
@@ -642,7 +642,7 @@ namespace Elsalix.Rooster.Model
 
         internal static Control createControl(ConfigManager configMgr, Device parentDevice, DeviceControl parentDeviceControl, uint mode, ControlList cl, common.messages.model.Device.Control cModelMsg)
         {
-            if (parentDeviceControl.DeviceControlTypeID == DeviceControlType.RAD26_ICVLINX_RFID)
+            if (parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RAD26_ICVLINX_RFID)
             {
                 return createRAD26ComboControl(configMgr, parentDevice, parentDeviceControl, mode, cl, cModelMsg);
             }
@@ -659,7 +659,7 @@ namespace Elsalix.Rooster.Model
 
             // if its an event list control we can make a new event
             // otherwise its a another type of control
-            if (cl.ParentDeviceControl.DeviceControlTypeID == DeviceControlType.EVENT_LIST)
+            if (cl.ParentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.EVENT_LIST)
                 cModelMsg.name = configMgr.dbManager.UniquifyEventName("Event", true);
             else
                 cModelMsg.name = configMgr.dbManager.UniquifyControlName(Control.getControlTypeString((ControlType)originalEvent.ControlType), (ControlType)originalEvent.ControlType, true);
@@ -692,10 +692,10 @@ namespace Elsalix.Rooster.Model
 
                 readInstID = cl.getListItemInputPeriphParamId(parentDevice, cModelMsg.sequence);
 
-                if (parentDeviceControlID == DeviceControlType.DTP_4R ||
-                    parentDeviceControlID == DeviceControlType.GPIO ||
-                    parentDeviceControlID == DeviceControlType.RP22_GPIO ||
-                    parentDeviceControlID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+                if (parentDeviceControlID == (uint)DeviceControlType.DTP_4R ||
+                    parentDeviceControlID == (uint)DeviceControlType.GPIO ||
+                    parentDeviceControlID == (uint)DeviceControlType.RP22_GPIO ||
+                    parentDeviceControlID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
                 {
                     readInstID = (cl.getListItemInputPeriphParamId(parentDevice, cl.getNextDR4LIPortNumber(cModelMsg.sequence)));
                 }
@@ -717,7 +717,7 @@ namespace Elsalix.Rooster.Model
 
             //create the params (unset mode id and adminparam id for now).  NOTE:  all these should be instanced off of newID, the newly created Control ID.
             string resource = "null";
-            if (parentDeviceControlID == DeviceControlType.DEVICE_CONTROL_DSIO_ONBOARD_GPIO)
+            if (parentDeviceControlID == (uint)DeviceControlType.DEVICE_CONTROL_DSIO_ONBOARD_GPIO)
                 resource = configMgr.dbManager.GetNextControlNumber().ToString();
 
             configMgr.dbManager.CreateControlParams(ref cModelMsg, parentDeviceControl.DeviceControlTypeID, enabledInstID, labelInstID, valueInstID, readInstID, resource);
@@ -735,10 +735,10 @@ namespace Elsalix.Rooster.Model
             {
                 c.Value.PeripheralParameter = configMgr.PeripheralParameters[valueInstID];
             }
-            if (parentDeviceControlID == DeviceControlType.DTP_4R ||
-                parentDeviceControlID == DeviceControlType.GPIO ||
-                parentDeviceControlID == DeviceControlType.RP22_GPIO ||
-                parentDeviceControlID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+            if (parentDeviceControlID == (uint)DeviceControlType.DTP_4R ||
+                parentDeviceControlID == (uint)DeviceControlType.GPIO ||
+                parentDeviceControlID == (uint)DeviceControlType.RP22_GPIO ||
+                parentDeviceControlID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
             {
                 if (cModelMsg.controlType == (uint)ControlType.Selector)
                 {
@@ -884,24 +884,24 @@ namespace Elsalix.Rooster.Model
 
         internal void checkAddControlEnabled()
         {
-            if (_parentDeviceControl.DeviceControlTypeID == DeviceControlType.DTP_4R || _parentDeviceControl.DeviceControlTypeID == DeviceControlType.GPIO || 
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.RP22_GPIO || _parentDeviceControl.DeviceControlTypeID == DeviceControlType.RAD26_ICVLINX_RFID)
+            if (_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DTP_4R || _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.GPIO || 
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RP22_GPIO || _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RAD26_ICVLINX_RFID)
             {
                 // 8 is the port limit for DTP_4R, and the other types have their own limits. RMI50
                 // GPIO lists are not checked here, so their add button is left unchanged.
                 uint portCountMax = 8;
-                if(_parentDeviceControl.DeviceControlTypeID == DeviceControlType.GPIO)
-                    portCountMax = DeviceControlType.GPIO_PortCount;
-                else if(_parentDeviceControl.DeviceControlTypeID == DeviceControlType.RP22_GPIO)
+                if(_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.GPIO)
+                    portCountMax = (uint)DeviceControlType.GPIO_PortCount;
+                else if(_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RP22_GPIO)
                     portCountMax = 3;
-                else if (_parentDeviceControl.DeviceControlTypeID == DeviceControlType.RAD26_ICVLINX_RFID)
-                    portCountMax = DeviceControlType.RAD26_ICVLINX_RFID_PortCount;
+                else if (_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RAD26_ICVLINX_RFID)
+                    portCountMax = (uint)DeviceControlType.RAD26_ICVLINX_RFID_PortCount;
 
                 uint usedPorts = 0;
                 foreach (Control c in Items)
                 {
                     // check for selector controls
-                    if (c.ControlTypeID == ControlType.Selector && _parentDeviceControl.DeviceControlTypeID != DeviceControlType.RAD26_ICVLINX_RFID)
+                    if (c.ControlTypeID == ControlType.Selector && _parentDeviceControl.DeviceControlTypeID != (uint)DeviceControlType.RAD26_ICVLINX_RFID)
                     {
                         usedPorts += c.PortCount;
                         c.raisePortCountMaxChanged();
@@ -926,8 +926,8 @@ namespace Elsalix.Rooster.Model
 
         internal void setPorts()
         {
-            if (_parentDeviceControl.DeviceControlTypeID == DeviceControlType.DTP_4R || _parentDeviceControl.DeviceControlTypeID == DeviceControlType.GPIO || 
-                _parentDeviceControl.DeviceControlTypeID == DeviceControlType.RP22_GPIO || _parentDeviceControl.DeviceControlTypeID == DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
+            if (_parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DTP_4R || _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.GPIO || 
+                _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.RP22_GPIO || _parentDeviceControl.DeviceControlTypeID == (uint)DeviceControlType.DEVICE_CONTROL_RMI50_GPIO)
             {
                 // Port numbers are 1-based and run across the whole list in order. A selector
                 // takes one port per pin, and every other control takes exactly one. For a Button,

@@ -8,10 +8,10 @@ namespace Elsalix.Rooster.Model
     public enum ControlParameterType
     {
         Enabled = 0,
-        LevelValue = 1,
-        SelectorValue = 2,
-        BooleanValue = 3,
-        CommandValue = 4,
+        BooleanValue = 1,
+        CommandValue = 2,
+        SelectorValue = 3,
+        LevelValue = 4,
         Label = 10,
         ToggleType,
         Binary,

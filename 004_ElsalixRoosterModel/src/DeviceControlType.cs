@@ -31,6 +31,30 @@ namespace Elsalix.Rooster.Model
         RAD26LogicOuts,
         RAD26DisplayParms,
         RAD26InputBlockParms,
-        RAD26OutputBlockParms
+        RAD26OutputBlockParms,
+
+        // Names used by code written for other hardware. Those this hardware has stand for its
+        // types; the others match no device control of this hardware.
+        EVENTS = ScheduledEvents,
+        EVENT_LIST = ScheduledEvents,
+        HOST = 100,
+        GPIO,
+        GPIOPULLUP,
+        GPIORELAY,
+        XLR,
+        DTP_4R,
+        RP22_GPIO,
+        DEVICE_CONTROL_RMI50_GPIO,
+        DEVICE_CONTROL_DSIO_ONBOARD_GPIO,
+        RAD26_ICVLINX_RFID,
+        CONTACTCLOSURE,
+        CONTROLSOURCE,
+        CONTROLDESTINATION,
+        CONTROLSINK,
+        STATSDISPLAY,
+
+        // Port counts of two of those device controls.
+        GPIO_PortCount = 8,
+        RAD26_ICVLINX_RFID_PortCount = 8
     };
 }

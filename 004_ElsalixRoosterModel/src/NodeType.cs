@@ -21,6 +21,11 @@ namespace Elsalix.Rooster.Model
         RoomManualmixInput = 10,
         CascadingRADAutomixInput = 11,
         TagSourceInput = 12,
+        /// <summary>
+        /// The input of a tag source stands in for the real sinks behind the tag's destinations,
+        /// so XBusManager names it by that role. It is the same stored number.
+        /// </summary>
+        PlaceHolder = TagSourceInput,
         TagDestinationOutput = 13,
         FarEndAutoMixInput = 14
     }

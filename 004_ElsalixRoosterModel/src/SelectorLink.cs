@@ -1,6 +1,12 @@
 namespace Elsalix.Rooster.Model
 {
-    public class SelectorLink
+    /// <summary>
+    /// A link between selectors, whose selections map one to one.
+    /// </summary>
+    public class SelectorLink : Link
     {
+        internal SelectorLink(uint linkID) : base(linkID)
+        {
+        }
     }
 }

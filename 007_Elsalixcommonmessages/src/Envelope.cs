@@ -92,21 +92,28 @@ namespace Elsalix.common.messages {
       set { _exceptionMessage = value; }
     }
 
+    /// <summary>
+    /// OPERATIONAL and ops both carry opsMessages.
+    /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
     public enum MessageType {
       [global::ProtoBuf.ProtoEnum(Name=@"OPERATIONAL", Value=0)]
-      OPERATIONAL = 0
+      OPERATIONAL = 0,
+      [global::ProtoBuf.ProtoEnum(Name=@"ops", Value=1)]
+      ops = 1
     }
 
     /// <summary>
-    /// RAW_MESSAGE carries opsMessages; SYNC_UPDATE carries sql for the HAL's copy of the configuration.
+    /// RAW_MESSAGE and SET carry opsMessages; SYNC_UPDATE carries sql for the HAL's copy of the configuration.
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"Command")]
     public enum Command {
       [global::ProtoBuf.ProtoEnum(Name=@"RAW_MESSAGE", Value=0)]
       RAW_MESSAGE = 0,
       [global::ProtoBuf.ProtoEnum(Name=@"SYNC_UPDATE", Value=1)]
-      SYNC_UPDATE = 1
+      SYNC_UPDATE = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"SET", Value=2)]
+      SET = 2
     }
 
     private global::ProtoBuf.IExtension extensionObject;

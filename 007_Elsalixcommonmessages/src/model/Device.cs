@@ -530,6 +530,24 @@ namespace Elsalix.common.messages.model {
       private bool ShouldSerializeactiveLinkId() { return activeLinkIdSpecified; }
       private void ResetactiveLinkId() { activeLinkIdSpecified = false; }
 
+      private string _resource;
+      [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"resource", DataFormat = global::ProtoBuf.DataFormat.Default)]
+      public string resource {
+        get { return _resource ?? ""; }
+        set { _resource = value; }
+      }
+      [global::System.Xml.Serialization.XmlIgnore]
+      [global::System.ComponentModel.Browsable(false)]
+      public bool resourceSpecified {
+        get { return _resource != null; }
+        set {
+          if (value == (_resource == null))
+            _resource = value ? this.resource : (string)null;
+        }
+      }
+      private bool ShouldSerializeresource() { return resourceSpecified; }
+      private void Resetresource() { resourceSpecified = false; }
+
       private global::ProtoBuf.IExtension extensionObject;
       global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -566,6 +584,42 @@ namespace Elsalix.common.messages.model {
       }
       private bool ShouldSerializevalue() { return valueSpecified; }
       private void Resetvalue() { valueSpecified = false; }
+
+      private uint? _peripheral;
+      [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"peripheral", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+      public uint peripheral {
+        get { return _peripheral ?? default(uint); }
+        set { _peripheral = value; }
+      }
+      [global::System.Xml.Serialization.XmlIgnore]
+      [global::System.ComponentModel.Browsable(false)]
+      public bool peripheralSpecified {
+        get { return _peripheral != null; }
+        set {
+          if (value == (_peripheral == null))
+            _peripheral = value ? this.peripheral : (uint?)null;
+        }
+      }
+      private bool ShouldSerializeperipheral() { return peripheralSpecified; }
+      private void Resetperipheral() { peripheralSpecified = false; }
+
+      private uint? _key;
+      [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"key", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+      public uint key {
+        get { return _key ?? default(uint); }
+        set { _key = value; }
+      }
+      [global::System.Xml.Serialization.XmlIgnore]
+      [global::System.ComponentModel.Browsable(false)]
+      public bool keySpecified {
+        get { return _key != null; }
+        set {
+          if (value == (_key == null))
+            _key = value ? this.key : (uint?)null;
+        }
+      }
+      private bool ShouldSerializekey() { return keySpecified; }
+      private void Resetkey() { keySpecified = false; }
 
       private global::ProtoBuf.IExtension extensionObject;
       global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -37,6 +37,12 @@ namespace Elsalix.common.messages.ops {
       get { return _controls; }
     }
 
+    private readonly global::System.Collections.Generic.List<Device.PeripheralParameter> _peripheralParameters = new global::System.Collections.Generic.List<Device.PeripheralParameter>();
+    [global::ProtoBuf.ProtoMember(4, Name=@"peripheralParameters", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Device.PeripheralParameter> peripheralParameters {
+      get { return _peripheralParameters; }
+    }
+
     /// <summary>
     /// One control of the operation; sql carries the statements that go with it.
     /// </summary>
@@ -111,6 +117,43 @@ namespace Elsalix.common.messages.ops {
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
           { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
       }
+
+      private global::ProtoBuf.IExtension extensionObject;
+      global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+
+    /// <summary>
+    /// One peripheral parameter and its value.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PeripheralParameter")]
+    public partial class PeripheralParameter : global::ProtoBuf.IExtensible {
+      public PeripheralParameter() {}
+
+      private uint _peripheralParameterId;
+      [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"peripheralParameterId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+      public uint peripheralParameterId {
+        get { return _peripheralParameterId; }
+        set { _peripheralParameterId = value; }
+      }
+
+      private string _value;
+      [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"value", DataFormat = global::ProtoBuf.DataFormat.Default)]
+      public string value {
+        get { return _value ?? ""; }
+        set { _value = value; }
+      }
+      [global::System.Xml.Serialization.XmlIgnore]
+      [global::System.ComponentModel.Browsable(false)]
+      public bool valueSpecified {
+        get { return _value != null; }
+        set {
+          if (value == (_value == null))
+            _value = value ? this.value : (string)null;
+        }
+      }
+      private bool ShouldSerializevalue() { return valueSpecified; }
+      private void Resetvalue() { valueSpecified = false; }
 
       private global::ProtoBuf.IExtension extensionObject;
       global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -48,15 +48,27 @@ namespace Elsalix.common.messages.ops {
       get { return _devices; }
     }
 
+    private RouteTableUpdate _routeTableUpdate = null;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"routeTableUpdate", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public RouteTableUpdate routeTableUpdate {
+      get { return _routeTableUpdate; }
+      set { _routeTableUpdate = value; }
+    }
+
     /// <summary>
-    /// DEVICES carries device changes, CONTROL control reads and writes.
+    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table.
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
     public enum MessageType {
       [global::ProtoBuf.ProtoEnum(Name=@"DEVICES", Value=0)]
       DEVICES = 0,
       [global::ProtoBuf.ProtoEnum(Name=@"CONTROL", Value=1)]
-      CONTROL = 1
+      CONTROL = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"PERIPHERAL", Value=2)]
+      PERIPHERAL = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"RouteTableUpdate", Value=3)]
+      RouteTableUpdate = 3
     }
 
     private global::ProtoBuf.IExtension extensionObject;

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 
 namespace Elsalix.ElsalixFrame.MVVM
 {
@@ -8,5 +9,12 @@ namespace Elsalix.ElsalixFrame.MVVM
     /// </summary>
     public class ElsalixObservableCollection<T> : ObservableCollection<T>
     {
+        /// <summary>
+        /// Raises PropertyChanged for a property of a derived list.
+        /// </summary>
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+        }
     }
 }

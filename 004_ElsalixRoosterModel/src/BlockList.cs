@@ -1,0 +1,8 @@
+using Elsalix.ElsalixFrame.MVVM;
+
+namespace Elsalix.Rooster.Model
+{
+    public class BlockList : ElsalixObservableCollection<Block>
+    {
+    }
+}

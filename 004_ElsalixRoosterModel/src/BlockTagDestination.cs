@@ -1,0 +1,19 @@
+namespace Elsalix.Rooster.Model
+{
+    /// <summary>
+    /// A receiving end of a tag: the audio wired to the tag's source comes out of its one output
+    /// node (NodeType.TagDestinationOutput).
+    /// </summary>
+    public class BlockTagDestination : Block
+    {
+        #region Protected and Private Fields and Constants
+        private const string CLASSNAME = "BlockTagDestination";
+        #endregion
+
+        internal BlockTagDestination(ConfigManager configMgr, uint blockTypeID, double x, double y, string name)
+            : base(configMgr, blockTypeID, configMgr.ConfiguredHost, x, y, name)
+        {
+            addNodeGroup(_outputNodeGroups, NodeType.TagDestinationOutput);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace Elsalix.Rooster.Model
+{
+    /// <summary>
+    /// The sending end of a tag: audio wired to its one input node (NodeType.PlaceHolder) comes
+    /// out of every tag destination in targets, without a branch drawn between them.
+    /// </summary>
+    public class BlockTagSource : Block
+    {
+        #region Protected and Private Fields and Constants
+        private const string CLASSNAME = "BlockTagSource";
+        private BlockList _targets = new BlockList();
+        #endregion
+
+        internal BlockTagSource(ConfigManager configMgr, uint blockTypeID, double x, double y, string name)
+            : base(configMgr, blockTypeID, configMgr.ConfiguredHost, x, y, name)
+        {
+            addNodeGroup(_inputNodeGroups, NodeType.PlaceHolder);
+        }
+
+        #region Internal Properties
+        /// <summary>
+        /// The BlockTagDestination blocks of this tag.
+        /// </summary>
+        internal BlockList targets
+        {
+            get { return _targets; }
+        }
+        #endregion
+    }
+}

@@ -1,6 +1,0 @@
-namespace Elsalix.Rooster.Model
-{
-    public class DetectedDevice
-    {
-    }
-}

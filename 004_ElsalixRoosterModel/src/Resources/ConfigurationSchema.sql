@@ -1,0 +1,84 @@
+-- The configuration file's tables. DatabaseManager runs this script each time it opens a file,
+-- so every statement must leave an existing file as it is.
+
+CREATE TABLE IF NOT EXISTS Configuration (
+    ConfigurationID INTEGER PRIMARY KEY,
+    HostDeviceID INTEGER,
+    Major INTEGER,
+    Minor INTEGER,
+    Revision INTEGER,
+    Build INTEGER,
+    AppVersion TEXT
+);
+
+CREATE TABLE IF NOT EXISTS DeviceType (
+    DeviceTypeID INTEGER PRIMARY KEY,
+    Model INTEGER,
+    Name TEXT
+);
+
+CREATE TABLE IF NOT EXISTS Device (
+    DeviceID INTEGER PRIMARY KEY,
+    DeviceTypeID INTEGER,
+    ParentDeviceID INTEGER,
+    PortNumber INTEGER,
+    Name TEXT
+);
+
+CREATE TABLE IF NOT EXISTS PeripheralParameter (
+    PeripheralParameterID INTEGER PRIMARY KEY,
+    DeviceID INTEGER,
+    Peripheral INTEGER,
+    ParameterKey INTEGER,
+    Value TEXT
+);
+
+CREATE TABLE IF NOT EXISTS DeviceControl (
+    DeviceControlID INTEGER PRIMARY KEY,
+    DeviceID INTEGER,
+    DeviceControlTypeID INTEGER,
+    Mode INTEGER,
+    Sequence INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS Control (
+    ControlID INTEGER PRIMARY KEY,
+    DeviceControlID INTEGER,
+    ControlType INTEGER,
+    GroupNumber INTEGER,
+    Name TEXT,
+    TypeName TEXT,
+    ReadOnly INTEGER,
+    Sequence INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS ControlParameter (
+    ControlParameterID INTEGER PRIMARY KEY,
+    ControlID INTEGER,
+    ControlParameterTypeID INTEGER,
+    Name TEXT,
+    Value TEXT,
+    PeripheralParameterID INTEGER,
+    LinkedControlID INTEGER,
+    ActiveLinkID INTEGER,
+    Resource TEXT
+);
+
+CREATE TABLE IF NOT EXISTS ControlSelection (
+    ControlSelectionID INTEGER PRIMARY KEY,
+    ControlID INTEGER,
+    Name TEXT,
+    Sequence INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS RouteTable (
+    RouteIndex INTEGER PRIMARY KEY,
+    Value INTEGER,
+    Persistent INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS XBusChannel (
+    Channel INTEGER,
+    Direction INTEGER,
+    PRIMARY KEY (Channel, Direction)
+);
