@@ -6,6 +6,7 @@ using System.Reflection;
 using Elsalix.ElsalixFrame.Enums;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
+using Elsalix.Firmware;
 using Elsalix.Rooster.Comm;
 
 using MsgDevice = Elsalix.common.messages.model.Device;
@@ -71,7 +72,7 @@ namespace Elsalix.Rooster.Model
             hostMessage.model = (uint)hostModel;
             hostMessage.name = hostModel.ToString();
             configMgr.dbManager.CreateDevice(ref hostMessage);
-            configMgr.dbManager.WriteConfiguration(hostMessage.deviceId, SupportedConfigVersion, ApplicationVersion);
+            configMgr.dbManager.WriteConfiguration(hostMessage.deviceId, configMgr.SupportedConfigVersion, configMgr.ApplicationVersion);
             configMgr._configuredHost = DeviceFactory.GetDevice(configMgr, hostMessage);
             configMgr._configuredHost.addDeviceControls(true);
             return configMgr;
@@ -113,23 +114,27 @@ namespace Elsalix.Rooster.Model
         /// <summary>
         /// The version of the configurations this application writes.
         /// </summary>
-        public static Version SupportedConfigVersion
+        public ElsalixVersion SupportedConfigVersion
         {
-            get { return new Version(1, 0, 0, 0); }
+            get { return new ElsalixVersion(1, 0, 0, 0); }
         }
 
         /// <summary>
         /// The application's version, written into each configuration file.
         /// </summary>
-        public static Version ApplicationVersion
+        public ElsalixVersion ApplicationVersion
         {
-            get { return Assembly.GetExecutingAssembly().GetName().Version; }
+            get
+            {
+                Version version = Assembly.GetExecutingAssembly().GetName().Version;
+                return new ElsalixVersion(version.Major, version.Minor, version.Build, version.Revision);
+            }
         }
 
         /// <summary>
         /// The folder the application runs from.
         /// </summary>
-        public static string applicationPath
+        public string applicationPath
         {
             get { return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
         }

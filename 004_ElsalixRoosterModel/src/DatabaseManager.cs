@@ -8,6 +8,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using Elsalix.ElsalixFrame.Utilities;
+using Elsalix.Firmware;
 
 using MsgDevice = Elsalix.common.messages.model.Device;
 
@@ -115,29 +116,45 @@ namespace Elsalix.Rooster.Model
         /// version of the application that wrote the file. Version parts not given are written
         /// as 0.
         /// </summary>
-        internal void WriteConfiguration(uint hostDeviceId, Version cfgVersion, Version appVersion)
+        internal void WriteConfiguration(uint hostDeviceId, ElsalixVersion cfgVersion, ElsalixVersion appVersion)
         {
             const string sql =
                 "INSERT OR REPLACE INTO Configuration (ConfigurationID, HostDeviceID, Major, Minor, Revision, Build, AppVersion) " +
                 "VALUES (@configurationId, @hostDeviceId, @major, @minor, @revision, @build, @appVersion);";
-
-            string appText = null;
-            if (appVersion != null)
-            {
-                appText = string.Join(".", versionPart(appVersion.Major), versionPart(appVersion.Minor),
-                    versionPart(appVersion.Build), versionPart(appVersion.Revision));
-            }
 
             lock (_lock)
             {
                 execute(nameof(WriteConfiguration), sql,
                     param("@configurationId", CONFIGURATION_ID),
                     param("@hostDeviceId", hostDeviceId),
-                    param("@major", cfgVersion == null ? 0 : versionPart(cfgVersion.Major)),
-                    param("@minor", cfgVersion == null ? 0 : versionPart(cfgVersion.Minor)),
-                    param("@revision", cfgVersion == null ? 0 : versionPart(cfgVersion.Revision)),
-                    param("@build", cfgVersion == null ? 0 : versionPart(cfgVersion.Build)),
-                    param("@appVersion", appText));
+                    param("@major", cfgVersion.Major),
+                    param("@minor", cfgVersion.Minor),
+                    param("@revision", cfgVersion.Revision),
+                    param("@build", cfgVersion.Build),
+                    param("@appVersion", appVersion.ToString()));
+            }
+        }
+
+        /// <summary>
+        /// The configuration version of the configuration file at path.
+        /// </summary>
+        internal ElsalixVersion ReadCfgVersion(string path)
+        {
+            const string sql = "SELECT Major, Minor, Revision, Build FROM Configuration ORDER BY ConfigurationID LIMIT 1;";
+
+            SQLiteConnectionStringBuilder builder = new SQLiteConnectionStringBuilder();
+            builder.DataSource = path;
+            builder.ReadOnly = true;
+            using (SQLiteConnection connection = new SQLiteConnection(builder.ConnectionString))
+            {
+                connection.Open();
+                using (SQLiteCommand command = new SQLiteCommand(sql, connection))
+                using (SQLiteDataReader reader = command.ExecuteReader())
+                {
+                    reader.Read();
+                    return new ElsalixVersion(Convert.ToInt32(reader[0]), Convert.ToInt32(reader[1]),
+                        Convert.ToInt32(reader[2]), Convert.ToInt32(reader[3]));
+                }
             }
         }
 
@@ -1254,14 +1271,6 @@ namespace Elsalix.Rooster.Model
         private static string readString(SQLiteDataReader reader, int column)
         {
             return reader.IsDBNull(column) ? null : Convert.ToString(reader.GetValue(column), CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// A version part as stored: parts not given (-1) are 0.
-        /// </summary>
-        private static int versionPart(int part)
-        {
-            return part < 0 ? 0 : part;
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace Elsalix.Tests
                 FROM Device d, DeviceType dt, Configuration c
                 WHERE d.DeviceID = c.HostDeviceID
                 AND dt.DeviceTypeID = d.DeviceTypeID;")));
-            Assert.Equal(ConfigManager.ApplicationVersion.ToString(), Query("SELECT AppVersion FROM Configuration;"));
+            Assert.Equal(configMgr.ApplicationVersion.ToString(), Query("SELECT AppVersion FROM Configuration;"));
         }
 
         [Fact]
