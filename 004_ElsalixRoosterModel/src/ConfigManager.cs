@@ -246,14 +246,6 @@ namespace Elsalix.Rooster.Model
         {
             get { return _nodes; }
         }
-
-        /// <summary>
-        /// The changes that can be undone, the latest on top.
-        /// </summary>
-        public Stack<UndoStackItem> UndoStack
-        {
-            get { return _undoStack; }
-        }
         #endregion
 
         #region Methods
