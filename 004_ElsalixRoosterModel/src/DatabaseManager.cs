@@ -208,10 +208,6 @@ namespace Elsalix.Rooster.Model
                 "VALUES (@deviceId, @deviceControlTypeId, @mode, @sequence);";
             const string insertSelection =
                 "INSERT INTO ControlSelection (ControlID, Name, Sequence) VALUES (@controlId, @name, @sequence);";
-            const string insertParameter =
-                "INSERT INTO ControlParameter (ControlID, ControlParameterTypeID, Name, Value, PeripheralParameterID, " +
-                "LinkedControlID, ActiveLinkID, Resource) VALUES (@controlId, @controlParameterTypeId, @name, @value, " +
-                "@peripheralParameterId, @linkedControlId, @activeLinkId, @resource);";
 
             Dictionary<uint, uint> newPeripheralParameterIds = new Dictionary<uint, uint>();
             Dictionary<uint, uint> newControlIds = new Dictionary<uint, uint>();
@@ -277,16 +273,7 @@ namespace Elsalix.Rooster.Model
                                 {
                                     cpMsg.controlId = newId;
                                 }
-                                execute(nameof(StoreDeviceCopy), insertParameter,
-                                    param("@controlId", cMsg.controlId),
-                                    param("@controlParameterTypeId", cpMsg.controlParameterTypeId),
-                                    param("@name", cpMsg.nameSpecified ? cpMsg.name : null),
-                                    param("@value", cpMsg.valueSpecified ? cpMsg.value : null),
-                                    param("@peripheralParameterId", idOrNull(cpMsg.peripheralParameterIdSpecified, cpMsg.peripheralParameterId)),
-                                    param("@linkedControlId", idOrNull(cpMsg.controlIdSpecified, cpMsg.controlId)),
-                                    param("@activeLinkId", idOrNull(cpMsg.activeLinkIdSpecified, cpMsg.activeLinkId)),
-                                    param("@resource", cpMsg.resourceSpecified ? cpMsg.resource : null));
-                                cpMsg.controlParameterId = lastInsertId();
+                                CreateControlParameter(cMsg.controlId, cpMsg, true);
                             }
                         }
                     }
@@ -634,7 +621,6 @@ namespace Elsalix.Rooster.Model
         internal void CreateControlParams(ref MsgDevice.Control cMsg, uint deviceControlTypeId, uint enabledId, uint labelId,
             uint valueId, uint readId, string resource)
         {
-            const string method = nameof(CreateControlParams);
             ControlType controlType = (ControlType)cMsg.controlType;
             ControlParameterType? valueType = null;
             switch (controlType)
@@ -657,26 +643,26 @@ namespace Elsalix.Rooster.Model
             {
                 using (SQLiteTransaction transaction = _connection.BeginTransaction())
                 {
-                    addControlParameter(cMsg, ControlParameterType.Enabled, "Enabled", enabledId, null, null, method);
-                    addControlParameter(cMsg, ControlParameterType.Label, "Label", labelId, null, null, method);
+                    addControlParameter(cMsg, ControlParameterType.Enabled, "Enabled", enabledId, null, null);
+                    addControlParameter(cMsg, ControlParameterType.Label, "Label", labelId, null, null);
                     if (valueType != null)
                     {
-                        addControlParameter(cMsg, valueType.Value, "Value", valueId, nullText(resource), null, method);
+                        addControlParameter(cMsg, valueType.Value, "Value", valueId, nullText(resource), null);
                     }
                     if (readId != 0)
                     {
-                        addControlParameter(cMsg, ControlParameterType.ReadOnlyInput, "ReadOnlyInput", readId, null, null, method);
+                        addControlParameter(cMsg, ControlParameterType.ReadOnlyInput, "ReadOnlyInput", readId, null, null);
                     }
                     if (controlType == ControlType.Toggle)
                     {
                         addControlParameter(cMsg, ControlParameterType.ToggleType, "ToggleType", 0, null,
-                            ((int)SwitchType.Latching).ToString(CultureInfo.InvariantCulture), method);
+                            ((int)SwitchType.Latching).ToString(CultureInfo.InvariantCulture));
                     }
                     else if (controlType == ControlType.Selector)
                     {
                         addControlParameter(cMsg, ControlParameterType.Binary, "Binary", 0, null,
-                            ((int)SelectorType.OneOf).ToString(CultureInfo.InvariantCulture), method);
-                        addControlParameter(cMsg, ControlParameterType.SelectionCount, "SelectionCount", 0, null, "2", method);
+                            ((int)SelectorType.OneOf).ToString(CultureInfo.InvariantCulture));
+                        addControlParameter(cMsg, ControlParameterType.SelectionCount, "SelectionCount", 0, null, "2");
                     }
                     transaction.Commit();
                 }
@@ -692,8 +678,7 @@ namespace Elsalix.Rooster.Model
         {
             lock (_lock)
             {
-                addControlParameter(cMsg, type, name, peripheralParameterId, nullText(resource), nullText(value),
-                    nameof(CreateControlParmMessage));
+                addControlParameter(cMsg, type, name, peripheralParameterId, nullText(resource), nullText(value));
             }
         }
 
@@ -1319,26 +1304,12 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
-        /// Inserts one parameter of the control and adds its message to cMsg.controlParameters.
-        /// Called under _lock.
+        /// Stores one parameter of the control and adds its message to cMsg.controlParameters.
         /// </summary>
         private void addControlParameter(MsgDevice.Control cMsg, ControlParameterType type, string name,
-            uint peripheralParameterId, string resource, string value, string method)
+            uint peripheralParameterId, string resource, string value)
         {
-            const string sql =
-                "INSERT INTO ControlParameter (ControlID, ControlParameterTypeID, Name, Value, PeripheralParameterID, Resource) " +
-                "VALUES (@controlId, @controlParameterTypeId, @name, @value, @peripheralParameterId, @resource);";
-
-            execute(method, sql,
-                param("@controlId", cMsg.controlId),
-                param("@controlParameterTypeId", (uint)type),
-                param("@name", name),
-                param("@value", value),
-                param("@peripheralParameterId", peripheralParameterId != 0 ? (object)peripheralParameterId : null),
-                param("@resource", resource));
-
             MsgDevice.ControlParameter cpMsg = new MsgDevice.ControlParameter();
-            cpMsg.controlParameterId = lastInsertId();
             cpMsg.controlParameterTypeId = (uint)type;
             if (name != null)
             {
@@ -1356,6 +1327,7 @@ namespace Elsalix.Rooster.Model
             {
                 cpMsg.resource = resource;
             }
+            CreateControlParameter(cMsg.controlId, cpMsg, true);
             cMsg.controlParameters.Add(cpMsg);
         }
 

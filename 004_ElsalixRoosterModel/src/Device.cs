@@ -67,8 +67,7 @@ namespace Elsalix.Rooster.Model
             createPeripheralsAndPorts();
             if (parentPort != null)
             {
-                parentPort.attach(this);
-                configMgr.Devices.Add(this);
+                takePlaceOn(parentPort);
             }
 
             addDeviceControls(addSyncMessage);
@@ -84,14 +83,9 @@ namespace Elsalix.Rooster.Model
             _deviceMessage = deviceMessage;
 
             createPeripheralsAndPorts();
-            foreach (MsgDevice.PeripheralParameter ppMsg in deviceMessage.peripheralParameters)
-            {
-                _peripherals[(int)ppMsg.peripheral].PeripheralParameters.load(ppMsg);
-            }
             if (deviceMessage.parentDeviceIdSpecified)
             {
-                configMgr.FindDevice(deviceMessage.parentDeviceId).Ports[(int)deviceMessage.portNumber].attach(this);
-                configMgr.Devices.Add(this);
+                takePlaceOn(configMgr.FindDevice(deviceMessage.parentDeviceId).Ports[(int)deviceMessage.portNumber]);
             }
             foreach (MsgDevice.DeviceControl dcMsg in deviceMessage.deviceControls)
             {
@@ -122,12 +116,7 @@ namespace Elsalix.Rooster.Model
             configMgr.dbManager.StoreDeviceCopy(ref _deviceMessage);
 
             createPeripheralsAndPorts();
-            foreach (MsgDevice.PeripheralParameter ppMsg in _deviceMessage.peripheralParameters)
-            {
-                _peripherals[(int)ppMsg.peripheral].PeripheralParameters.load(ppMsg);
-            }
-            parentPort.attach(this);
-            configMgr.Devices.Add(this);
+            takePlaceOn(parentPort);
 
             bool started = MessageBuilder.StartMessage();
             List<MsgDevice.DeviceControl> dcMsgs = new List<MsgDevice.DeviceControl>(_deviceMessage.deviceControls);
@@ -465,6 +454,10 @@ namespace Elsalix.Rooster.Model
             info.AddValue("deviceMessage", deviceMessage);
         }
 
+        /// <summary>
+        /// Makes the peripherals and ports of the model, the peripherals with the parameters the
+        /// device's message holds.
+        /// </summary>
         private void createPeripheralsAndPorts()
         {
             DeviceDefinition definition = GetDefinition(ModelID);
@@ -472,10 +465,23 @@ namespace Elsalix.Rooster.Model
             {
                 _peripherals.Add(new Peripheral(_configMgr, this, (uint)i));
             }
+            foreach (MsgDevice.PeripheralParameter ppMsg in _deviceMessage.peripheralParameters)
+            {
+                _peripherals[(int)ppMsg.peripheral].PeripheralParameters.load(ppMsg);
+            }
             for (int i = 0; i < definition.Ports.Length; i++)
             {
                 _ports.Add(new DevicePort(this, (uint)i, definition.Ports[i]));
             }
+        }
+
+        /// <summary>
+        /// Puts the device on the port and among the configuration's devices.
+        /// </summary>
+        private void takePlaceOn(DevicePort port)
+        {
+            port.attach(this);
+            _configMgr.Devices.Add(this);
         }
 
         /// <summary>
