@@ -17,7 +17,7 @@ namespace Elsalix.Rooster.Model
     /// The hub of one configuration: its database, its devices and their controls and
     /// parameters by id, and the managers that every Model class is handed.
     /// </summary>
-    public class ConfigManager
+    public partial class ConfigManager
     {
         #region Constants
         private const string COMPONENT = "Elsalix.Rooster.Model";

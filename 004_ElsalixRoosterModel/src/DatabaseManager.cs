@@ -20,7 +20,7 @@ namespace Elsalix.Rooster.Model
     /// parameters. Methods that return a string return the same statement as SQL text, values
     /// written in as literals, for the HAL's copy of the configuration.
     /// </summary>
-    public class DatabaseManager
+    public partial class DatabaseManager
     {
         #region Constants
         private const string COMPONENT = "Elsalix.Rooster.Model";
