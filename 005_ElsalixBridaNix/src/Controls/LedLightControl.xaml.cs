@@ -1,11 +1,9 @@
 using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using Elsalix.BridaNix.Utilities;
 using System.Windows.Input;
-using Elsalix.ElsalixFrame.Utilities;
 
 
 namespace Elsalix.BridaNix.Controls

@@ -71,6 +71,53 @@ namespace Elsalix.BridaNix.Utilities
         OVER_WEB_ELEMENT_MOVING,
 
         /// <summary>
+        /// The names the ViewModel and View use beside the ones above; Default is DEFAULT.
+        /// </summary>
+        Default = DEFAULT,
+        Arrow = OVER_WEB_ELEMENT_MOVING + 1,
+        Pointer,
+        POINTER = Pointer,
+        MOUSE,
+        BlankCursor,
+        Label,
+        Help,
+        HandReady,
+        HandClicked,
+        ClickHand,
+        CursorReady,
+        CursorDrag,
+        PanReady,
+        PanClicked,
+        DraggingUiElement,
+        DragCopy,
+        DragImage,
+        DragWebControl,
+        AddStoredPreset,
+        Load,
+        BusyHour,
+        ComWait,
+        RadWait,
+        ResWait,
+        Dnd_DSP_Input,
+        Dnd_DSP_Output,
+        Dnd_DSP_Dynamic,
+        Dnd_DSP_FilterEQ,
+        Dnd_DSP_Misc,
+        Dnd_DSP_MixMatrix,
+        Dnd_DSP_PagingRommCmb,
+        Dnd_DSP_Conferencing,
+        Dnd_DSP_Selectors,
+        Dnd_DSP_Wires,
+        DRAG_WORKSPACELABEL,
+        DRAG_HORIZONTALSEPARATOR,
+        DRAG_VERTICALSEPARATOR,
+        DRAG_LOGOUTBUTTON,
+        WebControlDragCommandControl,
+        WebControlDragLevelControl,
+        WebControlDragSelectorControl,
+        WebControlDragToggleControl,
+
+        /// <summary>
         /// NONE is last, so its numeric value rises each time a member is inserted above it; any
         /// stored or compared integer value would shift.
         /// </summary>

@@ -1,11 +1,7 @@
-using System.CodeDom.Compiler;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Markup;
 using System.Windows.Media;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.BridaNix.Controls;
 
 namespace Elsalix.BridaNix.Utilities
 {
