@@ -9,7 +9,7 @@ namespace Elsalix.BridaNix.Converters
 {
     /// <summary>
     /// Base of the multi-value converters: one shared instance of T serves XAML as a markup
-    /// extension; Convert records whether every value is usable (IsValueValid) and hands on to
+    /// extension; Convert records whether every value is usable (AreValuesValid) and hands on to
     /// DoConvert.
     /// </summary>
     public abstract class MultiValueConverterBase<T> : MarkupExtension, IMultiValueConverter where T : class, new()
@@ -19,7 +19,7 @@ namespace Elsalix.BridaNix.Converters
         /// <summary>
         /// False when any of the values is null or unset (a binding not yet resolved).
         /// </summary>
-        protected bool IsValueValid { get; private set; }
+        protected bool AreValuesValid { get; private set; }
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
@@ -28,7 +28,7 @@ namespace Elsalix.BridaNix.Converters
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            IsValueValid = values != null && values.All(v => v != null && v != DependencyProperty.UnsetValue);
+            AreValuesValid = values != null && values.All(v => v != null && v != DependencyProperty.UnsetValue);
             return DoConvert(values, targetType, parameter, culture);
         }
 

@@ -20,6 +20,14 @@ namespace Elsalix.BridaNix.Utilities
         }
 
         /// <summary>
+        /// Shows cursor while the mouse is over element.
+        /// </summary>
+        public static void SetOnElement(Cursor cursor, FrameworkElement element)
+        {
+            element.Cursor = cursor;
+        }
+
+        /// <summary>
         /// Starts a busy span: the first one shows the wait cursor and captures the mouse to the
         /// main window. Each StartBusy needs its StopBusy.
         /// </summary>
