@@ -2,6 +2,8 @@ using System.Reflection;
 
 using Elsalix.ElsalixFrame.Utilities;
 
+using MsgBlock = Elsalix.common.messages.model.Block;
+
 namespace Elsalix.Rooster.Model
 {
     /// <summary>
@@ -17,8 +19,8 @@ namespace Elsalix.Rooster.Model
         internal const uint BLOCK_TYPE_ID = 144u;
         #endregion
 
-        internal BlockHALXPassthruOutput(ConfigManager configMgr, double x, double y, string name)
-            : base(configMgr, BLOCK_TYPE_ID, configMgr.ConfiguredHost, x, y, name)
+        internal BlockHALXPassthruOutput(ConfigManager configMgr, MsgBlock blockMessage)
+            : base(configMgr, blockMessage, configMgr.ConfiguredHost)
         {
             addNodeGroup(_inputNodeGroups, NodeType.InputPort);
             addNodeGroup(_outputNodeGroups, NodeType.OutputPort);

@@ -1,3 +1,5 @@
+using MsgBlock = Elsalix.common.messages.model.Block;
+
 namespace Elsalix.Rooster.Model
 {
     /// <summary>
@@ -10,8 +12,8 @@ namespace Elsalix.Rooster.Model
         private const string CLASSNAME = "BlockTagDestination";
         #endregion
 
-        internal BlockTagDestination(ConfigManager configMgr, uint blockTypeID, double x, double y, string name)
-            : base(configMgr, blockTypeID, configMgr.ConfiguredHost, x, y, name)
+        internal BlockTagDestination(ConfigManager configMgr, MsgBlock blockMessage)
+            : base(configMgr, blockMessage, configMgr.ConfiguredHost)
         {
             addNodeGroup(_outputNodeGroups, NodeType.TagDestinationOutput);
         }

@@ -1,3 +1,5 @@
+using MsgBlock = Elsalix.common.messages.model.Block;
+
 namespace Elsalix.Rooster.Model
 {
     /// <summary>
@@ -11,8 +13,8 @@ namespace Elsalix.Rooster.Model
         private BlockList _targets = new BlockList();
         #endregion
 
-        internal BlockTagSource(ConfigManager configMgr, uint blockTypeID, double x, double y, string name)
-            : base(configMgr, blockTypeID, configMgr.ConfiguredHost, x, y, name)
+        internal BlockTagSource(ConfigManager configMgr, MsgBlock blockMessage)
+            : base(configMgr, blockMessage, configMgr.ConfiguredHost)
         {
             addNodeGroup(_inputNodeGroups, NodeType.PlaceHolder);
         }

@@ -1,17 +1,28 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows;
 
+using Elsalix.ElsalixFrame.Enums;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
+using Elsalix.Rooster.Comm;
+
+using MsgBranch = Elsalix.common.messages.model.Branch;
 
 namespace Elsalix.Rooster.Model
 {
     /// <summary>
     /// A wire of the processing view from a source (an output node) to a sink (an input node). A
     /// branch may hang from another branch instead of starting at a node; it then takes its audio
-    /// from that branch's source, and the branches hanging from it are its ChildBranches.
+    /// from that branch's source, and the branches hanging from it are its ChildBranches. A drawn
+    /// branch is stored in the configuration's database as its message (model.Branch) with its
+    /// vertices; a copy on the clipboard is its message only (data only).
     /// </summary>
-    public class Branch : ObservableObject
+    [Serializable]
+    public class Branch : ObservableObject, ISerializable
     {
         #region Protected and Private Fields and Constants
         protected const string COMPONENT = "Elsalix.Rooster.Model";
@@ -22,7 +33,82 @@ namespace Elsalix.Rooster.Model
         private Branch _parentBranch;
         private List<Branch> _childBranches = new List<Branch>();
         private bool _visible;
+        private bool _dataOnly;
+        private MsgBranch _branchMessage = new MsgBranch();
+        private List<Vertex> _vertices = new List<Vertex>();
         #endregion
+
+        /// <summary>
+        /// A branch the user draws (or pastes): from a node, or hanging from parentBranch, along
+        /// points. Of the two nodes, the one of an output group is the source and the other the
+        /// sink; either may be null, as both are for a pasted branch, which stands on its
+        /// vertices until the ViewModel connects it. It is stored; a branch that joins a source
+        /// to a sink claims its expansion-bus routes and the chain is compiled.
+        /// </summary>
+        public Branch(ConfigManager configMgr, Branch parentBranch, Node node1, Node node2, List<Point> points)
+            : this(configMgr, sinkOf(node1, node2), node1 != null && node1.Direction == AudioDirection.Output ? node1 : node2 != null && node2.Direction == AudioDirection.Output ? node2 : null, true, false)
+        {
+            foreach (Point point in points ?? new List<Point>())
+            {
+                MsgBranch.Vertex vertexMessage = new MsgBranch.Vertex();
+                vertexMessage.x = point.X;
+                vertexMessage.y = point.Y;
+                _branchMessage.vertices.Add(vertexMessage);
+            }
+            if (parentBranch != null)
+            {
+                _parentBranch = parentBranch;
+                parentBranch.ChildBranches.Add(this);
+                _branchMessage.parentBranchId = parentBranch.BranchID;
+            }
+            _configMgr.dbManager.CreateBranch(ref _branchMessage);
+            createVertices();
+
+            ArrayList messages = new ArrayList();
+            messages.Add(_branchMessage);
+            _configMgr.AddCompoundEntryToUndoStack(null, messages, UndoOperation.RecordCreated);
+
+            if (getOutputNode() != null && _inputNode != null)
+            {
+                bool started = MessageBuilder.StartMessage();
+                if (XBus)
+                {
+                    _configMgr.XBusManager.createXBusWiresAndBlocks(this, XBusManager.compileRule.DelayedCompile);
+                }
+                _configMgr.DSPManager.Compile(false);
+                MessageBuilder.SendMessage(_configMgr, started);
+            }
+        }
+
+        /// <summary>
+        /// A stored branch, as the configuration is opened: it takes its nodes, and the branch it
+        /// hangs from, by id.
+        /// </summary>
+        internal Branch(ConfigManager configMgr, MsgBranch branchMessage)
+            : this(configMgr, findNode(configMgr, branchMessage.inputNodeId), findNode(configMgr, branchMessage.outputNodeId), branchMessage.visible, false)
+        {
+            _branchMessage = branchMessage;
+            foreach (Branch branch in configMgr.Branches)
+            {
+                if (branchMessage.parentBranchId != 0 && branch.BranchID == branchMessage.parentBranchId)
+                {
+                    _parentBranch = branch;
+                    branch.ChildBranches.Add(this);
+                }
+            }
+            createVertices();
+        }
+
+        /// <summary>
+        /// A copy from the clipboard: its message and vertices only.
+        /// </summary>
+        protected Branch(SerializationInfo info, StreamingContext context)
+            : base(true)
+        {
+            _dataOnly = true;
+            _branchMessage = (MsgBranch)info.GetValue("message", typeof(MsgBranch));
+            createVertices();
+        }
 
         /// <summary>
         /// Joins outputNode (the source) to inputNode (the sink); either may be null for a loose
@@ -30,6 +116,11 @@ namespace Elsalix.Rooster.Model
         /// the model, as the expansion-bus passthru branches are, and joins InternalBranches.
         /// </summary>
         internal Branch(ConfigManager configMgr, Node inputNode, Node outputNode, bool visible)
+            : this(configMgr, inputNode, outputNode, visible, false)
+        {
+        }
+
+        private Branch(ConfigManager configMgr, Node inputNode, Node outputNode, bool visible, bool unused)
             : base(true)
         {
             Logger.log(ElsalixException.Severity.Low, COMPONENT, CLASSNAME, MethodInfo.GetCurrentMethod().Name, "Branch", "visible = " + visible);
@@ -37,6 +128,9 @@ namespace Elsalix.Rooster.Model
             _inputNode = inputNode;
             _outputNode = outputNode;
             _visible = visible;
+            _branchMessage.visible = visible;
+            _branchMessage.inputNodeId = inputNode == null ? 0 : inputNode.NodeID;
+            _branchMessage.outputNodeId = outputNode == null ? 0 : outputNode.NodeID;
             if (_inputNode != null)
             {
                 _inputNode.ConnectedWires.Add(this);
@@ -56,6 +150,27 @@ namespace Elsalix.Rooster.Model
         }
 
         #region Public Properties
+        /// <summary>
+        /// The branch's stored id; 0 for a hidden branch, which is not stored.
+        /// </summary>
+        public uint BranchID
+        {
+            get { return _branchMessage.branchId; }
+        }
+
+        public bool Visible
+        {
+            get { return _visible; }
+        }
+
+        /// <summary>
+        /// The bend points of the branch, in order.
+        /// </summary>
+        public List<Vertex> Vertices
+        {
+            get { return _vertices; }
+        }
+
         /// <summary>
         /// True when the branch carries audio over the expansion bus (XBusManager.checkXBus). It is
         /// worked out on each read, so it follows the nodes as they change.
@@ -99,6 +214,28 @@ namespace Elsalix.Rooster.Model
 
         #region Public Methods
         /// <summary>
+        /// Deletes the branch, and those hanging from it: its expansion-bus routes are released
+        /// first, then it leaves its nodes, the configuration and the database. A copy is left
+        /// as it is.
+        /// </summary>
+        public void Delete()
+        {
+            Logger.log(ElsalixException.Severity.Low, COMPONENT, CLASSNAME, MethodInfo.GetCurrentMethod().Name, "Branch", "BranchID = " + BranchID);
+            if (!_dataOnly)
+            {
+                bool started = MessageBuilder.StartMessage();
+                unroute();
+                delete(false);
+                MessageBuilder.SendMessage(_configMgr, started);
+            }
+        }
+
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("message", _branchMessage);
+        }
+
+        /// <summary>
         /// The source that feeds the branch: its own OutputNode, or for a branch that hangs from
         /// another the source of that branch; null when there is none.
         /// </summary>
@@ -113,6 +250,33 @@ namespace Elsalix.Rooster.Model
         #endregion
 
         #region Internal Methods
+        /// <summary>
+        /// Releases the expansion-bus channels and route table entries of a drawn branch that
+        /// carries audio over the bus (XBusManager.disconnectXBusWire), and of those hanging from
+        /// it.
+        /// </summary>
+        internal void unroute()
+        {
+            if (_visible && XBus)
+            {
+                _configMgr.XBusManager.disconnectXBusWire(this, XBusManager.compileRule.Compile);
+            }
+        }
+
+        /// <summary>
+        /// Stores a moved vertex of a stored branch.
+        /// </summary>
+        internal void updateVertex(Vertex vertex)
+        {
+            int sequence = _vertices.IndexOf(vertex);
+            _branchMessage.vertices[sequence].x = vertex.X;
+            _branchMessage.vertices[sequence].y = vertex.Y;
+            if (!_dataOnly && BranchID != 0)
+            {
+                _configMgr.dbManager.UpdateVertex(BranchID, sequence, vertex.X, vertex.Y);
+            }
+        }
+
         /// <summary>
         /// Removes the branch, and the branches hanging from it, from their nodes and from the
         /// configuration. When it had a source and led on to a sink or to other branches, the
@@ -152,11 +316,43 @@ namespace Elsalix.Rooster.Model
             {
                 _configMgr.InternalBranches.Remove(this);
             }
+            if (BranchID != 0)
+            {
+                _configMgr.dbManager.DeleteBranch(BranchID);
+            }
             RaiseObjectDeleted(this);
 
             if (joined && !noCompile)
             {
                 _configMgr.DSPManager.Compile(false);
+            }
+        }
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// Of two nodes, the one of an input group (the sink); null when neither is.
+        /// </summary>
+        private static Node sinkOf(Node node1, Node node2)
+        {
+            if (node1 != null && node1.Direction == AudioDirection.Input)
+            {
+                return node1;
+            }
+            return node2 != null && node2.Direction == AudioDirection.Input ? node2 : null;
+        }
+
+        private static Node findNode(ConfigManager configMgr, uint nodeId)
+        {
+            Node node;
+            return configMgr.Nodes.TryGetValue(nodeId, out node) ? node : null;
+        }
+
+        private void createVertices()
+        {
+            foreach (MsgBranch.Vertex vertexMessage in _branchMessage.vertices)
+            {
+                _vertices.Add(new Vertex(this, vertexMessage.x, vertexMessage.y));
             }
         }
         #endregion

@@ -98,6 +98,7 @@ namespace Elsalix.Rooster.Model
                     configMgr._configuredHost = device;
                 }
             }
+            configMgr.loadProcessing();
             return configMgr;
         }
 

@@ -38,10 +38,15 @@ namespace Elsalix.Rooster.Model
         #region Public Properties
         /// <summary>
         /// The DSP route table: entry i holds the route ID that feeds route index i, or NO_ROUTE.
+        /// It is read from the configuration's RouteTable rows, where routing writes it.
         /// </summary>
         public UInt16[] RouteTable
         {
-            get { return _routeTable; }
+            get
+            {
+                _configMgr.dbManager.ReadRouteTable(_routeTable);
+                return _routeTable;
+            }
         }
         #endregion
 

@@ -18,7 +18,7 @@ namespace Elsalix.Rooster.Model
     /// stored message, as a copy, or pasted on a port.
     /// </summary>
     [Serializable]
-    public abstract class Device : ObservableRenamable, ISerializable
+    public abstract partial class Device : ObservableRenamable, ISerializable
     {
         #region Constants
         protected const string COMPONENT = "Elsalix.Rooster.Model";
@@ -71,6 +71,7 @@ namespace Elsalix.Rooster.Model
             }
 
             addDeviceControls(addSyncMessage);
+            addLinkBlocks();
         }
 
         /// <summary>
@@ -127,6 +128,7 @@ namespace Elsalix.Rooster.Model
             }
             MessageBuilder.AddWriteMessage(getDeviceSyncMessage());
             MessageBuilder.SendMessage(configMgr, started);
+            addLinkBlocks();
         }
 
         protected Device(SerializationInfo info, StreamingContext context) : base(true)
@@ -145,6 +147,12 @@ namespace Elsalix.Rooster.Model
             public DeviceFamily Family;
             public int PeripheralCount = 1;
             public PortType[] Ports = new PortType[0];
+            /// <summary>
+            /// The audio channels the device sends to the processing (inputs) and takes from it
+            /// (outputs), two to a RAD port.
+            /// </summary>
+            public uint AudioInputs;
+            public uint AudioOutputs;
             public uint[][] DeviceControls = new uint[0][];
         }
 
@@ -155,6 +163,9 @@ namespace Elsalix.Rooster.Model
         {
             PortType[] hostPorts = { PortType.RAD, PortType.RAD, PortType.DR, PortType.DR, PortType.DR, PortType.DR,
                 PortType.Exp, PortType.ExpX };
+            // An expansion unit has RAD ports and a further expansion port, for the next unit of
+            // the chain.
+            PortType[] expansionXPorts = { PortType.RAD, PortType.RAD, PortType.ExpX };
             uint[][] hostControls = { new uint[] { DeviceControl.RELAY_OUT, 0, 4 }, new uint[] { DeviceControl.LOGIC_IN, 0, 4 },
                 new uint[] { DeviceControl.EVENTS, 0, 1 } };
             switch ((DeviceModel)model)
@@ -171,14 +182,14 @@ namespace Elsalix.Rooster.Model
                     return new DeviceDefinition { Family = DeviceFamily.Host, PeripheralCount = 3, Ports = hostPorts,
                         DeviceControls = hostControls };
                 case DeviceModel.EXP1:
-                    return new DeviceDefinition { Family = DeviceFamily.Expansion };
+                    return new DeviceDefinition { Family = DeviceFamily.Expansion, Ports = new PortType[] { PortType.RAD, PortType.RAD, PortType.Exp } };
                 case DeviceModel.EXP1X:
                 case DeviceModel.EXP2X:
                 case DeviceModel.EXP5X:
                 case DeviceModel.EXP7X:
-                    return new DeviceDefinition { Family = DeviceFamily.ExpansionX };
+                    return new DeviceDefinition { Family = DeviceFamily.ExpansionX, Ports = expansionXPorts };
                 case DeviceModel.EXP3X:
-                    return new DeviceDefinition { Family = DeviceFamily.ExpansionX,
+                    return new DeviceDefinition { Family = DeviceFamily.ExpansionX, Ports = expansionXPorts,
                         DeviceControls = new uint[][] { new uint[] { DeviceControl.EXP3X_LOGIC_OUT, 0, 4 } } };
                 case DeviceModel.DR1:
                     return new DeviceDefinition { Family = DeviceFamily.DR,
@@ -203,11 +214,11 @@ namespace Elsalix.Rooster.Model
                 case DeviceModel.Pager1:
                     return new DeviceDefinition { Family = DeviceFamily.DR };
                 case DeviceModel.RAD16z:
-                    return new DeviceDefinition { Family = DeviceFamily.RAD,
+                    return new DeviceDefinition { Family = DeviceFamily.RAD, AudioOutputs = 2,
                         DeviceControls = new uint[][] { new uint[] { DeviceControl.RAD16z_LOGIC_IN, 1, 1 },
                             new uint[] { DeviceControl.RAD16z_LOGIC_OUT, 1, 1 } } };
                 case DeviceModel.RAD26:
-                    return new DeviceDefinition { Family = DeviceFamily.RAD, PeripheralCount = 2,
+                    return new DeviceDefinition { Family = DeviceFamily.RAD, PeripheralCount = 2, AudioInputs = 2,
                         DeviceControls = new uint[][] { new uint[] { DeviceControl.RAD26_GENERIC_LOGIC_IN, 1, 1 },
                             new uint[] { DeviceControl.RAD26_PLUG_DETECT_LOGIC_IN, 1, 1 }, new uint[] { DeviceControl.RAD26_DISPLAY, 0, 1 },
                             new uint[] { DeviceControl.RAD26_LOGIC_OUT, 1, 1 }, new uint[] { DeviceControl.RAD26_DISPLAY_PARMS, 0, 1 },
@@ -417,6 +428,7 @@ namespace Elsalix.Rooster.Model
         /// </summary>
         public void Delete()
         {
+            deleteLinkBlocks();
             foreach (DevicePort port in _ports)
             {
                 if (port.Device != null)
@@ -473,6 +485,7 @@ namespace Elsalix.Rooster.Model
             {
                 _ports.Add(new DevicePort(this, (uint)i, definition.Ports[i]));
             }
+            createAudioPorts(definition);
         }
 
         /// <summary>
@@ -482,6 +495,7 @@ namespace Elsalix.Rooster.Model
         {
             port.attach(this);
             _configMgr.Devices.Add(this);
+            setBusAddress();
         }
 
         /// <summary>

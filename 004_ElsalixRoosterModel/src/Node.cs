@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using Elsalix.ElsalixFrame.Enums;
 using Elsalix.ElsalixFrame.MVVM;
 
 namespace Elsalix.Rooster.Model
@@ -13,6 +14,7 @@ namespace Elsalix.Rooster.Model
     {
         #region Fields
         private NodeGroup _parentNodeGroup;
+        private uint _nodeID;
         private uint _nodeTypeID;
         private AudioPort _audioPort;
         private uint _dspNodeID;
@@ -21,12 +23,14 @@ namespace Elsalix.Rooster.Model
         #endregion
 
         /// <summary>
+        /// nodeID is the node's stored id (0 for a node of a block that is not stored).
         /// nodeTypeID is a NodeType number. audioPort is null for a node that stands for no
         /// channel of a device.
         /// </summary>
-        internal Node(NodeGroup parentNodeGroup, uint nodeTypeID, AudioPort audioPort) : base(true)
+        internal Node(NodeGroup parentNodeGroup, uint nodeID, uint nodeTypeID, AudioPort audioPort) : base(true)
         {
             _parentNodeGroup = parentNodeGroup;
+            _nodeID = nodeID;
             _nodeTypeID = nodeTypeID;
             _audioPort = audioPort;
         }
@@ -38,6 +42,20 @@ namespace Elsalix.Rooster.Model
         public Block ParentBlock
         {
             get { return _parentNodeGroup.ParentBlock; }
+        }
+
+        public uint NodeID
+        {
+            get { return _nodeID; }
+        }
+
+        /// <summary>
+        /// Output for a node of one of its block's output groups, where branches start; Input
+        /// for one of its input groups, where they end.
+        /// </summary>
+        public AudioDirection Direction
+        {
+            get { return ParentBlock.OutputNodeGroups.Contains(_parentNodeGroup) ? AudioDirection.Output : AudioDirection.Input; }
         }
 
         /// <summary>

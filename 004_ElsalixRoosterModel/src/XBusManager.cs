@@ -774,12 +774,29 @@ namespace Elsalix.Rooster.Model
         }
 
 
+        /// <summary>
+        /// The device's place in the chain of expansion units from the host (the host is 0, the
+        /// unit on its expansion port 1, the unit on that unit's port 2, ...); 33 for a device
+        /// not in the chain.
+        /// </summary>
         private int getExpPosition(Device device)
         {
             int position = 0;
             Device iterator = _configMgr.ConfiguredHost;
             while (iterator != device && position <= 32)
             {
+                Device next = null;
+                if (iterator != null)
+                {
+                    foreach (DevicePort port in iterator.Ports)
+                    {
+                        if (port.PortType == PortType.ExpX)
+                        {
+                            next = port.Device;
+                        }
+                    }
+                }
+                iterator = next;
                 position++;
             }
 
@@ -840,7 +857,8 @@ namespace Elsalix.Rooster.Model
             }
             else
             {
-                channel = (int)dspNodeID + 991;
+                // Upstream node IDs are channel + 32 (GetDSPNodeIDFromXBusChannel).
+                channel = (int)dspNodeID - 32;
             }
             // Only results from 0 to 512 are accepted. Anything else returns 0, and callers treat
             // 0 as "no channel". A valid channel that is not yet held is claimed as a side effect.
@@ -2005,7 +2023,7 @@ namespace Elsalix.Rooster.Model
                                 channel = inputNode.XBusChannel;
                             }
                             UInt32 routeIndex = GetRouteTableIDFromXBusChannel(channel, XBusManager.Direction.Downstream);
-                            UInt32 dest = GetRouteTableIndexFromID(rootOutputBlock.OutputNodeGroups[0][0].DspNodeID);
+                            UInt32 dest = GetRouteTableIndexFromID(GetRouteFromDSPNodeID(rootOutputBlock.OutputNodeGroups[0][0].DspNodeID));
                             // 2047 means the passthru's route is not in the table, so nothing is
                             // cleared.
                             if (dest < 2047)

@@ -82,3 +82,39 @@ CREATE TABLE IF NOT EXISTS XBusChannel (
     Direction INTEGER,
     PRIMARY KEY (Channel, Direction)
 );
+
+-- processing
+
+CREATE TABLE IF NOT EXISTS Block (
+    BlockID INTEGER PRIMARY KEY,
+    ParentBlockID INTEGER,
+    BlockTypeID INTEGER,
+    DeviceID INTEGER,
+    AudioPortID INTEGER,
+    Name TEXT,
+    X REAL,
+    Y REAL
+);
+
+CREATE TABLE IF NOT EXISTS Node (
+    NodeID INTEGER PRIMARY KEY,
+    BlockID INTEGER,
+    NodeTypeID INTEGER,
+    GroupSequence INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS Branch (
+    BranchID INTEGER PRIMARY KEY,
+    ParentBranchID INTEGER,
+    InputNodeID INTEGER,
+    OutputNodeID INTEGER,
+    Visible INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS Vertex (
+    BranchID INTEGER,
+    Sequence INTEGER,
+    X REAL,
+    Y REAL,
+    PRIMARY KEY (BranchID, Sequence)
+);

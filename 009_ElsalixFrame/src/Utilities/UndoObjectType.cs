@@ -5,6 +5,11 @@ namespace Elsalix.ElsalixFrame.Utilities
     /// </summary>
     public enum UndoObjectType
     {
-        CONTROL
+        CONTROL,
+        /// <summary>
+        /// An entry of several records at once (ConfigManager.AddCompoundEntryToUndoStack): its
+        /// data are the lists of the records' messages before and after.
+        /// </summary>
+        COMPOUND
     }
 }
