@@ -46,7 +46,7 @@ namespace Elsalix.Rooster.Model
         /// to a sink claims its expansion-bus routes and the chain is compiled.
         /// </summary>
         public Branch(ConfigManager configMgr, Branch parentBranch, Node node1, Node node2, List<Point> points)
-            : this(configMgr, sinkOf(node1, node2), node1 != null && node1.Direction == AudioDirection.Output ? node1 : node2 != null && node2.Direction == AudioDirection.Output ? node2 : null, true, false)
+            : this(configMgr, nodeOf(AudioDirection.Input, node1, node2), nodeOf(AudioDirection.Output, node1, node2), true)
         {
             foreach (Point point in points ?? new List<Point>())
             {
@@ -85,7 +85,7 @@ namespace Elsalix.Rooster.Model
         /// hangs from, by id.
         /// </summary>
         internal Branch(ConfigManager configMgr, MsgBranch branchMessage)
-            : this(configMgr, findNode(configMgr, branchMessage.inputNodeId), findNode(configMgr, branchMessage.outputNodeId), branchMessage.visible, false)
+            : this(configMgr, findNode(configMgr, branchMessage.inputNodeId), findNode(configMgr, branchMessage.outputNodeId), branchMessage.visible)
         {
             _branchMessage = branchMessage;
             foreach (Branch branch in configMgr.Branches)
@@ -116,11 +116,6 @@ namespace Elsalix.Rooster.Model
         /// the model, as the expansion-bus passthru branches are, and joins InternalBranches.
         /// </summary>
         internal Branch(ConfigManager configMgr, Node inputNode, Node outputNode, bool visible)
-            : this(configMgr, inputNode, outputNode, visible, false)
-        {
-        }
-
-        private Branch(ConfigManager configMgr, Node inputNode, Node outputNode, bool visible, bool unused)
             : base(true)
         {
             Logger.log(ElsalixException.Severity.Low, COMPONENT, CLASSNAME, MethodInfo.GetCurrentMethod().Name, "Branch", "visible = " + visible);
@@ -331,15 +326,16 @@ namespace Elsalix.Rooster.Model
 
         #region Private Methods
         /// <summary>
-        /// Of two nodes, the one of an input group (the sink); null when neither is.
+        /// Of two nodes, the one of the direction: Input for the sink, Output for the source;
+        /// null when neither is.
         /// </summary>
-        private static Node sinkOf(Node node1, Node node2)
+        private static Node nodeOf(AudioDirection direction, Node node1, Node node2)
         {
-            if (node1 != null && node1.Direction == AudioDirection.Input)
+            if (node1 != null && node1.Direction == direction)
             {
                 return node1;
             }
-            return node2 != null && node2.Direction == AudioDirection.Input ? node2 : null;
+            return node2 != null && node2.Direction == direction ? node2 : null;
         }
 
         private static Node findNode(ConfigManager configMgr, uint nodeId)
