@@ -75,6 +75,7 @@ namespace Elsalix.Rooster.Model
             configMgr.dbManager.WriteConfiguration(hostMessage.deviceId, configMgr.SupportedConfigVersion, configMgr.ApplicationVersion);
             configMgr._configuredHost = DeviceFactory.GetDevice(configMgr, hostMessage);
             configMgr._configuredHost.addDeviceControls(true);
+            configMgr.loadWeb();
             return configMgr;
         }
 
@@ -98,6 +99,7 @@ namespace Elsalix.Rooster.Model
                     configMgr._configuredHost = device;
                 }
             }
+            configMgr.loadWeb();
             return configMgr;
         }
 

@@ -1,18 +1,19 @@
-using System;
+using Elsalix.Rooster.Comm;
 
 namespace Elsalix.Rooster.Model
 {
     /// <summary>
     /// The control pages of the configuration. When the pages that users can open change, the
-    /// web server's access settings must be written again: UpdateWebConfig announces it to
-    /// whoever writes them.
+    /// web server's access settings must be written again: UpdateWebConfig writes them.
     /// </summary>
     public class ControlPageManager
     {
+        private ConfigManager _configMgr;
         private ControlPageList _pages;
 
         internal ControlPageManager(ConfigManager configMgr)
         {
+            _configMgr = configMgr;
             _pages = new ControlPageList(configMgr);
         }
 
@@ -22,17 +23,14 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
-        /// Raised by UpdateWebConfig; the argument says whether the settings go to the HAL now.
+        /// Writes the web server's access settings (web.cfg) again; with send, their message goes
+        /// to the HAL at the end of this change.
         /// </summary>
-        public event Action<bool> WebConfigChanged;
-
         internal void UpdateWebConfig(bool send)
         {
-            Action<bool> handler = WebConfigChanged;
-            if (handler != null)
-            {
-                handler(send);
-            }
+            bool started = MessageBuilder.StartMessage();
+            _configMgr.WebManager.UpdateACLContent();
+            MessageBuilder.SendMessage(_configMgr, started && send);
         }
     }
 }

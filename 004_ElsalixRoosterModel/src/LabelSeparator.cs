@@ -34,7 +34,7 @@ namespace Elsalix.Rooster.Model
             // The message is built here rather than by the base constructor so that the properties
             // created next can attach to it before it is written to the store.
             _elementMessage = new Elsalix.common.messages.model.WebElement();
-            _elementMessage.webElementTypeID = (UInt32)Model.WebElement.WebElementType.HorizontalSeparator;
+            _elementMessage.webElementTypeID = (UInt32)WebElementType.HorizontalSeparator;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);
             // setValue with false only sets the value; nothing is saved or sent for each property,
@@ -47,7 +47,7 @@ namespace Elsalix.Rooster.Model
             _size = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.Size);
             // A new separator always starts at Normal size, whatever the caller wants, and Size is
             // changed afterwards through the property.
-            _size.setValue(((Int32)(Model.WebElement.Size.Normal)).ToString(), false);
+            _size.setValue(((Int32)(common.messages.model.interfaces.Size.Normal)).ToString(), false);
             _colorUseTheme = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.ColorUseTheme);
             // The theme colour is on by default, so the color argument is saved but has no effect
             // until ColorUseTheme is set to false.
@@ -138,9 +138,9 @@ namespace Elsalix.Rooster.Model
             }
         }
 
-        public WebElement.Size Size
+        public common.messages.model.interfaces.Size Size
         {
-            get { return (WebElement.Size)Convert.ToInt32(_size.Value); }
+            get { return (common.messages.model.interfaces.Size)Convert.ToInt32(_size.Value); }
             set
             {
                 _size.Value = ((Int32)value).ToString();
@@ -213,7 +213,7 @@ namespace Elsalix.Rooster.Model
             // As in the horizontal separator, the message exists before the properties are
             // created. The Size default is Normal and the theme colour is on.
             _elementMessage = new Elsalix.common.messages.model.WebElement();
-            _elementMessage.webElementTypeID = (UInt32)Model.WebElement.WebElementType.VerticalSeparator;
+            _elementMessage.webElementTypeID = (UInt32)WebElementType.VerticalSeparator;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);
             _x.setValue(point.X.ToString(), false);
@@ -222,7 +222,7 @@ namespace Elsalix.Rooster.Model
             _height = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.Height);
             _height.setValue(height.ToString(), false);
             _size = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.Size);
-            _size.setValue(((Int32)(Model.WebElement.Size.Normal)).ToString(), false);
+            _size.setValue(((Int32)(common.messages.model.interfaces.Size.Normal)).ToString(), false);
             _colorUseTheme = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.ColorUseTheme);
             _colorUseTheme.setValue("1", false);
             _color = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.Color);
@@ -306,9 +306,9 @@ namespace Elsalix.Rooster.Model
             }
         }
 
-        public WebElement.Size Size
+        public common.messages.model.interfaces.Size Size
         {
-            get { return (WebElement.Size)Convert.ToInt32(_size.Value); }
+            get { return (common.messages.model.interfaces.Size)Convert.ToInt32(_size.Value); }
             set
             {
                 _size.Value = ((Int32)value).ToString();

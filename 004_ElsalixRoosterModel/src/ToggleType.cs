@@ -11,6 +11,10 @@ namespace Elsalix.Rooster.Model
         /// </summary>
         Switch = 1,
         Button,
-        Indicator
+        Indicator,
+        /// <summary>
+        /// The type a new web toggle starts with: the switch.
+        /// </summary>
+        Standard = Switch
     }
 }

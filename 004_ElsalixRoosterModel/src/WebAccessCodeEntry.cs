@@ -87,9 +87,9 @@ namespace Elsalix.Rooster.Model
             }
         }
 
-        public WebElement.Size Size
+        public common.messages.model.interfaces.Size Size
         {
-            get { return (WebElement.Size)Convert.ToInt32(_size.Value); }
+            get { return (common.messages.model.interfaces.Size)Convert.ToInt32(_size.Value); }
             set
             {
                 _size.Value = ((Int32)value).ToString();

@@ -19,7 +19,7 @@ namespace Elsalix.Rooster.Model
     public WebCommandControl(ConfigManager configMgr, WebPage page, Control control, Point point, int width, String labelTextColor)
       : base(configMgr, page, control, point, width, labelTextColor) {
 
-      _elementMessage.webElementTypeID = (uint)WebElement.WebElementTypeType.Command;
+      _elementMessage.webElementTypeID = (uint)WebElementType.CommandControl;
 
       Comm.MessageBuilder.StartMessage();
       // _elementMessage is passed by ref and may be replaced. The control joins the page only

@@ -2,6 +2,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using ms = Elsalix.common.messages.model;
 #endregion
 
 namespace Elsalix.Rooster.Model
@@ -146,11 +147,11 @@ namespace Elsalix.Rooster.Model
 
                     // If the orientation is neither value, toCall stays empty and the emitted call
                     // is "Style.(...)".
-                    if (lc.orientation == Orientation.Horizontal)
+                    if (lc.orientation == ms.interfaces.Orientation.Horizontal)
                     {
                         toCall = "setupLevelHorz";
                     }
-                    else if (lc.orientation == Orientation.Vertical)
+                    else if (lc.orientation == ms.interfaces.Orientation.Vertical)
                     {
                         toCall = "setupLevelVert";
                     }
@@ -507,7 +508,7 @@ namespace Elsalix.Rooster.Model
 
                     appendPositionWidthItem(sbDIV, "UAC", acEnt.WebElementID, acEnt.Y, acEnt.X, acEnt.Width);
                     // error message needs to be higher than the acess code entry box
-                    Double accessCodeErrorLabel_yOffset = ((acEnt.Size == Rooster.Model.Size.Normal) ? (acEnt.Y - 18) : (acEnt.Y - 24));
+                    Double accessCodeErrorLabel_yOffset = ((acEnt.Size == ms.interfaces.Size.Normal) ? (acEnt.Y - 18) : (acEnt.Y - 24));
                     appendPositionWidthItem(sbDIV, "UACE", acEnt.WebElementID, accessCodeErrorLabel_yOffset, acEnt.X, acEnt.Width);
                 }
                 #endregion
@@ -603,7 +604,7 @@ namespace Elsalix.Rooster.Model
         /// </summary>
         /// <param name="size"></param>
         /// <returns></returns>
-        private static string convertSize(Size size)
+        private static string convertSize(ms.interfaces.Size size)
         {
             // Any value not listed maps to an empty string, which is then passed to the script as
             // is; the other converters below follow the same rule.
@@ -611,11 +612,20 @@ namespace Elsalix.Rooster.Model
 
             switch (size)
             {
-                case Size.Normal: strSize = "NORMAL"; break;
-                case Size.Large: strSize = "LARGE"; break;
+                case ms.interfaces.Size.Normal: strSize = "NORMAL"; break;
+                case ms.interfaces.Size.Large: strSize = "LARGE"; break;
             }
             return strSize;
 
+        }
+
+        /// <summary>
+        /// Convert a size of labels, links and the login button, whose Medium and Large are stored
+        /// as the same numbers as Normal and Large.
+        /// </summary>
+        private static string convertSize(Size size)
+        {
+            return convertSize((ms.interfaces.Size)size);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elsalix.Rooster.Comm;
-using System.Windows.Controls;
 using Elsalix.ElsalixFrame.Utilities;
 using System.Drawing;
 using System.Collections.Specialized;
@@ -45,7 +44,7 @@ namespace Elsalix.Rooster.Model
         public WebImage(ConfigManager configMgr, WebPage page, System.Windows.Point point, Int32 height, Int32 width, Image image, double originalImageAspectRatio) : base(configMgr, page)
         {
             _elementMessage = new Elsalix.common.messages.model.WebElement();
-            _elementMessage.webElementTypeID = (UInt32)Model.WebElement.WebElementType.Image;
+            _elementMessage.webElementTypeID = (UInt32)WebElementType.Image;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);
             _x.setValue(point.X.ToString(), false);

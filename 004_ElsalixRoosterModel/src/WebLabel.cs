@@ -50,7 +50,7 @@ namespace Elsalix.Rooster.Model
 		public WebLabel(ConfigManager configMgr, WebPage page, Point point, int height, int width, string textColor, string backgroundColor, string borderColor) : base(configMgr, page)
 		{
 			this._elementMessage = new common.messages.model.WebElement();
-			this._elementMessage.webElementTypeID = (uint)(WebElement.WebElementType.Label);
+			this._elementMessage.webElementTypeID = (uint)(WebElementType.Label);
 
 			this._x = new WebElementProperty(this._configMgr, this, WebElement.WebElementPropertyType.X);
 			this._x.setValue(point.X.ToString(), false);
@@ -106,7 +106,7 @@ namespace Elsalix.Rooster.Model
 			this._textVerticalAlignment = new WebElementProperty(this._configMgr, this, WebElement.WebElementPropertyType.TextVAlign);
 			// The alignment uses the numeric values of the WPF VerticalAlignment and
 			// HorizontalAlignment enums. Changing these enums would change what is stored.
-			this._textVerticalAlignment.setValue(((int)VerticalAlignment.Center).ToString(), false);
+			this._textVerticalAlignment.setValue(((int)VerticalAlignment.Middle).ToString(), false);
 
 			this._textHorizontalAlignment = new WebElementProperty(this._configMgr, this, WebElement.WebElementPropertyType.TextHAlign);
 			this._textHorizontalAlignment.setValue(((int)HorizontalAlignment.Center).ToString(), false);

@@ -44,7 +44,7 @@ namespace Elsalix.Rooster.Model
             : base(configMgr, page, control, point, width, labelTextColor)
         {
             // Type ID 1 marks the stored element as a level control.
-            _elementMessage.webElementTypeID = 1u;
+            _elementMessage.webElementTypeID = (uint)WebElementType.LevelControl;
 
             _labelX = new WebElementProperty(_configMgr, this, WebElement.WebElementPropertyType.LabelX);
             _labelX.setValue(labelX.ToString(), false);

@@ -40,7 +40,7 @@ namespace Elsalix.Rooster.Model
 			this._targetPage = targetPage;
 
 			this._elementMessage = new common.messages.model.WebElement();
-			this._elementMessage.webElementTypeID = (uint)(WebElement.WebElementType.Link);
+			this._elementMessage.webElementTypeID = (uint)(WebElementType.Link);
 
 			this._targetPageID = new WebElementProperty(this._configMgr, this, WebElement.WebElementPropertyType.TargetPageID);
 			// The setValue calls pass false while the element has no database row yet. Creating

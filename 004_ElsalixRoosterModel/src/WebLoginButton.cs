@@ -17,6 +17,7 @@ namespace Elsalix.Rooster.Model
         protected WebElementProperty _x;
         protected WebElementProperty _y;
         protected WebElementProperty _width;
+        protected WebElementProperty _height;
         protected WebElementProperty _size;
         private WebElementProperty _text;
         private WebElementProperty _textColorUseTheme;
@@ -39,10 +40,8 @@ namespace Elsalix.Rooster.Model
                     case WebElementPropertyType.Y:
                         this._y = new WebElementProperty(_configMgr, this, wep);
                         break;
-                    // A Height property is stored into the width field, and it shares that field
-                    // with Width. Whichever of the two comes last in the message is the one kept.
                     case WebElementPropertyType.Height:
-                        this._width = new WebElementProperty(_configMgr, this, wep);
+                        this._height = new WebElementProperty(_configMgr, this, wep);
                         break;
                     case WebElementPropertyType.Width:
                         this._width = new WebElementProperty(_configMgr, this, wep);

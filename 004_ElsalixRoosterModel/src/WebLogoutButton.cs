@@ -36,7 +36,7 @@ namespace Elsalix.Rooster.Model
             : base(configMgr, page)
         {
             _elementMessage = new Elsalix.common.messages.model.WebElement();
-            _elementMessage.webElementTypeID = (UInt32)Model.WebElement.WebElementType.LogoutButton;
+            _elementMessage.webElementTypeID = (UInt32)WebElementType.Logout;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);
             _x.setValue(point.X.ToString(), false);
@@ -46,7 +46,7 @@ namespace Elsalix.Rooster.Model
             _width.setValue(width.ToString(), false);
 
             _size = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.Size);
-            _size.setValue(((Int32)(Model.WebElement.Size.Normal)).ToString(), false);
+            _size.setValue(((Int32)(common.messages.model.interfaces.Size.Normal)).ToString(), false);
             _text = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.Text);
             // The default label is a fixed English string; it is stored as data and can be changed
             // through Text.
@@ -140,9 +140,9 @@ namespace Elsalix.Rooster.Model
             }
         }
 
-        public WebElement.Size Size
+        public common.messages.model.interfaces.Size Size
         {
-            get { return (WebElement.Size)Convert.ToInt32(_size.Value); }
+            get { return (common.messages.model.interfaces.Size)Convert.ToInt32(_size.Value); }
             set
             {
                 _size.Value = ((Int32)value).ToString();

@@ -206,7 +206,7 @@ namespace Elsalix.Rooster.Model
                             {
                                 for (int j = page.WebElements.Count - 1; j >= 0; j--)
                                 {
-                                    if (page.WebElements[j].elementMessage.webElementTypeID == (uint)WebElement.WebElementType.LoginButton)
+                                    if (page.WebElements[j].elementMessage.webElementTypeID == (uint)WebElementType.Login)
                                     {
                                         page.WebElements[j].Delete();
                                     }
@@ -270,7 +270,11 @@ namespace Elsalix.Rooster.Model
         public string IPAddress
         {
             // When offline, reports "localhost" instead of a processor address.
-            get { return (_configMgr.ConnectionState == ConnectionStatus.Up) ? _configMgr.Host.getTargetAddress() : "localhost"; }
+#if HOST_IN_BUILD
+            get { return (_configMgr.ConnectionState == ConnectionStatus.Up) ? _configMgr.Host.GetTargetIPAddress() : "localhost"; }
+#else
+            get { return "localhost"; }
+#endif
             // Writes are ignored.
             set { }
         }
@@ -408,7 +412,7 @@ namespace Elsalix.Rooster.Model
             pageContentMessage = _configMgr.dbManager.UpdateWebContent(outFileName, inFileName, WebContentType.AC, 1);
 
             // Send an ops message with the DB change 
-            this.addOpsMsg(pageContentMessage.webContentID, WebControl.Action.Restart);
+            this.addOpsMsg(pageContentMessage.webContentID, common.messages.ops.WebControl.Action.Restart);
 
             System.IO.File.Delete(outFileName);
         }
@@ -537,10 +541,10 @@ namespace Elsalix.Rooster.Model
         /// </summary>
         /// <param name="contentID"></param>
         /// <param name="action"></param>
-        internal void addOpsMsg(uint contentID, WebControl.Action action = WebControl.Action.Update)
+        internal void addOpsMsg(uint contentID, common.messages.ops.WebControl.Action action = common.messages.ops.WebControl.Action.Update)
         {
             // Update of image table: Images don't need to be killed or restarted
-            WebControl webControl = new WebControl();
+            common.messages.ops.WebControl webControl = new common.messages.ops.WebControl();
             webControl.action = action;
             webControl.webContentIds.Add(contentID);
 
@@ -618,7 +622,9 @@ namespace Elsalix.Rooster.Model
             if (_configMgr.ConnectionState == ConnectionStatus.Up)
             {
                 // If connected, use the FTP service to get the file to the Web over the network
-                _configMgr.Host.ftp.putFile(path, HAL_WEB_CONTENT_DIRECTORY + filename);
+#if HOST_IN_BUILD
+                _configMgr.Host.FTP.putFile(path, HAL_WEB_CONTENT_DIRECTORY + filename);
+#endif
             }
             else
             {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Elsalix.ElsalixFrame.Enums;

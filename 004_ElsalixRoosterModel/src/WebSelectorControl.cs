@@ -53,7 +53,7 @@ namespace Elsalix.Rooster.Model
     public WebSelectorControl(ConfigManager configMgr, WebPage page, Control control, Point point, int width, int labelWidth, int labelX, int labelY, String labelTextColor, String backgroundColor, String selectedColor, String unselectedColor, String valueTextColor)
       : base(configMgr, page, control, point, width, labelTextColor) {
       // Set before CreateWebElement so that the saved element carries the selector type.
-      _elementMessage.webElementTypeID = (uint)WebElement.WebElementTypeType.Selector;
+      _elementMessage.webElementTypeID = (uint)WebElementType.SelectorControl;
 
       _labelX = new WebElementProperty(_configMgr, this, WebElement.WebElementPropertyType.LabelX);
       _labelX.setValue(labelX.ToString(), false);

@@ -63,7 +63,7 @@ namespace Elsalix.Rooster.Model
       : base(configMgr, page, control, point, width, labelTextColor) {
 
       // Set before CreateWebElement so that the saved element carries the toggle type.
-      _elementMessage.webElementTypeID = (uint)WebElement.WebElementTypeType.Toggle;
+      _elementMessage.webElementTypeID = (uint)WebElementType.ToggleControl;
 
       _labelX = new WebElementProperty (_configMgr, this, WebElement.WebElementPropertyType.LabelX);
       _labelX.setValue(labelX.ToString(), false);

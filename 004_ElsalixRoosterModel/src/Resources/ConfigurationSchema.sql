@@ -82,3 +82,63 @@ CREATE TABLE IF NOT EXISTS XBusChannel (
     Direction INTEGER,
     PRIMARY KEY (Channel, Direction)
 );
+
+-- web pages
+CREATE TABLE IF NOT EXISTS Web (
+    WebID INTEGER PRIMARY KEY,
+    DefaultWebPageID INTEGER,
+    ACEnabled INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS WebContent (
+    WebContentID INTEGER PRIMARY KEY,
+    Subdirectory TEXT,
+    Filename TEXT,
+    WebContentType INTEGER,
+    Data BLOB
+);
+
+CREATE TABLE IF NOT EXISTS WebPage (
+    WebPageID INTEGER PRIMARY KEY,
+    Name TEXT,
+    WebContentID INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS WebElement (
+    WebElementID INTEGER PRIMARY KEY,
+    WebPageID INTEGER,
+    WebElementTypeID INTEGER,
+    Sequence INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS WebElementProperty (
+    WebElementPropertyID INTEGER PRIMARY KEY,
+    WebElementID INTEGER,
+    WebElementPropertyTypeID INTEGER,
+    Data TEXT
+);
+
+CREATE TABLE IF NOT EXISTS UserGroup (
+    UserGroupID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Everyone INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS User (
+    UserID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Code TEXT
+);
+
+CREATE TABLE IF NOT EXISTS UserGroupMember (
+    UserGroupID INTEGER,
+    UserID INTEGER,
+    PRIMARY KEY (UserGroupID, UserID)
+);
+
+-- A new file's web, once: the access settings' content (content 1, type AC), the group of
+-- everyone with its user, whose code is the access code (empty until access control is on).
+INSERT INTO WebContent (WebContentID, Filename, WebContentType) SELECT 1, 'web.cfg', 1 WHERE NOT EXISTS (SELECT 1 FROM Web);
+INSERT INTO UserGroup (UserGroupID, Name, Everyone) SELECT 1, 'Everyone', 1 WHERE NOT EXISTS (SELECT 1 FROM Web);
+INSERT INTO User (UserID, Name, Code) SELECT 1, 'Everyone', '' WHERE NOT EXISTS (SELECT 1 FROM Web);
+INSERT INTO Web (WebID, ACEnabled) SELECT 1, 0 WHERE NOT EXISTS (SELECT 1 FROM Web);

@@ -56,8 +56,14 @@ namespace Elsalix.common.messages.ops {
       set { _routeTableUpdate = value; }
     }
 
+    private readonly global::System.Collections.Generic.List<WebControl> _webcontrol = new global::System.Collections.Generic.List<WebControl>();
+    [global::ProtoBuf.ProtoMember(5, Name=@"webcontrol", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<WebControl> webcontrol {
+      get { return _webcontrol; }
+    }
+
     /// <summary>
-    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table.
+    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table, WebControl changed web contents.
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
     public enum MessageType {
@@ -68,7 +74,9 @@ namespace Elsalix.common.messages.ops {
       [global::ProtoBuf.ProtoEnum(Name=@"PERIPHERAL", Value=2)]
       PERIPHERAL = 2,
       [global::ProtoBuf.ProtoEnum(Name=@"RouteTableUpdate", Value=3)]
-      RouteTableUpdate = 3
+      RouteTableUpdate = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"WebControl", Value=4)]
+      WebControl = 4
     }
 
     private global::ProtoBuf.IExtension extensionObject;

@@ -8,14 +8,17 @@ namespace Elsalix.Rooster.Comm
 {
     /// <summary>
     /// Gathers the ops messages that one change produces into one envelope for the HAL. The
-    /// outermost StartMessage opens the group and returns true; nested ones return false, and a
-    /// SendMessage given false leaves the group open, so only the outermost caller sends.
+    /// outermost StartMessage opens the group and returns true; nested ones return false. Each
+    /// SendMessage closes one StartMessage: given true it sends the group at once; given false
+    /// (or no flag) it sends only when it closes the outermost one, so callers that keep
+    /// StartMessage's result and callers that don't both send at the end of their change.
     /// Messages added while no group is open wait for the next send.
     /// </summary>
     public static class MessageBuilder
     {
         private static readonly object _lock = new object();
         private static bool _active;
+        private static int _depth;
         private static List<OpsMessage> _messages = new List<OpsMessage>();
 
         /// <summary>
@@ -25,6 +28,7 @@ namespace Elsalix.Rooster.Comm
         {
             lock (_lock)
             {
+                _depth++;
                 if (_active)
                 {
                     return false;
@@ -69,21 +73,31 @@ namespace Elsalix.Rooster.Comm
             }
         }
 
+        /// <summary>
+        /// The web pages' changes (and the file synchronizer's) go with the group of the change.
+        /// </summary>
+        public static void AddWCSyncMessage(OpsMessage message)
+        {
+            AddWriteMessage(message);
+        }
+
         public static void SendMessage(ConfigManager configMgr)
         {
-            SendMessage(configMgr, true);
+            SendMessage(configMgr, false);
         }
 
         /// <summary>
-        /// When send is true, closes the group and hands what it gathered to the adapter as one
-        /// envelope. reloadPCOps is not used by this builder.
+        /// Closes one StartMessage. When send is true, or this closes the outermost one, closes the
+        /// group and hands what it gathered to the adapter as one envelope. reloadPCOps is not used
+        /// by this builder.
         /// </summary>
         public static void SendMessage(ConfigManager configMgr, bool send, bool reloadPCOps = false)
         {
             Envelope envelope = null;
             lock (_lock)
             {
-                if (!send)
+                _depth = _depth > 0 ? _depth - 1 : 0;
+                if (!send && _depth > 0)
                 {
                     return;
                 }
