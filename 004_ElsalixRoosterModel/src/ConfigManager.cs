@@ -75,6 +75,7 @@ namespace Elsalix.Rooster.Model
             configMgr.dbManager.WriteConfiguration(hostMessage.deviceId, configMgr.SupportedConfigVersion, configMgr.ApplicationVersion);
             configMgr._configuredHost = DeviceFactory.GetDevice(configMgr, hostMessage);
             configMgr._configuredHost.addDeviceControls(true);
+            configMgr.loadWeb();
             return configMgr;
         }
 
@@ -99,6 +100,7 @@ namespace Elsalix.Rooster.Model
                 }
             }
             configMgr.loadProcessing();
+            configMgr.loadWeb();
             return configMgr;
         }
 
