@@ -8,7 +8,7 @@ namespace Elsalix.Rooster.Model
     /// Digital remote: level.
     /// </summary>
     [Serializable]
-    public class DR1 : Device
+    public class DR1 : DR
     {
         internal DR1(ConfigManager configMgr, DevicePort parentPort, uint model)
             : base(configMgr, parentPort, model)
@@ -35,7 +35,7 @@ namespace Elsalix.Rooster.Model
     /// Digital remote: level and selector.
     /// </summary>
     [Serializable]
-    public class DR2 : Device
+    public class DR2 : DR
     {
         internal DR2(ConfigManager configMgr, DevicePort parentPort, uint model)
             : base(configMgr, parentPort, model)
@@ -62,7 +62,7 @@ namespace Elsalix.Rooster.Model
     /// Digital remote: levels and selectors.
     /// </summary>
     [Serializable]
-    public class DR3 : Device
+    public class DR3 : DR
     {
         internal DR3(ConfigManager configMgr, DevicePort parentPort, uint model)
             : base(configMgr, parentPort, model)
@@ -143,7 +143,7 @@ namespace Elsalix.Rooster.Model
     /// Digital remote.
     /// </summary>
     [Serializable]
-    public class DR6 : Device
+    public partial class DR6 : Device
     {
         internal DR6(ConfigManager configMgr, DevicePort parentPort, uint model)
             : base(configMgr, parentPort, model)

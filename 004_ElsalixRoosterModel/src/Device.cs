@@ -18,7 +18,7 @@ namespace Elsalix.Rooster.Model
     /// stored message, as a copy, or pasted on a port.
     /// </summary>
     [Serializable]
-    public abstract class Device : ObservableRenamable, ISerializable
+    public abstract partial class Device : ObservableRenamable, ISerializable
     {
         #region Constants
         protected const string COMPONENT = "Elsalix.Rooster.Model";

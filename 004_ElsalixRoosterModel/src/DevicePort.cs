@@ -13,6 +13,7 @@ namespace Elsalix.Rooster.Model
         private uint _portNumber;
         private PortType _portType;
         private Device _device;
+        private DetectedDevice _detectedDevice = new DetectedDevice();
         #endregion
 
         internal DevicePort(Device parentDevice, uint portNumber, PortType portType) : base(true)
@@ -63,6 +64,14 @@ namespace Elsalix.Rooster.Model
         public Device Device
         {
             get { return _device; }
+        }
+
+        /// <summary>
+        /// The device the HAL finds on the port.
+        /// </summary>
+        public DetectedDevice DetectedDevice
+        {
+            get { return _detectedDevice; }
         }
         #endregion
 

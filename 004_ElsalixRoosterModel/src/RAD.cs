@@ -35,7 +35,7 @@ namespace Elsalix.Rooster.Model
     /// RAD transmitter with display.
     /// </summary>
     [Serializable]
-    public class RAD26 : Device
+    public partial class RAD26 : Device
     {
         internal RAD26(ConfigManager configMgr, DevicePort parentPort, uint model)
             : base(configMgr, parentPort, model)

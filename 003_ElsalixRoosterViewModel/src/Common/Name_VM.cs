@@ -536,7 +536,7 @@ namespace Elsalix.Rooster.ViewModel.Common
                                 DeviceFont displayFont = null;
                                 switch (FontFamily)
                                 {
-                                    case FONT_FAMILY.TIMES_NEW_ROMAN:
+                                    case FONT_FAMILY.TIMES:
                                         displayFont = _deviceFontTimesNewRomanBold19;
                                         break;
 
@@ -560,7 +560,7 @@ namespace Elsalix.Rooster.ViewModel.Common
                                 DeviceFont displayFontBold = null;
                                 switch (FontFamily)
                                 {
-                                    case FONT_FAMILY.TIMES_NEW_ROMAN:
+                                    case FONT_FAMILY.TIMES:
                                         displayFont = _deviceFontTimesNewRoman15;
                                         displayFontBold = _deviceFontTimesNewRomanBold15;
                                         break;
@@ -586,7 +586,7 @@ namespace Elsalix.Rooster.ViewModel.Common
                                 DeviceFont displayFontBold = null;
                                 switch (FontFamily)
                                 {
-                                    case FONT_FAMILY.TIMES_NEW_ROMAN:
+                                    case FONT_FAMILY.TIMES:
                                         displayFont = _deviceFontTimesNewRoman15;
                                         displayFontBold = _deviceFontTimesNewRomanBold15;
                                         break;

@@ -1,7 +1,6 @@
 namespace Elsalix.Rooster.ViewModel.Enums
 {
     using System;
-    using Elsalix.ElsalixFrame.Utility;
 
     /// <summary>
     /// denotes the various attributes of a logical connector block (cross bar, 3x3 connector, bridge connector, etc)

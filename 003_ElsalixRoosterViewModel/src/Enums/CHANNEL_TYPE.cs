@@ -1,10 +1,6 @@
 using System.Security.Cryptography;
-using Elsalix.Rooster.Model.ProductFile;
 using GalaSoft.MvvmLight.Messaging;
-using Elsalix.Rooster.ViewModel.Drivers;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.Model.Bluetooth;
-using Elsalix.Rooster.ViewModel.Windows.Rucs;
 
 namespace Elsalix.Rooster.ViewModel.Enums
 {

@@ -393,7 +393,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         {
             // A palette drop only targets an empty DAN or EXP0 placeholder whose port family
             // matches the drag. A DR device may also drop on a RAD port.
-            if (dragType == "HardwarePalette" && (this.Model == DEVICE_MODEL.DAN || this.Model == DEVICE_MODEL.EXP0) && (dragSourceDeviceFamily == PortVM.Family || (dragSourceDeviceFamily == FAMILY_TYPE.DR && PortVM.Family == FAMILY_TYPE.RAD)))
+            if (dragType == "HardwarePalette" && (this.Model == DEVICE_MODEL.DEFAULT || this.Model == DEVICE_MODEL.EXP0) && (dragSourceDeviceFamily == PortVM.Family || (dragSourceDeviceFamily == FAMILY_TYPE.DR && PortVM.Family == FAMILY_TYPE.RAD)))
             {
                 UIDnDHighlightState = UI_DND_HIGHLIGHT_STATE.DROP_TARGET_VALID;
             }
@@ -429,7 +429,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                         {
                             // A DR device dragged onto a RAD port is valid only over a DR device
                             // or an empty DAN slot, unless the drag is a RAD port drag.
-                            if (Family == FAMILY_TYPE.DR || this.Model == DEVICE_MODEL.DAN)
+                            if (Family == FAMILY_TYPE.DR || this.Model == DEVICE_MODEL.DEFAULT)
                             {
                                 UIDnDHighlightState = UI_DND_HIGHLIGHT_STATE.DROP_TARGET_VALID;
                             }
@@ -517,12 +517,12 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 
             if (deviceHealth != null)
             {
-                if (deviceHealth != Elsalix.Rooster.Model.DeviceHealth.None)
+                if (deviceHealth != Elsalix.Rooster.Model.DeviceHealth.OK)
                 {
                     // WRONG_MODEL and a RAD device on a non-RAD port each replace all other flags.
                     // Every check below, including resources exceeded, applies only when neither
                     // is true.
-                    if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.WRONG_MODEL) == Elsalix.Rooster.Model.DeviceHealth.WRONG_MODEL)
+                    if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.DeviceNotSupported) == Elsalix.Rooster.Model.DeviceHealth.DeviceNotSupported)
                     {
                         deviceStatus |= DEVICE_STATUS.UNSUPPORTED;
                     }
@@ -532,54 +532,54 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                     }
                     else
                     {
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.FIRMWARE_UPDATE_IN_PROGRESS) == Elsalix.Rooster.Model.DeviceHealth.FIRMWARE_UPDATE_IN_PROGRESS)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.PeripheralFirmwareUpdate) == Elsalix.Rooster.Model.DeviceHealth.PeripheralFirmwareUpdate)
                         {
                             deviceStatus |= DEVICE_STATUS.FIRMWARE_UPDATING;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.MISMATCHED) == Elsalix.Rooster.Model.DeviceHealth.MISMATCHED)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.ConfigurationMismatch) == Elsalix.Rooster.Model.DeviceHealth.ConfigurationMismatch)
                         {
                             DEVICE_STATUS mismatchType = DEVICE_STATUS.MISMATCH;
                             // Mismatch on an empty DAN or EXP0 slot means a device is present that
                             // was not configured. A configured device whose detected model is DAN
                             // means it is missing.
-                            if (this.Model == DEVICE_MODEL.DAN || this.Model == DEVICE_MODEL.EXP0)
+                            if (this.Model == DEVICE_MODEL.DEFAULT || this.Model == DEVICE_MODEL.EXP0)
                             {
                                 mismatchType = DEVICE_STATUS.UNEXPECTED;
                             }
-                            else if (detectedDeviceVM.DeviceModel == DEVICE_MODEL.DAN)
+                            else if (detectedDeviceVM.DeviceModel == DEVICE_MODEL.DEFAULT)
                             {
                                 mismatchType = DEVICE_STATUS.MISSING;
                             }
                             deviceStatus |= mismatchType;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RAD_RX_LOCK_FAIL) == Elsalix.Rooster.Model.DeviceHealth.RAD_RX_LOCK_FAIL)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RADRxLockFailure) == Elsalix.Rooster.Model.DeviceHealth.RADRxLockFailure)
                         {
                             deviceStatus |= DEVICE_STATUS.RAD_RX_LOCK_FAIL;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RAD_TX_LOCK_FAIL) == Elsalix.Rooster.Model.DeviceHealth.RAD_TX_LOCK_FAIL)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RADTxLockFailure) == Elsalix.Rooster.Model.DeviceHealth.RADTxLockFailure)
                         {
                             deviceStatus |= DEVICE_STATUS.RAD_TX_LOCK_FAIL;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.REMOTE_PORT_POWER_LOW) == Elsalix.Rooster.Model.DeviceHealth.REMOTE_PORT_POWER_LOW)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RemotePortPowerLow) == Elsalix.Rooster.Model.DeviceHealth.RemotePortPowerLow)
                         {
                             deviceStatus |= DEVICE_STATUS.REMOTE_PORT_POWER_LOW;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.REMOTE_POWER_LOW) == Elsalix.Rooster.Model.DeviceHealth.REMOTE_POWER_LOW)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RemotePowerLow) == Elsalix.Rooster.Model.DeviceHealth.RemotePowerLow)
                         {
                             deviceStatus |= DEVICE_STATUS.REMOTE_POWER_LOW;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RPI_POWER_LOW) == Elsalix.Rooster.Model.DeviceHealth.RPI_POWER_LOW)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.RPIPowerLow) == Elsalix.Rooster.Model.DeviceHealth.RPIPowerLow)
                         {
                             deviceStatus |= DEVICE_STATUS.RPI_POWER_LOW;
                         }
 
-                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.FAILURE) == Elsalix.Rooster.Model.DeviceHealth.FAILURE)
+                        if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.OperationFailure) == Elsalix.Rooster.Model.DeviceHealth.OperationFailure)
                         {
                             deviceStatus |= DEVICE_STATUS.FAILURE;
                         }
@@ -616,22 +616,22 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                         // SUBDEVICE_FAILURE check.
                         if (this.Model == DEVICE_MODEL.RAD26 && rad26AmpStatus != null)
                         {
-                            if (rad26AmpStatus == Elsalix.Rooster.Model.RAD26AmpStatus.DCOFFSET)
+                            if (rad26AmpStatus == Elsalix.Rooster.Model.RAD26AmpStatus.DCOffset)
                             {
                                 deviceStatus |= DEVICE_STATUS.RAD26AMP_DCOFFSET;
                             }
 
-                            if (rad26AmpStatus == Elsalix.Rooster.Model.RAD26AmpStatus.OVERCURRENT)
+                            if (rad26AmpStatus == Elsalix.Rooster.Model.RAD26AmpStatus.OverCurrent)
                             {
                                 deviceStatus |= DEVICE_STATUS.RAD26AMP_OVERCURRENT;
                             }
 
-                            if (rad26AmpStatus == Elsalix.Rooster.Model.RAD26AmpStatus.OVERTEMP)
+                            if (rad26AmpStatus == Elsalix.Rooster.Model.RAD26AmpStatus.OverTemp)
                             {
                                 deviceStatus |= DEVICE_STATUS.RAD26AMP_OVERTEMP;
                             }
                         }
-                        else if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.SUBDEVICE_FAILURE) == Elsalix.Rooster.Model.DeviceHealth.SUBDEVICE_FAILURE)
+                        else if ((deviceHealth & Elsalix.Rooster.Model.DeviceHealth.PeripheralFailure) == Elsalix.Rooster.Model.DeviceHealth.PeripheralFailure)
                         {
                             deviceStatus |= DEVICE_STATUS.FAILURE;
                         }

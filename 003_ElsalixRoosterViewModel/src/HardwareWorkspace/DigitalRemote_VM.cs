@@ -61,7 +61,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             Family = FAMILY_TYPE.DR;
             ControlItemList = new ObservableCollection<ViewModelBase>();
             IONodes = new ObservableCollection<Port_VM>();
-            if (model != DEVICE_MODEL.NONE && device != null)
+            if (model != DEVICE_MODEL.DEFAULT && device != null)
             {
                 if (model == DEVICE_MODEL.DR6)
                 {

@@ -87,7 +87,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 foreach (Port_VM item in Rads)
                 {
                     // An empty slot is a device view model whose model is NONE, not a null device.
-                    if ((item.ConfiguredDeviceVM as Device_VM).Model == DEVICE_MODEL.NONE)
+                    if ((item.ConfiguredDeviceVM as Device_VM).Model == DEVICE_MODEL.DEFAULT)
                     {
                         port = item;
                         break;

@@ -7,7 +7,6 @@ using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Processing;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.ControlPages;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking

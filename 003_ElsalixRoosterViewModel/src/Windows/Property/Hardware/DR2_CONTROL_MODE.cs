@@ -3,7 +3,6 @@ using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using System.Linq.Expressions;
-using Elsalix.Rooster.ViewModel.Mixer;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     {

@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.AudioConnections;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     {

@@ -2,7 +2,6 @@ using System.Windows;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.Drivers;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP
 {

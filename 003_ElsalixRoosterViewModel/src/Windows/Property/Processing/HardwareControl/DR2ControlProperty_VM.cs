@@ -12,6 +12,7 @@ using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Interfaces;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
 {

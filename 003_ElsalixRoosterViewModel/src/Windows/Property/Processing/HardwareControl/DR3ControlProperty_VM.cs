@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Windows.Input;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Interfaces;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.BridaNix.DnD;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.ElsalixFrame.MVVM;

@@ -1,0 +1,182 @@
+using System.Collections.ObjectModel;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using Elsalix.Rooster.Model;
+using Elsalix.Rooster.ViewModel.Enums;
+using Elsalix.Rooster.ViewModel.Managers;
+using Elsalix.Rooster.ViewModel.Messaging;
+using Elsalix.Rooster.ViewModel.Utility;
+
+namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
+{
+    /// <summary>
+    /// The hardware workspace of a configuration: the HAL with the devices on its ports and down
+    /// its expansion chain. Devices are added by model on the first free port of their family,
+    /// selected, and their property windows opened.
+    /// </summary>
+    public class HardwareWorkspace_VM : ViewModelBase
+    {
+        #region Fields
+        private RelayCommand<Port_VM> _selectDevice;
+        private RelayCommand<Port_VM> _pickPortModel;
+        private RelayCommand<BaseDevice_VM> _showModelProperties;
+        #endregion
+
+        public HardwareWorkspace_VM(ConfigManager configMgr)
+        {
+            SelectionManager = new SelectionManager();
+            Device host = configMgr.ConfiguredHost;
+            HostDeviceVM = new HalBase_VM(Model_IDConverters.GetDeviceModel(host.ModelID), host);
+            TopLevelDevices = new ObservableCollection<Device_VM>();
+            updateTopLevelDevices();
+        }
+
+        #region Properties
+        /// <summary>
+        /// The HAL.
+        /// </summary>
+        public HalBase_VM HostDeviceVM { get; private set; }
+
+        public SelectionManager SelectionManager { get; private set; }
+
+        /// <summary>
+        /// The HAL and the expansions of its chain, in chain order.
+        /// </summary>
+        public ObservableCollection<Device_VM> TopLevelDevices { get; private set; }
+        #endregion
+
+        #region Commands
+        /// <summary>
+        /// Selects the device on the port.
+        /// </summary>
+        public RelayCommand<Port_VM> SelectDevice
+        {
+            get
+            {
+                return _selectDevice ?? (_selectDevice = new RelayCommand<Port_VM>(port => SelectionManager.SelectItem(port.ConfiguredDeviceVM)));
+            }
+        }
+
+        /// <summary>
+        /// Asks the View for a model and adds a device of it on the free port.
+        /// </summary>
+        public RelayCommand<Port_VM> PickPortModel
+        {
+            get
+            {
+                return _pickPortModel ?? (_pickPortModel = new RelayCommand<Port_VM>(port =>
+                {
+                    MessagingPayload payload = new MessagingPayload
+                    {
+                        Parameter = port,
+                        Callback = model =>
+                        {
+                            if (model is DEVICE_MODEL)
+                            {
+                                port.AddDevice((DEVICE_MODEL)model);
+                            }
+                        }
+                    };
+                    VMLocator.MainStatic.PropertyWinMessenger.Send(payload, "Device Model Picker Window");
+                }));
+            }
+        }
+
+        /// <summary>
+        /// Opens the device's property window.
+        /// </summary>
+        public RelayCommand<BaseDevice_VM> ShowModelProperties
+        {
+            get
+            {
+                return _showModelProperties ?? (_showModelProperties = new RelayCommand<BaseDevice_VM>(deviceVM =>
+                {
+                    Device_VM device = deviceVM as Device_VM;
+                    if (device != null && device.PropertyVM != null)
+                    {
+                        MessagingPayload payload = new MessagingPayload { Parameter = device, DataContext = device.PropertyVM };
+                        VMLocator.MainStatic.PropertyWinMessenger.Send(payload, "Device Window");
+                    }
+                }));
+            }
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Adds a device of the model on the first free port of its family; null when there is
+        /// none.
+        /// </summary>
+        public Device_VM AddDevice(DEVICE_MODEL model)
+        {
+            Port_VM port = HostDeviceVM.GetFirstAvailblePortByFamily(Model_IDConverters.GetFamilyType(model));
+            if (port == null)
+            {
+                return null;
+            }
+            port.AddDevice(model);
+            if (port.Family == FAMILY_TYPE.EXP)
+            {
+                updateTopLevelDevices();
+            }
+            return port.ConfiguredDeviceVM as Device_VM;
+        }
+
+        /// <summary>
+        /// The view model of a device of the configuration; null when none stands for it.
+        /// </summary>
+        public Device_VM FindDeviceVM(Device device)
+        {
+            return HostDeviceVM.GetFirstMatchingDeviceVM(device);
+        }
+
+        /// <summary>
+        /// An expansion moved in the chain: the chain's devices are listed again.
+        /// </summary>
+        public void MoveExpDevice(ExpansionBase_VM expansionVM)
+        {
+            updateTopLevelDevices();
+        }
+
+        /// <summary>
+        /// Two expansions swapped places in the chain: the chain's devices are listed again.
+        /// </summary>
+        public void SwapExpDevices(ExpansionBase_VM expansionVM1, ExpansionBase_VM expansionVM2)
+        {
+            updateTopLevelDevices();
+        }
+
+        /// <summary>
+        /// Shows the one top-level device in the workspace.
+        /// </summary>
+        public void SetVisibleTopLevelDevice(Device_VM deviceVM)
+        {
+            foreach (Device_VM topLevelDevice in TopLevelDevices)
+            {
+                topLevelDevice.IsVisibleInWorkspace = topLevelDevice == deviceVM;
+            }
+        }
+
+        public override void Cleanup()
+        {
+            SelectionManager.DeselectAll();
+            HostDeviceVM.CloseAllDialogs();
+            HostDeviceVM.Cleanup();
+            base.Cleanup();
+        }
+
+        private void updateTopLevelDevices()
+        {
+            TopLevelDevices.Clear();
+            TopLevelDevices.Add(HostDeviceVM);
+            ExpansionPort_VM expansionPort = HostDeviceVM.ExpansionPortVM;
+            while (expansionPort != null && expansionPort.ExpansionVM != null)
+            {
+                TopLevelDevices.Add(expansionPort.ExpansionVM);
+                expansionPort.ExpansionVM.UpdateConnectedPosition();
+                expansionPort = expansionPort.ExpansionVM.ExpansionPortVM;
+            }
+        }
+        #endregion
+    }
+}

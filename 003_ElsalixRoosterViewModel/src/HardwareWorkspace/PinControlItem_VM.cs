@@ -1,0 +1,34 @@
+using Elsalix.Rooster.Model;
+
+namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
+{
+    /// <summary>
+    /// A control on a pin of a DR4, DR5 or RAD26 connector: a logic input, output or level
+    /// whose toggle or selector sub type the control's window may show.
+    /// </summary>
+    public class PinControlItem_VM : ControlItem_VM
+    {
+        public PinControlItem_VM(Control control, Device_VM deviceVM, bool isSelectable)
+            : base(control, deviceVM, isSelectable)
+        {
+        }
+
+        /// <summary>
+        /// True for a pin of the RAD26's plug detect inputs.
+        /// </summary>
+        public bool IsRAD26PlugItem
+        {
+            get { return Control.ParentDeviceControl != null && Control.ParentDeviceControl.DeviceControlTypeID == DeviceControl.RAD26_PLUG_DETECT_LOGIC_IN; }
+        }
+
+        public bool IsToggleSubTypeUsed
+        {
+            get { return Control.ControlTypeID == ControlType.Toggle; }
+        }
+
+        public bool IsSelectorSubTypeUsed
+        {
+            get { return Control.ControlTypeID == ControlType.Selector; }
+        }
+    }
+}
