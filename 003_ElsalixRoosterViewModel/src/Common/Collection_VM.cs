@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.ViewModel.Common
 {

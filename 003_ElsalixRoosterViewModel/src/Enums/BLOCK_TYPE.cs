@@ -1,5 +1,3 @@
-using System;
-using GalaSoft.MvvmLight.Command;
 
 namespace Elsalix.Rooster.ViewModel.Enums
 {

@@ -1,6 +1,3 @@
-using System.Security.Cryptography;
-using GalaSoft.MvvmLight.Messaging;
-using Elsalix.Rooster.Model;
 
 namespace Elsalix.Rooster.ViewModel.Enums
 {

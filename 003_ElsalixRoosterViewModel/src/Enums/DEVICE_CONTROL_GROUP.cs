@@ -1,4 +1,3 @@
-using GalaSoft.MvvmLight.Command;
 
 namespace Elsalix.Rooster.ViewModel.Enums
 {

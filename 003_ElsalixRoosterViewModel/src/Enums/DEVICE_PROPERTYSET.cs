@@ -1,5 +1,4 @@
 using System;
-using GalaSoft.MvvmLight.Command;
 
 namespace Elsalix.Rooster.ViewModel.Enums
 {

@@ -1,6 +1,5 @@
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
-using GalaSoft.MvvmLight;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 {

@@ -1,11 +1,8 @@
-using System;
-using GalaSoft.MvvmLight;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.Windows.Property;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 {

@@ -1,8 +1,6 @@
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Messaging;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Messaging;
-using System.Collections.Generic;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.ViewModel.Enums;
 using System.Collections.ObjectModel;
@@ -307,7 +305,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                     {
                         // The index is not advanced after a removal: each RemoveAt shifts the next
                         // item down into the same slot.
-                        ControlItemList.RemoveAt(index++);
+                        ControlItemList.RemoveAt(index);
                     }
                 }
                 if (e.Action == NotifyCollectionChangedAction.Move && e.NewItems != null)

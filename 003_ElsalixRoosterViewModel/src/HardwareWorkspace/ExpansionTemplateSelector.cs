@@ -1,4 +1,3 @@
-using Elsalix.Rooster.ViewModel.Utility;
 using System.Windows;
 using System.Windows.Controls;
 

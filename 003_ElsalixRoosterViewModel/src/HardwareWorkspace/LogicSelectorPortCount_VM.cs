@@ -1,4 +1,3 @@
-using Model = Elsalix.Rooster.Model;
 using Elsalix.ElsalixFrame.MVVM;
 using System;
 using GalaSoft.MvvmLight;

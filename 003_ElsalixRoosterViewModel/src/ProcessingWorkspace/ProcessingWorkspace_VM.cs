@@ -720,7 +720,6 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                     _addToSelectionOnItemAdd = false;
                     VMLocator.ConfigurationStatic.EnableCompiler(true);
                 }
-                _numberOfBranchSetsCreated += 1;
 
                 // Wire mode stays on while Ctrl or Shift is held, so the user can draw more sets.
                 // It always ends when the first source is an input node.

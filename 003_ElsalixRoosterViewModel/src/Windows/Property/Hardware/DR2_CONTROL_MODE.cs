@@ -1,8 +1,3 @@
-using GalaSoft.MvvmLight.Command;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.Rooster.Model;
-using System.Linq.Expressions;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     {

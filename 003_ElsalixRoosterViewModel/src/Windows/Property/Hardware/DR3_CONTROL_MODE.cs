@@ -1,8 +1,4 @@
-using System.Linq.Expressions;
 
-using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     {

@@ -1,5 +1,3 @@
-using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.Model;
 
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware

@@ -1,7 +1,4 @@
-using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using System.Linq.Expressions;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     {

@@ -1,10 +1,7 @@
-using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using System.Linq.Expressions;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Expressions;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Network;
 using GalaSoft.MvvmLight;

@@ -1,7 +1,3 @@
-using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
-using Elsalix.Rooster.ViewModel.Utility;
-using System;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP
 {

@@ -1,7 +1,3 @@
-using System.Windows;
-using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
-using Elsalix.Rooster.Model;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP
 {

@@ -1,4 +1,3 @@
-using System.Windows.Input;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Interfaces;

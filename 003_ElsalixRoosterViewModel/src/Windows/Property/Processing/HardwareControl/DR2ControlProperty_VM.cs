@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Specialized;
-using System.Linq.Expressions;
 using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;

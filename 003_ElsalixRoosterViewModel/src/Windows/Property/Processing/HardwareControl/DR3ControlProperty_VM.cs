@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using System.Collections.Specialized;
-using System.Linq.Expressions;
 using System.Windows.Input;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Interfaces;

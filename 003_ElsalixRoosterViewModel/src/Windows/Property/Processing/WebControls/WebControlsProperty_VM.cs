@@ -400,7 +400,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
             if (_ipAddressPropertyVM != null)
             {
                 var payload = new MessagingPayload { Parameter = _ipAddressPropertyVM.PropertyVM };
-                VMLocator.MainStatic.PropertyWinMessenger.Send<MessagingPayload>(payload, "Close Web Controls IPAddress Window");
+                VMLocator.MainStatic.PropertyWinMessenger.Send<MessagingPayload>(payload, "Close Web Controls IP Address Window");
             }
         }
 
