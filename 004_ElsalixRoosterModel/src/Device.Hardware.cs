@@ -19,20 +19,20 @@ namespace Elsalix.Rooster.Model
         public event MoveHandler OnMove;
 
         /// <summary>
-        /// The device control lists in the order its model defines them (DeviceControls holds the
-        /// same lists by device control type).
+        /// The device control lists by their position in the model's definition, from 0
+        /// (DeviceControls holds the same lists by device control type).
         /// </summary>
-        public List<DeviceControlList> DeviceControlGroups
+        public Dictionary<uint, DeviceControlList> DeviceControlGroups
         {
             get
             {
-                List<DeviceControlList> groups = new List<DeviceControlList>();
+                Dictionary<uint, DeviceControlList> groups = new Dictionary<uint, DeviceControlList>();
                 foreach (uint[] dc in GetDefinition(ModelID).DeviceControls)
                 {
                     DeviceControlList dcl;
                     if (_deviceControls.TryGetValue(dc[0], out dcl))
                     {
-                        groups.Add(dcl);
+                        groups.Add((uint)groups.Count, dcl);
                     }
                 }
                 return groups;

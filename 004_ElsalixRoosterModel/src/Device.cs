@@ -65,12 +65,13 @@ namespace Elsalix.Rooster.Model
                 "Configured Device Operation", "new " + _deviceMessage.name + ", DeviceID " + DeviceID);
 
             createPeripheralsAndPorts();
+            addDeviceControls(addSyncMessage);
+
+            // On its port once complete: the port's watchers take the device with its controls.
             if (parentPort != null)
             {
                 takePlaceOn(parentPort);
             }
-
-            addDeviceControls(addSyncMessage);
         }
 
         /// <summary>
@@ -116,7 +117,6 @@ namespace Elsalix.Rooster.Model
             configMgr.dbManager.StoreDeviceCopy(ref _deviceMessage);
 
             createPeripheralsAndPorts();
-            takePlaceOn(parentPort);
 
             bool started = MessageBuilder.StartMessage();
             List<MsgDevice.DeviceControl> dcMsgs = new List<MsgDevice.DeviceControl>(_deviceMessage.deviceControls);
@@ -127,6 +127,7 @@ namespace Elsalix.Rooster.Model
             }
             MessageBuilder.AddWriteMessage(getDeviceSyncMessage());
             MessageBuilder.SendMessage(configMgr, started);
+            takePlaceOn(parentPort);
         }
 
         protected Device(SerializationInfo info, StreamingContext context) : base(true)

@@ -77,7 +77,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 }
 
                 // Since there is a single instance of each list for a device that refers only once to a preset list, we went ahead and added pointers to those lists
-                _deviceControl = device.DeviceControls[_controlGroupIndex_LogicIn][0];
+                _deviceControl = device.DeviceControlGroups[_controlGroupIndex_LogicIn][0];
 
 
                 // DR4 and DR5 are left out of font handling, so FontFamily keeps its default for
@@ -443,10 +443,10 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             {
                 // DR4 shows one group view model for each of the four control groups, indexed 0 to
                 // 3 as in the group constants.
-                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.LOGIC_IN, this, Device.DeviceControls[0][0]));
-                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.LOGIC_OUT, this, Device.DeviceControls[1][0]));
-                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.ANALOG_CONTROL_IN, this, Device.DeviceControls[2][0]));
-                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.IR_REMOTES, this, Device.DeviceControls[3][0]));
+                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.LOGIC_IN, this, Device.DeviceControlGroups[0][0]));
+                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.LOGIC_OUT, this, Device.DeviceControlGroups[1][0]));
+                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.ANALOG_CONTROL_IN, this, Device.DeviceControlGroups[2][0]));
+                ControlItemList.Add(new DRControlGroup_VM(DEVICE_CONTROL_GROUP.IR_REMOTES, this, Device.DeviceControlGroups[3][0]));
 
             }
             // Has to be recorded before the mode-specific controls are added, so it counts only

@@ -186,8 +186,8 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 ControlItemListIndex_LogicIn = 0;
                 ControlItemListIndex_LogicOut = 1;
 
-                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_IN, this, Device.DeviceControls[_controlGroupIndex_LogicIn][0]));
-                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_OUT, this, Device.DeviceControls[_controlGroupIndex_LogicOut][0]));
+                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_IN, this, Device.DeviceControlGroups[_controlGroupIndex_LogicIn][0]));
+                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_OUT, this, Device.DeviceControlGroups[_controlGroupIndex_LogicOut][0]));
 
             }
             if (this.Model == Enums.DEVICE_MODEL.RAD26)
@@ -202,16 +202,16 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 ControlItemListIndex_LogicIn_Plug = 2;
                 ControlItemListIndex_LogicOut = 3;
 
-                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LCD_CONTROLS, this, Device.DeviceControls[_controlGroupIndex_DisplayControls][0]));
-                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_IN, this, Device.DeviceControls[_controlGroupIndex_LogicIn][0]));
-                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_IN_PLUG, this, Device.DeviceControls[_controlGroupIndex_LogicIn_Plug][0]));
-                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_OUT, this, Device.DeviceControls[_controlGroupIndex_LogicOut][0]));
+                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LCD_CONTROLS, this, Device.DeviceControlGroups[_controlGroupIndex_DisplayControls][0]));
+                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_IN, this, Device.DeviceControlGroups[_controlGroupIndex_LogicIn][0]));
+                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_IN_PLUG, this, Device.DeviceControlGroups[_controlGroupIndex_LogicIn_Plug][0]));
+                ControlItemList.Add(new DRControlGroup_VM(Enums.DEVICE_CONTROL_GROUP.LOGIC_OUT, this, Device.DeviceControlGroups[_controlGroupIndex_LogicOut][0]));
             }
             if (this.Model == Enums.DEVICE_MODEL.RAD27)
             {
                 // RAD27 gets no control groups here, only the USB item taken from the first
                 // control of the first group.
-                this.USBConnectedControlItemVM = new USBControlItem_VM(_device.DeviceControls[0][0].Controls[0][0], this);
+                this.USBConnectedControlItemVM = new USBControlItem_VM(_device.DeviceControlGroups[0][0].Controls[0][0], this);
             }
 
         }

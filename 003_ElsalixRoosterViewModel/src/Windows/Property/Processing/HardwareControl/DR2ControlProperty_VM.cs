@@ -48,7 +48,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
         {
             // Takes the first control of the first control group, so the device must have at least
             // one of each or this throws.
-            _deviceControl = this.DeviceVM.Device.DeviceControls[0][0];
+            _deviceControl = this.DeviceVM.Device.DeviceControlGroups[0][0];
 
             _digitalRemoteVM = deviceVM as DigitalRemote_VM;
 
