@@ -21,7 +21,7 @@ namespace Elsalix.Rooster.ViewModel
 
         partial void openWorkspaces()
         {
-            ProcessingWorkspaceVM = new ProcessingWorkspace_VM();
+            ProcessingWorkspaceVM = new ProcessingWorkspace_VM(_configManager);
         }
 
         partial void closeProcessingWorkspace()

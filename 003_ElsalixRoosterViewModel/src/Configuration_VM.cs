@@ -184,7 +184,7 @@ namespace Elsalix.Rooster.ViewModel
         }
 
         /// <summary>
-        /// The processing workspace's part of a load, given by Configuration_VM.Processing.cs.
+        /// The processing workspace, built and closed by Configuration_VM.Processing.cs.
         /// </summary>
         partial void openWorkspaces();
 

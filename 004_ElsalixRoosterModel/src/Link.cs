@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using Elsalix.ElsalixFrame.MVVM;
+
 using OpsMessage = Elsalix.common.messages.ops.OpsMessage;
 
 namespace Elsalix.Rooster.Model
@@ -7,7 +9,7 @@ namespace Elsalix.Rooster.Model
     /// <summary>
     /// Ties the values of its participants together.
     /// </summary>
-    public class Link
+    public partial class Link : ObservableObject
     {
         #region Fields
         private uint _linkID;
@@ -15,7 +17,7 @@ namespace Elsalix.Rooster.Model
         private bool _isUnderExclusiveControl;
         #endregion
 
-        internal Link(uint linkID)
+        internal Link(uint linkID) : base(true)
         {
             _linkID = linkID;
         }

@@ -3,7 +3,7 @@ namespace Elsalix.Rooster.Model
     /// <summary>
     /// The configuration's links.
     /// </summary>
-    public class LinkManager
+    public partial class LinkManager
     {
         private LinkList _links = new LinkList();
 

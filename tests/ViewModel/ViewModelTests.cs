@@ -7,8 +7,10 @@ using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 using Xunit;
 
 namespace Elsalix.Tests
@@ -156,6 +158,44 @@ namespace Elsalix.Tests
             Assert.Equal(4u, deviceControl.SelectedModeIndex);
             Assert.Equal(4u, remote.ControlMode);
             Assert.True(panel.AddToggleControl.CanExecute(null));
+        }
+    
+        [Fact]
+        public void LinksAreListedRenamedPrioritizedAndDeleted()
+        {
+            _configuration.New(_file, DEVICE_MODEL.HAL2);
+            ConfigManager configMgr = _configuration.ConfigManager;
+            Device device = Workspace.HostDeviceVM.RadPorts[0].AddDevice(DEVICE_MODEL.RAD1);
+            ControlList list = device.DeviceControls[DeviceControl.THRD_PRTY][0].Controls[0];
+            ControlParameter volume = list.AddControl(ControlType.Level).Value;
+            ControlParameter gain = list.AddControl(ControlType.Level).Value;
+            ControlParameter trim = list.AddControl(ControlType.Level).Value;
+            AllLinksProperty_VM allLinks = new AllLinksProperty_VM(configMgr.LinkManager);
+            LinkReferencesProperty_VM references = new LinkReferencesProperty_VM(volume);
+
+            Link first = configMgr.LinkManager.CreateLink(volume, gain);
+            Link second = configMgr.LinkManager.CreateLink(volume, trim);
+            Assert.Null(configMgr.LinkManager.CreateLink(volume, volume));
+            Assert.Equal(new[] { first, second }, allLinks.LevelLinkVMs.Select(l => l.Link).ToArray());
+            Assert.Equal(new[] { true, false }, references.LinkReferenceVMs.Select(r => r.ActiveInLink).ToArray());
+
+            // Renamed from a link action, the name shows in every list; a new priority is passed on.
+            new LinkAction_VM(first).LinkName = "Zones";
+            Assert.Equal("Zones", first.Name);
+            Assert.Equal("Zones", allLinks.LevelLinkVMs[0].Name);
+            int priorityChanges = 0;
+            references.LinkPriorityChanged += (s, e) => priorityChanges++;
+            second.Priority = 1;
+            Assert.Equal(1, priorityChanges);
+            Assert.Equal(1u, references.LinkReferenceVMs[1].LinkPriority);
+
+            // Deleting the driving link leaves the other one driving.
+            allLinks.LevelLinkVMs[0].DeleteLink.Execute(null);
+            Assert.Equal(new[] { second }, configMgr.LinkManager.Links.ToArray());
+            Assert.Equal(second, Assert.Single(allLinks.LevelLinkVMs).Link);
+            Assert.Equal(second, Assert.Single(references.LinkReferenceVMs).Link);
+            Assert.Same(second, volume.ActiveLink);
+            Assert.Empty(gain.ControlLinks);
         }
     }
 }

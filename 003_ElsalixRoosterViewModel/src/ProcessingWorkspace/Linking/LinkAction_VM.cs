@@ -1,10 +1,8 @@
 using GalaSoft.MvvmLight;
 
 using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.ElsalixFrame.Utilities;
 
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.Windows.Property;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking
 {

@@ -1,14 +1,11 @@
 using System;
 
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 
 using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.ElsalixFrame.Utilities;
 
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking
