@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
@@ -536,7 +535,7 @@ namespace Elsalix.Rooster.ViewModel.Common
                                 DeviceFont displayFont = null;
                                 switch (FontFamily)
                                 {
-                                    case FONT_FAMILY.TIMES_NEW_ROMAN:
+                                    case FONT_FAMILY.TIMES:
                                         displayFont = _deviceFontTimesNewRomanBold19;
                                         break;
 
@@ -560,7 +559,7 @@ namespace Elsalix.Rooster.ViewModel.Common
                                 DeviceFont displayFontBold = null;
                                 switch (FontFamily)
                                 {
-                                    case FONT_FAMILY.TIMES_NEW_ROMAN:
+                                    case FONT_FAMILY.TIMES:
                                         displayFont = _deviceFontTimesNewRoman15;
                                         displayFontBold = _deviceFontTimesNewRomanBold15;
                                         break;
@@ -586,7 +585,7 @@ namespace Elsalix.Rooster.ViewModel.Common
                                 DeviceFont displayFontBold = null;
                                 switch (FontFamily)
                                 {
-                                    case FONT_FAMILY.TIMES_NEW_ROMAN:
+                                    case FONT_FAMILY.TIMES:
                                         displayFont = _deviceFontTimesNewRoman15;
                                         displayFontBold = _deviceFontTimesNewRomanBold15;
                                         break;

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Specialized;
-using System.Linq.Expressions;
 using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
@@ -12,6 +10,7 @@ using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Interfaces;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
 {
@@ -49,7 +48,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
         {
             // Takes the first control of the first control group, so the device must have at least
             // one of each or this throws.
-            _deviceControl = this.DeviceVM.Device.DeviceControls[0][0];
+            _deviceControl = this.DeviceVM.Device.DeviceControlGroups[0][0];
 
             _digitalRemoteVM = deviceVM as DigitalRemote_VM;
 
