@@ -310,6 +310,16 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
+        /// The serial number of the device's hardware, a parameter of its first peripheral that
+        /// the HAL fills in.
+        /// </summary>
+        internal PeripheralParameter ppSerialNumber
+        {
+            get { return _peripherals[0].PeripheralParameters[SERIAL_NUMBER_KEY]; }
+        }
+        internal const uint SERIAL_NUMBER_KEY = 256;
+
+        /// <summary>
         /// The device controls, by device control type.
         /// </summary>
         public Dictionary<uint, DeviceControlList> DeviceControls

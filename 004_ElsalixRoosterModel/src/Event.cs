@@ -23,5 +23,13 @@ namespace Elsalix.Rooster.Model
         {
             get { return _message; }
         }
+
+        /// <summary>
+        /// A HAL's time stamp (seconds since 1970-01-01 of its clock) as a date and time.
+        /// </summary>
+        internal static System.DateTime getDateTime(ulong timeStamp)
+        {
+            return new System.DateTime(1970, 1, 1).AddSeconds(timeStamp);
+        }
     }
 }

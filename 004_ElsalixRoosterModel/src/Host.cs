@@ -62,7 +62,7 @@ namespace Elsalix.Rooster.Model
         // Configuration Status...
         ConnectionStatusID _connectionStatusID = ConnectionStatusID.NotInUse;
         HardwareStatusID _hardwareStatus = HardwareStatusID.OK;
-        ConnectionStatus _connStat = ConnectionStatus.notready;
+        ConnectionStatus _connStat = Elsalix.ElsalixFrame.Enums.ConnectionStatus.notready;
 
         string _notesFilename = "";
         string _notes = "";
@@ -931,7 +931,7 @@ namespace Elsalix.Rooster.Model
         {
             if (dhcpStatus != null)
             {
-                var state = dhcpStatus.state;
+                var state = (DHCPStatus)dhcpStatus.state;
                 if (_dhcpStatus != state)
                 {
                     _dhcpStatus = state;

@@ -113,6 +113,26 @@ namespace Elsalix.Rooster.Model
             clearValue(send);
         }
 
+        /// <summary>
+        /// Reads the value from the HAL and stores it; offline, the value stays as it is.
+        /// </summary>
+        internal void readValueFromOps()
+        {
+            Elsalix.common.messages.ops.OpsMessage om = getWriteMessage();
+            om.devices[0].action = Elsalix.common.messages.ops.Device.Action.READ_PARAMETER;
+            om.devices[0].peripheralParameters[0].valueSpecified = false;
+            Elsalix.common.messages.Envelope env = new Elsalix.common.messages.Envelope();
+            env.command = Elsalix.common.messages.Envelope.Command.get;
+            env.messageType = Elsalix.common.messages.Envelope.MessageType.OpsMessage;
+            env.opsMessages.Add(om);
+            Elsalix.common.messages.Envelope answer = _configMgr.adapter.SendSynchMsg(env);
+            foreach (Elsalix.common.messages.ops.OpsMessage answerOm in answer.opsMessages)
+                foreach (Elsalix.common.messages.ops.Device dm in answerOm.devices)
+                    foreach (Elsalix.common.messages.ops.Device.PeripheralParameter pm in dm.peripheralParameters)
+                        if (pm.peripheralParameterId == PeripheralParameterID && pm.valueSpecified)
+                            setValue(pm.value, false);
+        }
+
         internal MsgDevice.PeripheralParameter getMessage()
         {
             return _message;

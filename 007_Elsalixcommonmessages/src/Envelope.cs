@@ -92,19 +92,34 @@ namespace Elsalix.common.messages {
       set { _exceptionMessage = value; }
     }
 
+    private Elsalix.common.messages.hostcontrol.HostControlMessage _hostControlMessage = null;
+    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"hostControlMessage", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public Elsalix.common.messages.hostcontrol.HostControlMessage hostControlMessage {
+      get { return _hostControlMessage; }
+      set { _hostControlMessage = value; }
+    }
+
     /// <summary>
-    /// OPERATIONAL and ops both carry opsMessages.
+    /// OPERATIONAL and ops (also spelt OpsMessage) both carry opsMessages; HostControl carries
+    /// hostControlMessage; Exception is an answer that carries exceptionMessage.
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
     public enum MessageType {
       [global::ProtoBuf.ProtoEnum(Name=@"OPERATIONAL", Value=0)]
       OPERATIONAL = 0,
       [global::ProtoBuf.ProtoEnum(Name=@"ops", Value=1)]
-      ops = 1
+      ops = 1,
+      OpsMessage = ops,
+      [global::ProtoBuf.ProtoEnum(Name=@"HostControl", Value=2)]
+      HostControl = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"Exception", Value=3)]
+      Exception = 3
     }
 
     /// <summary>
-    /// RAW_MESSAGE and SET carry opsMessages; SYNC_UPDATE carries sql for the HAL's copy of the configuration.
+    /// RAW_MESSAGE and SET (also spelt set) carry opsMessages; SYNC_UPDATE carries sql for the HAL's copy of the configuration;
+    /// GET (also spelt get) reads what the message names.
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"Command")]
     public enum Command {
@@ -113,7 +128,11 @@ namespace Elsalix.common.messages {
       [global::ProtoBuf.ProtoEnum(Name=@"SYNC_UPDATE", Value=1)]
       SYNC_UPDATE = 1,
       [global::ProtoBuf.ProtoEnum(Name=@"SET", Value=2)]
-      SET = 2
+      SET = 2,
+      set = SET,
+      [global::ProtoBuf.ProtoEnum(Name=@"GET", Value=3)]
+      GET = 3,
+      get = GET
     }
 
     private global::ProtoBuf.IExtension extensionObject;

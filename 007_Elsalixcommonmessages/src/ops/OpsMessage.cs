@@ -56,8 +56,17 @@ namespace Elsalix.common.messages.ops {
       set { _routeTableUpdate = value; }
     }
 
+    private Configuration _config = null;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"config", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public Configuration config {
+      get { return _config; }
+      set { _config = value; }
+    }
+
     /// <summary>
-    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table.
+    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table,
+    /// Config a configuration file action (config).
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
     public enum MessageType {
@@ -68,7 +77,9 @@ namespace Elsalix.common.messages.ops {
       [global::ProtoBuf.ProtoEnum(Name=@"PERIPHERAL", Value=2)]
       PERIPHERAL = 2,
       [global::ProtoBuf.ProtoEnum(Name=@"RouteTableUpdate", Value=3)]
-      RouteTableUpdate = 3
+      RouteTableUpdate = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"Config", Value=4)]
+      Config = 4
     }
 
     private global::ProtoBuf.IExtension extensionObject;

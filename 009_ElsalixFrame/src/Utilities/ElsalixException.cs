@@ -93,6 +93,11 @@ namespace Elsalix.ElsalixFrame.Utilities
         {
         }
 
+        public ElsalixException(Severity severity, string component, string className, string method, string message, Cause cause)
+            : this(severity, component, className, method, message, null, cause)
+        {
+        }
+
         private ElsalixException(Severity severity, string component, string className, string method, string message,
             Exception inner, Cause cause)
             : base(message, inner)
