@@ -1,6 +1,7 @@
-// Stand-in for a HAL's (audio processor's) SSH service, used by getHalLogs and its tests.
-// It serves files from a local folder to SCP clients ("scp -f PATH", the classic source side);
-// it is not a real SSH server: no shell, no upload, one fixed user.
+// Stand-in for a HAL (audio processor), used by getHalLogs, the Model and their tests. Its SSH
+// service serves a local folder to SCP clients ("scp -f PATH" and "scp -t PATH", remote /x/y is
+// FOLDER/x/y) and runs the HAL's "reboot" and "halupdate PATH"; it is not a real SSH server: no
+// shell, fixed users. With --discovery and --envelopes it is also the HAL on the network (Hal.cs).
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -23,22 +24,37 @@ namespace HalSshStub
     internal static class Program
     {
         private static string root;
+        private static Hal hal;
 
         private static int Main(string[] args)
         {
-            string folder = null, user = "root", password = "<password>";
-            int port = 22;
+            string folder = null, user = "root", mac = "00:50:c2:00:00:01", name = "HAL", version = "4.1.0.0";
+            var users = new System.Collections.Generic.Dictionary<string, string>();
+            int port = 22, discoveryPort = -1, envelopePort = -1, model = 303;
             for (int i = 0; i < args.Length; i++)
             {
                 string a = args[i];
                 if (a == "--port" && i + 1 < args.Length && int.TryParse(args[i + 1], out port)) i++;
                 else if (a == "--user" && i + 1 < args.Length) user = args[++i];
-                else if (a == "--password" && i + 1 < args.Length) password = args[++i];
+                else if (a == "--password" && i + 1 < args.Length) users[user] = args[++i];
+                else if (a == "--discovery" && i + 1 < args.Length && int.TryParse(args[i + 1], out discoveryPort)) i++;
+                else if (a == "--envelopes" && i + 1 < args.Length && int.TryParse(args[i + 1], out envelopePort)) i++;
+                else if (a == "--model" && i + 1 < args.Length && int.TryParse(args[i + 1], out model)) i++;
+                else if (a == "--mac" && i + 1 < args.Length) mac = args[++i];
+                else if (a == "--name" && i + 1 < args.Length) name = args[++i];
+                else if (a == "--version" && i + 1 < args.Length) version = args[++i];
                 else if (!a.StartsWith("--") && folder == null) folder = a;
                 else return Usage();
             }
             if (folder == null || !Directory.Exists(folder)) return Usage();
+            if (users.Count == 0) users[user] = "<password>";
             root = Path.GetFullPath(folder);
+            if (discoveryPort >= 0 || envelopePort >= 0)
+            {
+                hal = new Hal(root, IPAddress.Loopback, mac, model,
+                    Array.ConvertAll(version.Split('.'), int.Parse), name);
+                hal.Start(Math.Max(discoveryPort, 0), Math.Max(envelopePort, 0));
+            }
 
             // Algorithms that SSH.NET 2023.0.0 on Mono (net48) also offers.
             var config = new SshSessionConfiguration();
@@ -66,7 +82,7 @@ namespace HalSshStub
             server.SessionAuthenticating += (s, e) =>
             {
                 if (e.AuthenticationType == SshAuthenticationType.ClientPassword &&
-                    e.Username == user && e.Password == password)
+                    users.TryGetValue(e.Username ?? "", out string expected) && e.Password == expected)
                 {
                     e.AuthenticationTask = Task.FromResult(new ClaimsPrincipal(new ClaimsIdentity("password")));
                 }
@@ -87,7 +103,8 @@ namespace HalSshStub
 
         private static int Usage()
         {
-            Console.Error.WriteLine("usage: HalSshStub <FOLDER> [--port N] [--user U] [--password P]");
+            Console.Error.WriteLine("usage: HalSshStub <FOLDER> [--port N] [--user U --password P]... " +
+                "[--discovery N --envelopes N [--mac M] [--model N] [--name S] [--version A.B.C.D]]");
             return 2;
         }
 
@@ -115,6 +132,29 @@ namespace HalSshStub
                 {
                     status = await SendFileAsync(channel, input, Unquote(m.Groups[2].Value.Trim()),
                         m.Groups[1].Value.Contains("p"));
+                }
+                else if (m.Success && m.Groups[1].Value.Contains("t"))
+                {
+                    status = await ReceiveFilesAsync(channel, input, Unquote(m.Groups[2].Value.Trim()),
+                        m.Groups[1].Value.Contains("d"));
+                }
+                else if (hal != null && command == "reboot")
+                {
+                    hal.Reboot();
+                    status = 0;
+                }
+                else if (hal != null && command.StartsWith("halupdate "))
+                {
+                    try
+                    {
+                        await SendTextAsync(channel, hal.Install(Unquote(command.Substring(10).Trim())));
+                        status = 0;
+                    }
+                    catch (Exception ex)
+                    {
+                        await new StderrSender(channel.Session).SendAsync(channel, ex.Message + "\n");
+                        status = 1;
+                    }
                 }
                 else
                 {
@@ -166,6 +206,60 @@ namespace HalSshStub
             }
             await channel.SendAsync(SshBuffer.From(new byte[1]), CancellationToken.None);
             return await ReadAckAsync(input) ? 0u : 1u;
+        }
+
+        // The SCP sink protocol: files ("C" lines) into the remote path, a folder when -d says so
+        // or it is one; returns the exit status.
+        private static async Task<uint> ReceiveFilesAsync(SshChannel channel, Stream input, string remote, bool isFolder)
+        {
+            string target = Path.GetFullPath(Path.Combine(root, remote.TrimStart('/')));
+            if (!target.StartsWith(root + Path.DirectorySeparatorChar) && target != root)
+            {
+                await SendTextAsync(channel, $"\x01scp: {remote}: Permission denied\n");
+                return 1;
+            }
+            await channel.SendAsync(SshBuffer.From(new byte[1]), CancellationToken.None);
+            string line;
+            while ((line = await ReadLineAsync(input)) != null)
+            {
+                var c = Regex.Match(line, @"^C[0-7]{4} (\d+) (.+)$");
+                if (!c.Success)
+                {
+                    // T (times), D and E (folders) are acknowledged and not kept.
+                    await channel.SendAsync(SshBuffer.From(new byte[1]), CancellationToken.None);
+                    continue;
+                }
+                string local = isFolder || Directory.Exists(target) ? Path.Combine(target, c.Groups[2].Value) : target;
+                Directory.CreateDirectory(Path.GetDirectoryName(local));
+                long left = long.Parse(c.Groups[1].Value);
+                await channel.SendAsync(SshBuffer.From(new byte[1]), CancellationToken.None);
+                using (var file = File.Create(local))
+                {
+                    var chunk = new byte[32 * 1024];
+                    while (left > 0)
+                    {
+                        int n = await input.ReadAsync(chunk, 0, (int)Math.Min(chunk.Length, left));
+                        if (n <= 0) return 1;
+                        await file.WriteAsync(chunk, 0, n);
+                        left -= n;
+                    }
+                }
+                if (!await ReadAckAsync(input)) return 1;
+                await channel.SendAsync(SshBuffer.From(new byte[1]), CancellationToken.None);
+            }
+            return 0;
+        }
+
+        private static async Task<string> ReadLineAsync(Stream input)
+        {
+            var line = new StringBuilder();
+            var b = new byte[1];
+            while (await input.ReadAsync(b, 0, 1) == 1)
+            {
+                if (b[0] == '\n') return line.ToString();
+                line.Append((char)b[0]);
+            }
+            return null;
         }
 
         // The client answers each step with one byte: 0 is OK, anything else (or EOF) is not.
