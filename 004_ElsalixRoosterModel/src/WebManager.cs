@@ -270,11 +270,7 @@ namespace Elsalix.Rooster.Model
         public string IPAddress
         {
             // When offline, reports "localhost" instead of a processor address.
-#if HOST_IN_BUILD
             get { return (_configMgr.ConnectionState == ConnectionStatus.Up) ? _configMgr.Host.GetTargetIPAddress() : "localhost"; }
-#else
-            get { return "localhost"; }
-#endif
             // Writes are ignored.
             set { }
         }
@@ -622,9 +618,7 @@ namespace Elsalix.Rooster.Model
             if (_configMgr.ConnectionState == ConnectionStatus.Up)
             {
                 // If connected, use the FTP service to get the file to the Web over the network
-#if HOST_IN_BUILD
                 _configMgr.Host.FTP.putFile(path, HAL_WEB_CONTENT_DIRECTORY + filename);
-#endif
             }
             else
             {

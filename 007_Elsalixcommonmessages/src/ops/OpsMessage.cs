@@ -62,8 +62,17 @@ namespace Elsalix.common.messages.ops {
       get { return _webcontrol; }
     }
 
+    private Configuration _config = null;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"config", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public Configuration config {
+      get { return _config; }
+      set { _config = value; }
+    }
+
     /// <summary>
-    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table, WebControl changed web contents.
+    /// DEVICES carries device changes, CONTROL control reads and writes, PERIPHERAL peripheral parameter writes, RouteTableUpdate a new route table, WebControl changed web contents,
+    /// Config a configuration file action (config).
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"MessageType")]
     public enum MessageType {
@@ -76,7 +85,9 @@ namespace Elsalix.common.messages.ops {
       [global::ProtoBuf.ProtoEnum(Name=@"RouteTableUpdate", Value=3)]
       RouteTableUpdate = 3,
       [global::ProtoBuf.ProtoEnum(Name=@"WebControl", Value=4)]
-      WebControl = 4
+      WebControl = 4,
+      [global::ProtoBuf.ProtoEnum(Name=@"Config", Value=5)]
+      Config = 5
     }
 
     private global::ProtoBuf.IExtension extensionObject;
