@@ -55,6 +55,7 @@ namespace Elsalix.Rooster.Model
         #region Fields
         private readonly object _lock = new object();
         private SQLiteConnection _connection;
+        private StringBuilder _captured;
         #endregion
 
         #region Configuration
@@ -1141,6 +1142,24 @@ namespace Elsalix.Rooster.Model
             };
         }
 
+        /// <summary>
+        /// Gathers the SQL text of every write from now on, for the HAL's copy (see EndCapture).
+        /// </summary>
+        internal void StartCapture()
+        {
+            _captured = new StringBuilder();
+        }
+
+        /// <summary>
+        /// The SQL text of the writes since StartCapture, which stops gathering.
+        /// </summary>
+        internal string EndCapture()
+        {
+            string sql = _captured == null ? "" : _captured.ToString();
+            _captured = null;
+            return sql;
+        }
+
         private SQLiteCommand createCommand(string sql, params SQLiteParameter[] parameters)
         {
             if (_connection == null)
@@ -1162,6 +1181,7 @@ namespace Elsalix.Rooster.Model
         private int execute(string method, string sql, params SQLiteParameter[] parameters)
         {
             Logger.log(ElsalixException.Severity.Debug, COMPONENT, CLASSNAME, method, "Database Operation", renderSql(sql, parameters));
+            _captured?.Append(renderSql(sql, parameters)).Append(";\n");
             using (SQLiteCommand command = createCommand(sql, parameters))
             {
                 int rows = command.ExecuteNonQuery();

@@ -60,6 +60,8 @@ namespace Elsalix.Rooster.Model
                 _deviceMessage.parentDeviceId = parentPort.ParentDevice.DeviceID;
                 _deviceMessage.portNumber = parentPort.PortNumber;
             }
+            bool started = MessageBuilder.StartMessage();
+            configMgr.dbManager.StartCapture();
             configMgr.dbManager.CreateDevice(ref _deviceMessage);
             Logger.log(ElsalixException.Severity.Debug, COMPONENT, CLASSNAME, MethodBase.GetCurrentMethod().Name,
                 "Configured Device Operation", "new " + _deviceMessage.name + ", DeviceID " + DeviceID);
@@ -67,6 +69,8 @@ namespace Elsalix.Rooster.Model
             createPeripheralsAndPorts();
             addDeviceControls(addSyncMessage);
             addLinkBlocks();
+            syncToHal(configMgr.dbManager.EndCapture());
+            MessageBuilder.SendMessage(configMgr, started);
 
             // On its port once complete: the port's watchers take the device with its controls.
             if (parentPort != null)
@@ -115,11 +119,12 @@ namespace Elsalix.Rooster.Model
             _deviceMessage = ProtoBuf.Serializer.DeepClone(deviceMessage);
             _deviceMessage.parentDeviceId = parentPort.ParentDevice.DeviceID;
             _deviceMessage.portNumber = parentPort.PortNumber;
+            bool started = MessageBuilder.StartMessage();
+            configMgr.dbManager.StartCapture();
             configMgr.dbManager.StoreDeviceCopy(ref _deviceMessage);
 
             createPeripheralsAndPorts();
 
-            bool started = MessageBuilder.StartMessage();
             List<MsgDevice.DeviceControl> dcMsgs = new List<MsgDevice.DeviceControl>(_deviceMessage.deviceControls);
             _deviceMessage.deviceControls.Clear();
             foreach (MsgDevice.DeviceControl dcMsg in dcMsgs)
@@ -127,8 +132,9 @@ namespace Elsalix.Rooster.Model
                 addDeviceControl(DeviceFactory.GetDeviceControlForPaste(configMgr, this, ref _deviceMessage, dcMsg, dcMsg.sequence));
             }
             MessageBuilder.AddWriteMessage(getDeviceSyncMessage());
-            MessageBuilder.SendMessage(configMgr, started);
             addLinkBlocks();
+            syncToHal(configMgr.dbManager.EndCapture());
+            MessageBuilder.SendMessage(configMgr, started);
             takePlaceOn(parentPort);
         }
 
@@ -383,6 +389,24 @@ namespace Elsalix.Rooster.Model
         /// <summary>
         /// The message that tells the HAL to read the device again.
         /// </summary>
+        /// <summary>
+        /// Sends the SQL text that stored the new device's rows to the HAL's copy of the
+        /// configuration, as one sync update (with no HAL connected, the adapter drops it).
+        /// </summary>
+        private void syncToHal(string sql)
+        {
+            if (sql.Length == 0)
+            {
+                return;
+            }
+            Elsalix.common.messages.Envelope answer = _configMgr.adapter.SendSynchMsg(_configMgr.adapter.CreateSyncUpdateMsg(sql));
+            if (answer.exceptionMessage != null)
+            {
+                Logger.log(ElsalixException.Severity.Error, COMPONENT, CLASSNAME, MethodBase.GetCurrentMethod().Name,
+                    "Configured Device Operation", "The HAL refused DeviceID " + DeviceID + ": " + answer.exceptionMessage.exception?.message);
+            }
+        }
+
         internal Elsalix.common.messages.ops.OpsMessage getDeviceSyncMessage()
         {
             Elsalix.common.messages.ops.OpsMessage om = new Elsalix.common.messages.ops.OpsMessage();

@@ -254,6 +254,11 @@ namespace Elsalix.Tests
 
             control.Name = "Paging";
             Assert.Equal("Paging", QueryHal("SELECT Name FROM Control WHERE ControlID = " + control.ControlID));
+            Device remote = configMgr.ConfiguredHost.Ports[2].AddDevice((uint)DeviceModel.DR4, configMgr);
+            Assert.Equal((long)DeviceModel.DR4, QueryHal("SELECT t.Model FROM Device d JOIN DeviceType t " +
+                "ON d.DeviceTypeID = t.DeviceTypeID WHERE d.DeviceID = " + remote.DeviceID));
+            Assert.Equal((long)remote.Controls.Count, QueryHal("SELECT COUNT(*) FROM Control c JOIN DeviceControl d " +
+                "ON c.DeviceControlID = d.DeviceControlID WHERE d.DeviceID = " + remote.DeviceID));
             host.Notes = "first line\nsecond line";
 
             string downloaded = Path.Combine(_root, "downloaded.hal");
