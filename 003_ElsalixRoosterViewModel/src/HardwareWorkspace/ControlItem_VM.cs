@@ -21,6 +21,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         private CONTROL_TYPE _type;
         private RelayCommand _updateControlInBaseline;
         private RelayCommand _removeControl;
+        private DynamicSelector_VM _dynamicSelectorVM;
         #endregion
 
         /// <summary>
@@ -44,6 +45,21 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         #region Properties
+        /// <summary>
+        /// The selections of a selector control, made on first read.
+        /// </summary>
+        public DynamicSelector_VM DynamicSelectorVM
+        {
+            get
+            {
+                if (_dynamicSelectorVM == null)
+                {
+                    _dynamicSelectorVM = new DynamicSelector_VM(_control);
+                }
+                return _dynamicSelectorVM;
+            }
+        }
+
         public Control Control
         {
             get { return _control; }
@@ -128,6 +144,10 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 ControlEnableVM.Cleanup();
             }
             NameVM.Cleanup();
+            if (_dynamicSelectorVM != null)
+            {
+                _dynamicSelectorVM.Cleanup();
+            }
             base.Cleanup();
         }
     }

@@ -1,14 +1,7 @@
 using GalaSoft.MvvmLight;
 using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.VMEventArgs;
-using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
-using Elsalix.Rooster.ViewModel.Windows.Property;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using System.Collections.Generic;
 
 namespace Elsalix.Rooster.ViewModel.Managers
 {

@@ -9,7 +9,7 @@ namespace Elsalix.Rooster.ViewModel.Utility
     public static class Model_IDConverters
     {
         #region Control types
-        public static CONTROL_TYPE GetControlTypeFromControlTypeId(ControlType controlType)
+        public static CONTROL_TYPE GetControlTypeFromControlTypeId(this ControlType controlType)
         {
             switch (controlType)
             {

@@ -33,5 +33,31 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property
                 RaisePropertyChanged("HelpTopicID");
             }
         }
+
+        private string _propertyWindowTitle;
+        private string _propertyWindowDetails;
+
+        /// <summary>
+        /// The window's title, and the line under it that says what it shows.
+        /// </summary>
+        public string PropertyWindowTitle
+        {
+            get { return _propertyWindowTitle; }
+            set
+            {
+                _propertyWindowTitle = value;
+                RaisePropertyChanged("PropertyWindowTitle");
+            }
+        }
+
+        public string PropertyWindowDetails
+        {
+            get { return _propertyWindowDetails; }
+            set
+            {
+                _propertyWindowDetails = value;
+                RaisePropertyChanged("PropertyWindowDetails");
+            }
+        }
     }
 }

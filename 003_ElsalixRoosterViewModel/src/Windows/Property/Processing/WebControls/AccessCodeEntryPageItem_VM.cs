@@ -1,10 +1,7 @@
 using System.Collections.ObjectModel;
-using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.ElsalixFrame.MVVM;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {
   /// <summary>
@@ -56,7 +53,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {
           ResetControlWidthHeight();
           RaisePropertyChanged("Size");
           RaisePropertyChanged("SelectedSize");
-          _webAccessCodeEntry.Size = Model_ParamConverters.WebElementSize_ToModelSize(_size);
+          _webAccessCodeEntry.Size = Model_ParamConverters.WebElementSize_ToModelMessageSize(_size);
         }
       }
     }
@@ -135,7 +132,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {
         Model_ParamConverters.WebElementColor_ToModelColorString(color);
     }
 
-    private void updateFromModel_Size(Size mSize) {
+    private void updateFromModel_Size(common.messages.model.interfaces.Size mSize) {
       _size = Model_ParamConverters.WebElementSize_FromModelSize(mSize);
       RaisePropertyChanged("Size");
       RaisePropertyChanged("SelectedSize");

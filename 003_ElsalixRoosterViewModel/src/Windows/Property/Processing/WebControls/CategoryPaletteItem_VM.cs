@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 
@@ -225,7 +224,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 				// message instead.
 				WEB_FILE_ERROR fileCheckResult = WebControlsUtil.CheckImageFile(imageFilePath, _webManager);
 
-				if (fileCheckResult == WEB_FILE_ERROR.FILE_IS_VALID)
+				if (fileCheckResult == WEB_FILE_ERROR.FILE_OK)
 				{
 					// ADD THE IMAGE
 					string ext = Path.GetExtension(imageFilePath);

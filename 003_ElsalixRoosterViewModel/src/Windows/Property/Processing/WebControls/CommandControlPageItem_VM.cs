@@ -1,6 +1,4 @@
-using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.Model;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using GalaSoft.MvvmLight;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;

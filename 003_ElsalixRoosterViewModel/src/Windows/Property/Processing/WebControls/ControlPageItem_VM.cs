@@ -142,7 +142,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 					RaisePropertyChanged("SelectedSize");
 
 					// Send to Model
-					_webControl.Size = Model_ParamConverters.WebElementSize_ToModelSize(_size);
+					_webControl.Size = Model_ParamConverters.WebElementSize_ToModelMessageSize(_size);
 				}
 			}
 		}
@@ -358,7 +358,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 			RaisePropertyChanged("IsLabelVisible");
 		}
 
-		private void updateFromModel_Size(Size mSize)
+		private void updateFromModel_Size(common.messages.model.interfaces.Size mSize)
 		{
 			// The field is set directly, which skips ResetControlWidthHeight and keeps the stored
 			// width.

@@ -1,37 +1,12 @@
 using System;
 using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.Rooster.ViewModel.Windows.Workspace.Hardware.WebPage;
-using ElsalixFrame.MVVM;
-using evvotix.WindowManager;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.WindowManager;
-using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Common.Windows.Modal;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Common.Translator;
-using System.Windows.Media.Animation;
-using Elsalix.Rooster.ViewModel.Utility.NameValidation;
-using Elsalix.BridaNix.Utilities;
 
 #pragma warning disable 105
-using System;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
-using Elsalix.ElsalixFrame.MVVM;
-using ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.Common.Windows.Modal;
-using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Common.Translator;
-using Elsalix.Rooster.ViewModel.Windows.Workspace.Hardware;
-using Elsalix.Rooster.ViewModel.Windows.Workspace.Hardware.WebPage;
-using Elsalix.Rooster.ViewModel.Windows.Property.Common;
-using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.Rooster.ViewModel.Utility.Search;
 #pragma warning restore 105
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls

@@ -1,6 +1,4 @@
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
@@ -74,7 +72,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
                     RaisePropertyChanged("SelectedSize");
                     // The model is written after notifications, so bindings update even if the
                     // conversion fails.
-                    _webHorizontalSeparator.Size = Rooster.ViewModel.Utility.Model_ParamConverters.WebElementSize_ToModelSize(_size);
+                    _webHorizontalSeparator.Size = Rooster.ViewModel.Utility.Model_ParamConverters.WebElementSize_ToModelMessageSize(_size);
                 }
             }
         }
@@ -179,7 +177,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 
         #region Private Methods
 
-        private void updateFromModel_Size(Elsalix.Rooster.Model.Size mSize)
+        private void updateFromModel_Size(common.messages.model.interfaces.Size mSize)
         {
             _size = Rooster.ViewModel.Utility.Model_ParamConverters.WebElementSize_FromModelSize(mSize);
             RaisePropertyChanged("Size");

@@ -1,5 +1,4 @@
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 

@@ -1,20 +1,15 @@
-using AT.Shared;
-using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Model = Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.ElsalixFrame.MVVM;
+using ObservableObject = Elsalix.ElsalixFrame.MVVM.ObservableObject;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.BridaNix.DnD;
 using Elsalix.BridaNix.Utilities;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Windows;
 using System.Windows.Input;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
@@ -275,7 +270,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
                 WEB_FILE_ERROR error = WebControlsUtil.CheckImageFile(imageFilePath, _webManager);          
 
                 // If file is acceptable for use as image file
-                if (error == WEB_FILE_ERROR.WEB_FILE_NO_ERROR)
+                if (error == WEB_FILE_ERROR.FILE_OK)
                 {
                     // Determine the image type from the extension.
                     string extension = System.IO.Path.GetExtension(imageFilePath);

@@ -1,8 +1,6 @@
-using System;
 using System.Windows.Media;
 
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Utility;
 
 using Elsalix.Rooster.Model;
@@ -323,7 +321,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 		#endregion
 
 		#region Private methods
-		private void updateFromModel_Orientation(Orientation mOrientation)
+		private void updateFromModel_Orientation(common.messages.model.interfaces.Orientation mOrientation)
 		{
 			_orientation = Model_ParamConverters.WebElementOrientation_FromModelOrientation(mOrientation);
 			RaisePropertyChanged("Orientation");

@@ -108,7 +108,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 					RaisePropertyChanged("SelectedSize");
 
 					// Send to Model
-					_webLogoutButton.Size = Model_ParamConverters.WebElementSize_ToModelSize(_size);
+					_webLogoutButton.Size = Model_ParamConverters.WebElementSize_ToModelMessageSize(_size);
 				}
 			}
 		}
@@ -243,7 +243,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 
 		#region PRIVATE UTILITY METHODS
 
-		private void updateFromModel_Size(Size mSize)
+		private void updateFromModel_Size(common.messages.model.interfaces.Size mSize)
 		{
 			_size = Model_ParamConverters.WebElementSize_FromModelSize(mSize);
 			RaisePropertyChanged("Size");

@@ -1,47 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Collections.ObjectModel;
-using System.Windows.Media.Animation;
 using System.Windows.Media;
 using System.Collections.Specialized;
-using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.ViewModel.Windows.Workspace.Hardware.WebPage;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
-using ElsalixFrame.MVVM;
-using Elsalix.Rooster.ViewModel.Utility.NameValidation;
-using evvotix.WindowManager;
-using Elsalix.Rooster.ViewModel.WindowManager;
-using System.Collections.ObjectModel;
-using System.Timers;
-using Elsalix.Rooster.ViewModel.Common.Windows.Modal;
-using Elsalix.Rooster.ViewModel.Common.Translator;
-using Elsalix.Rooster.ViewModel.Utility.ImageConv;
-using System.Security.Cryptography;
-using Elsalix.BridaNix.Utilities;
 
 #pragma warning disable 105
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using GalaSoft.MvvmLight.Command;
-using Elsalix.ElsalixFrame.MVVM;
-using ElsalixFrame.MVVM;
-using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.Common.Windows.Modal;
-using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Common.Translator;
-using Elsalix.Rooster.ViewModel.Windows.Workspace.Hardware;
-using Elsalix.Rooster.ViewModel.Windows.Workspace.Hardware.WebPage;
-using Elsalix.Rooster.ViewModel.Windows.Property.Common;
-using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.Rooster.ViewModel.Utility.Search;
 #pragma warning restore 105
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls

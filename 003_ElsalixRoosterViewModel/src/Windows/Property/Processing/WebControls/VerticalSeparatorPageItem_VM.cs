@@ -73,7 +73,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
                     _size = value;
                     RaisePropertyChanged("Size");
                     RaisePropertyChanged("SelectedSize");
-                    _webVerticalSeparator.Size = Model_ParamConverters.WebElementSize_ToModelSize(_size);
+                    _webVerticalSeparator.Size = Model_ParamConverters.WebElementSize_ToModelMessageSize(_size);
                 }
             }
         }
@@ -172,7 +172,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 
         #region Private Methods
 
-        private void updateFromModel_Size(Model.Size mSize)
+        private void updateFromModel_Size(common.messages.model.interfaces.Size mSize)
         {
             _size = Model_ParamConverters.WebElementSize_FromModelSize(mSize);
             RaisePropertyChanged("Size");

@@ -1,9 +1,7 @@
-using System;
 using GalaSoft.MvvmLight;
 using System.Windows;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.ElsalixFrame.MVVM;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 {

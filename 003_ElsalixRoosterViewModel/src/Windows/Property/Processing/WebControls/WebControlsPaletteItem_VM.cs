@@ -1,6 +1,5 @@
 using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
-using System.Windows.Input;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 {

@@ -3,13 +3,10 @@ using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Messaging;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.UpExtensionsProperty;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using System.Windows;
 using System.Windows.Input;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
@@ -104,7 +101,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
         public Collection_VM<WebPage> WebPageWorkspaceCollectionVM { get; private set; }
         public ObservableCollection<HomeWebPage_VM> HomeWebPageCollectionVM { get; private set; }
         public ObservableCollection<string> AvailableDisplayOptions { get; private set; }
-        public Size Container { get; set; }
+        public System.Windows.Size Container { get; set; }
 
         public WebImageCollection_VM WebImageCollectionVM { get; private set; }
 

@@ -1,12 +1,7 @@
-using System;
-using Elsalix.Rooster.Model;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.BridaNix.DnD;
-using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 {

@@ -1,7 +1,5 @@
 using System.Collections;
-using System.Windows.Controls;
 using GalaSoft.MvvmLight;
-using Elsalix.Rooster.Model;
 using Image=Elsalix.Rooster.Model.Image;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {

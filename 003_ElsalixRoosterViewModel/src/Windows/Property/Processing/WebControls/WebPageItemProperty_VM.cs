@@ -1,11 +1,6 @@
-using System;
-using GalaSoft.MvvmLight.Command;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.ViewModel.Enums;
-using System.Windows;
 using Elsalix.ElsalixFrame.Utilities;
-using System.Windows.Threading;
-using Elsalix.Rooster.ViewModel.Common;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 {

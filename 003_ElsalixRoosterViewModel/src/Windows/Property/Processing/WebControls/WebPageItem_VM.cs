@@ -8,7 +8,6 @@ using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {

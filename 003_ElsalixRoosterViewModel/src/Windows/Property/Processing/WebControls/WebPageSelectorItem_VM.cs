@@ -1,5 +1,4 @@
 using Elsalix.Rooster.ViewModel.Common;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 using Elsalix.Rooster.Model;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls

@@ -1,10 +1,8 @@
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.Commands;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.BridaNix.DnD;
-using Elsalix.BridaNix.Utility;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -467,7 +465,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
             if (webElementPaletteItemVM != null)
             {
               // Web element types other than the four handled here create nothing.
-              if (webElementPaletteItemVM.Type == WEB_ELEMENT_TYPE.WORKSPACE_LABEL)
+              if (webElementPaletteItemVM.Type == WEB_ELEMENT_TYPE.WORKSPACELABEL)
               {
                 string labelColor = Model_ParamConverters.WebElementColor_ToModelColorString(WebControlsUtil.GetThemeColor(WebPageVM.PageTheme, WEB_ELEMENT_COLOR_ID.WORK_LABEL_TEXT));
                 string labelBackColor = Model_ParamConverters.WebElementColor_ToModelColorString(WebControlsUtil.GetThemeColor(WebPageVM.PageTheme, WEB_ELEMENT_COLOR_ID.WORK_LABEL_BACK));

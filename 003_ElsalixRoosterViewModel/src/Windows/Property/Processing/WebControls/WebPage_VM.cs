@@ -1,15 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using GalaSoft.MvvmLight.Messaging;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Common;
@@ -17,7 +14,6 @@ using Elsalix.Rooster.ViewModel.Managers;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
-using System.Windows.Threading;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 {
@@ -120,7 +116,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 		public WebControlsSelectionManager SelectionManager { get; set; }
 		public bool WorkspaceMoveInProgress { get; set; }
 		public WebPageWorkspace_VM WebPageWorkspaceVM { get; private set; }
-		public Size PayloadSize { get; private set; }
+		public System.Windows.Size PayloadSize { get; private set; }
 		public WebPage WebPage { get { return _webPage; } }
 		public WebColor_VM BackgroundWebColorVM { get; private set; }
 		public bool Initializing { get; private set; }
@@ -1029,12 +1025,12 @@ private bool canDeleteSelectedItems()
 				if (VMLocator.MainStatic.IsHostConnected)
 				{
 					string format = "http://{0}/{1}.html";
-					URL = format.Format(VMLocator.MainStatic.WebControlsPreferredHostAddress, NameVM.Name);
+					URL = String.Format(format, VMLocator.MainStatic.WebControlsPreferredHostAddress, NameVM.Name);
 				}
 				else
 				{
 					string format = "http://{0}:8880/{1}.html";
-					URL = format.Format(VMLocator.UserPrefsStatic.WebControlsPreferredLocalAddress, NameVM.Name);
+					URL = String.Format(format, VMLocator.UserPrefsStatic.WebControlsPreferredLocalAddress, NameVM.Name);
 				}
 			}
 		}
@@ -1181,7 +1177,7 @@ private bool canDeleteSelectedItems()
 		/// </summary>
 		private void updatePayloadSize()
 		{
-			Size tempSize = new Size(0, 0);
+			System.Windows.Size tempSize = new System.Windows.Size(0, 0);
 
 			foreach (WebPageItem_VM webPageItemVM in WebPageItemCollectionVM)
 			{

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Linq.Expressions;
 using System.Windows.Media;
 
-using GalaSoft.MvvmLight.Command;
 
-using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Mixer;
 using Elsalix.Rooster.ViewModel.Utility;
 
 
