@@ -19,7 +19,7 @@ namespace Elsalix.Rooster.Model
     /// message only (data only: no nodes, nothing stored).
     /// </summary>
     [Serializable]
-    public abstract class Block : ObservableRenamable, ISerializable
+    public abstract partial class Block : ObservableRenamable, ISerializable
     {
         #region Protected and Private Fields and Constants
         protected const string COMPONENT = "Elsalix.Rooster.Model";
@@ -447,6 +447,14 @@ namespace Elsalix.Rooster.Model
                     }
                     return new BlockSimpleDeviceLink(configMgr, blockMessage, audioPort, null);
                 default:
+                    if (blockMessage.blockTypeId == BlockEXP3xZoneProcessor.BLOCK_TYPE_ID)
+                    {
+                        return new BlockEXP3xZoneProcessor(configMgr, blockMessage);
+                    }
+                    if (BaseRoomCombine.IsRoomCombine(blockMessage.blockTypeId))
+                    {
+                        return new BaseRoomCombine(configMgr, blockMessage);
+                    }
                     return new BlockDSP(configMgr, blockMessage);
             }
         }

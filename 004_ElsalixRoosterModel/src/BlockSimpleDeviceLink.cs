@@ -24,7 +24,18 @@ namespace Elsalix.Rooster.Model
         /// channels of its input channel 1; channel n is at this key + n - 1.
         /// </summary>
         internal const uint XBUS_CHANNEL_KEY = 12288u;
+        /// <summary>
+        /// The keys (this slice's own) of the device's peripheral parameters that keep the level,
+        /// mute and invert of its input channel 1; channel n is at the key + n - 1, and an output
+        /// channel's are OUTPUT_KEY_OFFSET further.
+        /// </summary>
+        internal const uint LEVEL_KEY = 12544u;
+        internal const uint MUTE_KEY = 12800u;
+        internal const uint INVERT_KEY = 13056u;
+        internal const uint OUTPUT_KEY_OFFSET = 1024u;
         private AudioPort _audioPort;
+        private bool _signal;
+        private bool _overload;
         #endregion
 
         internal BlockSimpleDeviceLink(ConfigManager configMgr, MsgBlock blockMessage, AudioPort audioPort, Block parentBlock)
@@ -65,6 +76,29 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
+        /// Whether the HAL sees signal, and overload, on the channel.
+        /// </summary>
+        public bool Signal
+        {
+            get { return _signal; }
+            internal set
+            {
+                _signal = value;
+                RaisePropertyChanged("Signal");
+            }
+        }
+
+        public bool Overload
+        {
+            get { return _overload; }
+            internal set
+            {
+                _overload = value;
+                RaisePropertyChanged("Overload");
+            }
+        }
+
+        /// <summary>
         /// The device's parameter for the bus channels of an input channel; null for an output
         /// channel, which keeps its channel on its input node.
         /// </summary>
@@ -80,5 +114,29 @@ namespace Elsalix.Rooster.Model
             }
         }
         #endregion
+
+        /// <summary>
+        /// The channel's level (dB), mute and invert, in that order; none on a copy.
+        /// </summary>
+        protected override void createECMParameters(ControlParameterList parameters)
+        {
+            if (_audioPort == null)
+            {
+                return;
+            }
+            uint offset = _audioPort.Sequence - 1 + (_audioPort.Direction == AudioDirection.Output ? OUTPUT_KEY_OFFSET : 0);
+            PeripheralParameterList pps = _audioPort.ParentDevice.Peripherals[0].PeripheralParameters;
+            parameters.Add(createParameter(pps[LEVEL_KEY + offset], ControlParameterType.LevelValue, "Level"));
+            parameters.Add(createParameter(pps[MUTE_KEY + offset], ControlParameterType.BooleanValue, "Mute"));
+            parameters.Add(createParameter(pps[INVERT_KEY + offset], ControlParameterType.BooleanValue, "Invert"));
+        }
+
+        /// <summary>
+        /// The channel's meter.
+        /// </summary>
+        protected override void createMeters(MeterGroup meters)
+        {
+            meters.Add(new Meter(XBusInput ? "Input" : "Output"));
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace Elsalix.Rooster.Model
     /// vertices; a copy on the clipboard is its message only (data only).
     /// </summary>
     [Serializable]
-    public class Branch : ObservableObject, ISerializable
+    public partial class Branch : ObservableObject, ISerializable
     {
         #region Protected and Private Fields and Constants
         protected const string COMPONENT = "Elsalix.Rooster.Model";

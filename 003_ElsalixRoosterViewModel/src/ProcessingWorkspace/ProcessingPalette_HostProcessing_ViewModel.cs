@@ -1,14 +1,10 @@
-using System;
 using System.Collections.ObjectModel;
-using System.Linq;
 
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
 
-using Elsalix.BridaNix;
 using Elsalix.BridaNix.DnD;
 using Elsalix.BridaNix.Utilities;
 

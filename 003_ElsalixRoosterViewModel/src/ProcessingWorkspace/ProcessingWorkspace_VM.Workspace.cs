@@ -2,34 +2,57 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using GalaSoft.MvvmLight;
 using Elsalix.Rooster.Model;
+using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Managers;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
 {
     /// <summary>
-    /// The processing workspace of a configuration: a view model for each of its blocks, kept in
-    /// step with the configuration's blocks, and the selection. Branches are made and pasted in
-    /// ProcessingWorkspace_VM.cs.
+    /// The processing workspace of a configuration: a view model for each of its blocks and
+    /// branches, kept in step with the configuration's, and the selections. Branches are made
+    /// and pasted in ProcessingWorkspace_VM.cs.
     /// </summary>
     public partial class ProcessingWorkspace_VM : ViewModelBase
     {
-        private readonly ConfigManager _configMgr;
+        private readonly ConfigManager _configManager;
+
+        /// <summary>
+        /// While set, the blocks and branches the Model adds are selected as they appear.
+        /// </summary>
+        private bool _addToSelectionOnItemAdd;
 
         public ProcessingWorkspace_VM(ConfigManager configMgr)
         {
-            _configMgr = configMgr;
+            _configManager = configMgr;
             SelectionManager = new SelectionManager();
+            NodeSelectionManager = new NodeSelectionManager();
+            NodeTargetManager = new NodeTargetManager();
+            NewBranchSources = new ObservableCollection<WiringItem_VM>();
+            NewBranchTargets = new ObservableCollection<WiringItem_VM>();
             BlockVMs = new ObservableCollection<Block_VM>();
+            BranchVMs = new ObservableCollection<Branch_VM>();
             foreach (Block block in configMgr.Blocks)
             {
                 BlockVMs.Add(new Block_VM(block));
             }
+            foreach (Branch branch in configMgr.Branches)
+            {
+                BranchVMs.Add(new Branch_VM(branch, this));
+            }
             configMgr.Blocks.CollectionChanged += onBlocksChanged;
+            configMgr.Branches.CollectionChanged += onBranchesChanged;
+            updateRoomProcessorCount();
         }
 
         public SelectionManager SelectionManager { get; private set; }
 
+        public NodeSelectionManager NodeSelectionManager { get; private set; }
+
+        public NodeTargetManager NodeTargetManager { get; private set; }
+
         public ObservableCollection<Block_VM> BlockVMs { get; private set; }
+
+        public ObservableCollection<Branch_VM> BranchVMs { get; private set; }
 
         /// <summary>
         /// The view model of the block; null when none stands for it.
@@ -46,10 +69,46 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             return null;
         }
 
+        /// <summary>
+        /// The view model of the branch; null when none stands for it.
+        /// </summary>
+        public Branch_VM GetMatchingBranch(Branch branch)
+        {
+            foreach (Branch_VM branchVM in BranchVMs)
+            {
+                if (branchVM.IsMatch(branch))
+                {
+                    return branchVM;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The node of the direction whose branches attach at the point (grid units); null when
+        /// none stands there.
+        /// </summary>
+        public Node_VM FindNodeVMAt(double gridX, double gridY, CHANNEL_DIRECTION direction)
+        {
+            foreach (Block_VM blockVM in BlockVMs)
+            {
+                foreach (Node_VM nodeVM in blockVM.NodeVMs)
+                {
+                    if (nodeVM.Direction == direction && nodeVM.IsAt(gridX, gridY))
+                    {
+                        return nodeVM;
+                    }
+                }
+            }
+            return null;
+        }
+
         public override void Cleanup()
         {
-            _configMgr.Blocks.CollectionChanged -= onBlocksChanged;
+            _configManager.Blocks.CollectionChanged -= onBlocksChanged;
+            _configManager.Branches.CollectionChanged -= onBranchesChanged;
             SelectionManager.DeselectAll();
+            NodeSelectionManager.DeselectAll();
             base.Cleanup();
         }
 
@@ -64,6 +123,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                     {
                         SelectionManager.RemoveFromSelection(blockVM);
                         BlockVMs.Remove(blockVM);
+                        blockVM.Cleanup();
                     }
                 }
             }
@@ -71,16 +131,60 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             {
                 foreach (Block block in e.NewItems)
                 {
-                    BlockVMs.Add(new Block_VM(block));
+                    Block_VM blockVM = new Block_VM(block);
+                    BlockVMs.Add(blockVM);
+                    if (_addToSelectionOnItemAdd)
+                    {
+                        SelectionManager.AddToSelection(blockVM);
+                    }
                 }
             }
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 SelectionManager.DeselectAll();
                 BlockVMs.Clear();
-                foreach (Block block in _configMgr.Blocks)
+                foreach (Block block in _configManager.Blocks)
                 {
                     BlockVMs.Add(new Block_VM(block));
+                }
+            }
+            updateRoomProcessorCount();
+        }
+
+        private void onBranchesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.OldItems != null)
+            {
+                foreach (Branch branch in e.OldItems)
+                {
+                    Branch_VM branchVM = GetMatchingBranch(branch);
+                    if (branchVM != null)
+                    {
+                        SelectionManager.RemoveFromSelection(branchVM);
+                        BranchVMs.Remove(branchVM);
+                        branchVM.Cleanup();
+                    }
+                }
+            }
+            if (e.NewItems != null)
+            {
+                foreach (Branch branch in e.NewItems)
+                {
+                    Branch_VM branchVM = new Branch_VM(branch, this);
+                    BranchVMs.Add(branchVM);
+                    if (_addToSelectionOnItemAdd)
+                    {
+                        SelectionManager.AddToSelection(branchVM);
+                    }
+                }
+            }
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                SelectionManager.DeselectAll();
+                BranchVMs.Clear();
+                foreach (Branch branch in _configManager.Branches)
+                {
+                    BranchVMs.Add(new Branch_VM(branch, this));
                 }
             }
         }

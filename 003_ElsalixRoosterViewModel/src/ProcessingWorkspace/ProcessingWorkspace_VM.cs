@@ -1,11 +1,7 @@
 #region Using Directives
 
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
-using Gma.QrCodeNet.Encoding;
-using PdfSharp.Pdf;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.Model_Extensions;
 using Elsalix.Rooster.ViewModel.Constants;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Messaging;
@@ -17,9 +13,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Shapes;
-using System.Xml.Serialization;
-using Rectangle = System.Windows.Shapes.Rectangle;
 using Elsalix.Rooster.ViewModel.Managers;
 #endregion End Using Directives
 

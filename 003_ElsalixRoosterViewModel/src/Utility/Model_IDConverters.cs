@@ -39,6 +39,25 @@ namespace Elsalix.Rooster.ViewModel.Utility
         }
         #endregion
 
+        #region Block types
+        /// <summary>
+        /// The Model numbers the host's DSP block types as the designer's BLOCK_TYPE from 1000
+        /// (ConfigManager's block type ids); its own blocks (a device's channel, the hidden
+        /// passthru) are below and have no BLOCK_TYPE of their own.
+        /// </summary>
+        public const uint BLOCK_TYPE_ID_BASE = 1000;
+
+        public static BLOCK_TYPE GetBlockTypeFromBlockTypeId(uint blockTypeId)
+        {
+            return blockTypeId > BLOCK_TYPE_ID_BASE ? (BLOCK_TYPE)(blockTypeId - BLOCK_TYPE_ID_BASE) : BLOCK_TYPE.DEFAULT;
+        }
+
+        public static uint GetBlockTypeIdFromBlockType(BLOCK_TYPE blockType)
+        {
+            return BLOCK_TYPE_ID_BASE + (uint)blockType;
+        }
+        #endregion
+
         #region Device models
         /// <summary>
         /// The ViewModel's model of a Model model number; RAD1 for a third-party device, DEFAULT

@@ -1,12 +1,10 @@
-using System;
 
-using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;
 
 using Elsalix.Rooster.Model;
+using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Windows.Property;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking
