@@ -16,17 +16,17 @@ namespace Elsalix.Rooster.Model
         /// The block types the Model counts, in the designer's numbering of block types (its
         /// BLOCK_TYPE from 1000: this slice's own, the HAL's numbering not being in the slice).
         /// </summary>
-        public const uint PAGER1_BLOCK_TYPE_ID = 1064;
-        public const uint DELAY_SIMPLE_BLOCK_TYPE_ID = 1092;
-        public const uint DELAY_DISTANCE_BLOCK_TYPE_ID = 1093;
-        public const uint DELAY_VIDEO_BLOCK_TYPE_ID = 1094;
-        public const uint VOICE_DETECT_BLOCK_TYPE_ID = 1100;
-        public const uint DIST_PROG_BUS_BLOCK_TYPE_ID = 1106;
-        public const uint PAGING_STATION_BLOCK_TYPE_ID = 1108;
-        public const uint ROOM_COMBINE_PROCESSOR_BLOCK_TYPE_ID = 1125;
-        public const uint ROOM_COMBINE_PROCESSOR_MM_BLOCK_TYPE_ID = 1134;
-        public const uint EXP7X_AEC_BLOCK_TYPE_ID = 1144;
-        public const uint ROOM_COMBINE_PROCESSOR_CONF_BLOCK_TYPE_ID = 1150;
+        public const uint PAGER1_BLOCK_TYPE_ID = 1038;
+        public const uint DELAY_SIMPLE_BLOCK_TYPE_ID = 1064;
+        public const uint DELAY_DISTANCE_BLOCK_TYPE_ID = 1065;
+        public const uint DELAY_VIDEO_BLOCK_TYPE_ID = 1066;
+        public const uint VOICE_DETECT_BLOCK_TYPE_ID = 1072;
+        public const uint DIST_PROG_BUS_BLOCK_TYPE_ID = 1077;
+        public const uint PAGING_STATION_BLOCK_TYPE_ID = 1078;
+        public const uint ROOM_COMBINE_PROCESSOR_BLOCK_TYPE_ID = 1094;
+        public const uint ROOM_COMBINE_PROCESSOR_MM_BLOCK_TYPE_ID = 1102;
+        public const uint EXP7X_AEC_BLOCK_TYPE_ID = 1110;
+        public const uint ROOM_COMBINE_PROCESSOR_CONF_BLOCK_TYPE_ID = 1115;
         #endregion
 
         private PagingManager _pagingManager;
