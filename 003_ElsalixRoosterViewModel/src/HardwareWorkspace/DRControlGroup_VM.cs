@@ -27,7 +27,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 ControlList = controlList;
                 foreach (Control control in controlList)
                 {
-                    ControlItemList.Add(new PinControlItem_VM(control, deviceVM, true));
+                    ControlItemList.Add(createItem(control));
                 }
                 controlList.CollectionChanged += onControlListChanged;
             }
@@ -53,6 +53,18 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             base.Cleanup();
         }
 
+        /// <summary>
+        /// A control of a RAD26's display is a display item; the others are pins.
+        /// </summary>
+        private ControlItem_VM createItem(Control control)
+        {
+            if (Group == DEVICE_CONTROL_GROUP.LCD_CONTROLS)
+            {
+                return new Windows.Property.Processing.HardwareControl.RAD26DisplayControlItem_VM(control, _deviceVM, true);
+            }
+            return new PinControlItem_VM(control, _deviceVM, true);
+        }
+
         private void onControlListChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             Elsalix.ElsalixFrame.Utilities.WPFThreadingHelper.InvokeIfRequired(() =>
@@ -64,7 +76,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 ControlItemList.Clear();
                 foreach (Control control in ControlList)
                 {
-                    ControlItemList.Add(new PinControlItem_VM(control, _deviceVM, true));
+                    ControlItemList.Add(createItem(control));
                 }
             });
         }

@@ -1,7 +1,4 @@
-using GalaSoft.MvvmLight;
-using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace

@@ -1,7 +1,5 @@
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using System.Collections.ObjectModel;
-using Enums = Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.ElsalixFrame.MVVM;
 using GalaSoft.MvvmLight;
 

@@ -1,5 +1,4 @@
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Messaging;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace

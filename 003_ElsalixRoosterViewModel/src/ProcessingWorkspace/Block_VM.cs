@@ -46,6 +46,16 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
 
         public BlockNodes_VM Output { get; private set; }
 
+        /// <summary>
+        /// The view model of the block's property window, once one is made for it.
+        /// </summary>
+        public Windows.Property.BaseProperty_VM PropertyVM { get; set; }
+
+        public bool PropertyVMExists
+        {
+            get { return PropertyVM != null; }
+        }
+
         public double X_PU
         {
             get { return ProcessingUtil.GridUnitsToPixels(Block.X); }

@@ -4,10 +4,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Input;
+using GalaSoft.MvvmLight.Command;
 using Elsalix.BridaNix.DnD;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Constants;
 using Elsalix.Rooster.ViewModel.Enums;
+using Elsalix.Rooster.ViewModel.Messaging;
+using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
@@ -128,6 +132,23 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 newBranch.ConnectNode(nodeVM.Node))
             {
                 targetWiringItemVM.NodeVM = nodeVM;
+            }
+        }
+        #endregion
+
+        #region Block properties
+        private RelayCommand<BaseProperty_VM> _showBlockProperties;
+
+        /// <summary>
+        /// Opens the window of a block's property view model.
+        /// </summary>
+        public ICommand ShowBlockProperties
+        {
+            get
+            {
+                return _showBlockProperties ?? (_showBlockProperties = new RelayCommand<BaseProperty_VM>(propertyVM =>
+                    VMLocator.MainStatic.PropertyWinMessenger.Send(new MessagingPayload { DataContext = propertyVM }, "Show Block Properties"),
+                    propertyVM => propertyVM != null));
             }
         }
         #endregion

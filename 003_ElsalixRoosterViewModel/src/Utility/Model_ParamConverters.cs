@@ -176,5 +176,18 @@ namespace Elsalix.Rooster.ViewModel.Utility
         }
 
         #endregion
+
+        /// <summary>
+        /// A display page keeps its colors as the web pages do.
+        /// </summary>
+        public static string ControlPageElementColor_ToModelColorString(Color color)
+        {
+            return WebElementColor_ToModelColorString(color);
+        }
+
+        public static Color ControlPageElementColor_FromModelColorString(string color)
+        {
+            return WebElementColor_FromModelColorString(color);
+        }
     }
 }

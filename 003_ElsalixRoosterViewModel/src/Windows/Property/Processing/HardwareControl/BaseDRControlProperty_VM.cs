@@ -22,6 +22,14 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
         }
 
         /// <summary>
+        /// The RAD, when the device is one.
+        /// </summary>
+        public Rad_VM RADVM
+        {
+            get { return DeviceVM as Rad_VM; }
+        }
+
+        /// <summary>
         /// Brings the panel's enable-all state in line with its controls.
         /// </summary>
         public virtual void UpdateControlEnables()
