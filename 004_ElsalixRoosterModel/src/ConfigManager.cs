@@ -76,6 +76,7 @@ namespace Elsalix.Rooster.Model
             configMgr._configuredHost = DeviceFactory.GetDevice(configMgr, hostMessage);
             configMgr._configuredHost.addDeviceControls(true);
             configMgr.loadWeb();
+            configMgr._presetManager.load(configMgr);
             return configMgr;
         }
 
@@ -101,6 +102,7 @@ namespace Elsalix.Rooster.Model
             }
             configMgr.loadProcessing();
             configMgr.loadWeb();
+            configMgr._presetManager.load(configMgr);
             return configMgr;
         }
 

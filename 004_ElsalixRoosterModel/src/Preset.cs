@@ -6,7 +6,7 @@ namespace Elsalix.Rooster.Model
     /// A named set of control values. A control in several presets follows the one of the
     /// highest priority (the lowest Priority number).
     /// </summary>
-    public class Preset : ObservableObject
+    public partial class Preset : ObservableRenamable
     {
         #region Fields
         private uint _presetID;

@@ -3,7 +3,7 @@ namespace Elsalix.Rooster.Model
     /// <summary>
     /// The configuration's presets. New controls join the baseline preset when there is one.
     /// </summary>
-    public class PresetManager
+    public partial class PresetManager
     {
         private Preset _baselinePreset;
 

@@ -7,6 +7,7 @@ using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 using Xunit;
@@ -151,6 +152,38 @@ namespace Elsalix.Tests
             access.SetAccessCodeCommand.Execute(null);
             Assert.Equal("4321", webManager.AccessCode);
             Assert.False(access.IsResetInProgress);
+        }
+    
+        [Fact]
+        public void APresetTakesDroppedControlsUpdatesRecallsAndComesBack()
+        {
+            _configuration.New(_file, DEVICE_MODEL.HAL2);
+            Device device = _configuration.HardwareWorkspaceVM.HostDeviceVM.RadPorts[0].AddDevice(DEVICE_MODEL.RAD1);
+            ControlList list = device.DeviceControls[DeviceControl.THRD_PRTY][0].Controls[0];
+            Control volume = list.AddControl(ControlType.Level);
+            volume.Value.Value = -10f;
+            Presets_VM presets = _configuration.ProcessingWorkspaceVM.PresetsVM;
+
+            presets.AddPreset.Execute(null);
+            Preset_VM presetVM = presets.SelectedPresetVM;
+            Assert.Equal("Preset 1", presetVM.NameVM.Name);
+            Assert.Equal(1, presetVM.AddControls(list));
+            Assert.Equal("-10", Assert.Single(presetVM.MemberVMs).PresetValue);
+
+            // Updated, the preset takes the control's value; recalled, it gives it back.
+            volume.Value.Value = -3f;
+            presetVM.UpdatePreset.Execute(null);
+            Assert.True(presetVM.IsPresetUpdateSuccessful);
+            volume.Value.Value = 0f;
+            presetVM.RecallPreset.Execute(null);
+            Assert.Equal(-3f, volume.Value.Value);
+
+            _configuration.Open(_file);
+            Preset_VM loaded = Assert.Single(_configuration.ProcessingWorkspaceVM.PresetsVM.PresetVMs);
+            Assert.Equal("Preset 1", loaded.Preset.Name);
+            Assert.Equal("-3", Assert.Single(loaded.MemberVMs).PresetValue);
+            loaded.RemoveMember.Execute(loaded.MemberVMs[0]);
+            Assert.Empty(loaded.Preset.Controls);
         }
     }
 }

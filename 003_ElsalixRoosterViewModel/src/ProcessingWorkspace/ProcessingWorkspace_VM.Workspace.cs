@@ -39,6 +39,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             {
                 BranchVMs.Add(new Branch_VM(branch, this));
             }
+            PresetsVM = new Presets.Presets_VM(configMgr.PresetManager);
             configMgr.Blocks.CollectionChanged += onBlocksChanged;
             configMgr.Branches.CollectionChanged += onBranchesChanged;
             updateRoomProcessorCount();
@@ -49,6 +50,11 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         public NodeSelectionManager NodeSelectionManager { get; private set; }
 
         public NodeTargetManager NodeTargetManager { get; private set; }
+
+        /// <summary>
+        /// The configuration's presets.
+        /// </summary>
+        public Presets.Presets_VM PresetsVM { get; private set; }
 
         public ObservableCollection<Block_VM> BlockVMs { get; private set; }
 
@@ -109,6 +115,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             _configManager.Branches.CollectionChanged -= onBranchesChanged;
             SelectionManager.DeselectAll();
             NodeSelectionManager.DeselectAll();
+            PresetsVM.Cleanup();
             base.Cleanup();
         }
 

@@ -178,3 +178,17 @@ INSERT INTO WebContent (WebContentID, Filename, WebContentType) SELECT 1, 'web.c
 INSERT INTO UserGroup (UserGroupID, Name, Everyone) SELECT 1, 'Everyone', 1 WHERE NOT EXISTS (SELECT 1 FROM Web);
 INSERT INTO User (UserID, Name, Code) SELECT 1, 'Everyone', '' WHERE NOT EXISTS (SELECT 1 FROM Web);
 INSERT INTO Web (WebID, ACEnabled) SELECT 1, 0 WHERE NOT EXISTS (SELECT 1 FROM Web);
+
+-- presets
+CREATE TABLE IF NOT EXISTS Preset (
+    PresetID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Priority INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS PresetMember (
+    PresetID INTEGER,
+    ControlID INTEGER,
+    Value TEXT,
+    PRIMARY KEY (PresetID, ControlID)
+);
