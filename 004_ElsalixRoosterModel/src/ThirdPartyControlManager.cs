@@ -5,7 +5,8 @@ namespace Elsalix.Rooster.Model
 {
     /// <summary>
     /// The configuration's third-party controls (those a control system or the web pages drive),
-    /// one list per control type, on the HAL's third-party device control.
+    /// one list per control type. They are stored on the HAL's third-party device control, and
+    /// sorted into the lists as the configuration is opened.
     /// </summary>
     public class ThirdPartyControlManager
     {
@@ -16,11 +17,19 @@ namespace Elsalix.Rooster.Model
         internal ThirdPartyControlManager(ConfigManager configMgr)
         {
             _configMgr = configMgr;
-            DeviceControl deviceControl = CDeviceControl.createThirdParty(configMgr, 0);
+            DeviceControl deviceControl = configMgr.ConfiguredHost.getThirdPartyDeviceControl();
             Levels = createList(deviceControl, ControlType.Level);
             Toggles = createList(deviceControl, ControlType.Toggle);
             Selectors = createList(deviceControl, ControlType.Selector);
             Commands = createList(deviceControl, ControlType.Command);
+            foreach (Control control in deviceControl.Controls[0])
+            {
+                ControlList list = new[] { Levels, Toggles, Selectors, Commands }.FirstOrDefault(l => l.DefaultControlType == control.ControlTypeID);
+                if (list != null)
+                {
+                    list.LoadThirdPartyControl(control);
+                }
+            }
         }
 
         public ControlList Levels { get; private set; }
@@ -29,16 +38,12 @@ namespace Elsalix.Rooster.Model
         public ControlList Commands { get; private set; }
 
         /// <summary>
-        /// A control may be added while a HAL is configured and the lists hold fewer than the
-        /// third-party device control's capacity together.
+        /// A control may be added while the lists hold fewer than the third-party device
+        /// control's capacity together.
         /// </summary>
         public bool CanAdd
         {
-            get
-            {
-                return _configMgr.ConfiguredHost != null &&
-                    new[] { Levels, Toggles, Selectors, Commands }.Sum(list => list.Count) < CAPACITY;
-            }
+            get { return new[] { Levels, Toggles, Selectors, Commands }.Sum(list => list.Count) < CAPACITY; }
         }
 
         private ControlList createList(DeviceControl deviceControl, ControlType type)

@@ -137,6 +137,7 @@ namespace Elsalix.Tests
             // (A page's workspace is drawn with WPF, which does not run here: the page is made in
             // the configuration opened again, which the designer doesn't show.)
             _configuration.Open(_file);
+            Assert.Equal(level.Name, Assert.Single(_configuration.ConfigManager.ThirdPartyControlManager.Levels).Name);
             webManager = _configuration.ConfigManager.WebManager;
             new WebPage(_configuration.ConfigManager);
             webManager.DefaultPage = webManager.WebPages.Last();
