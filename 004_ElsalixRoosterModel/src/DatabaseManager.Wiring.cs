@@ -1,5 +1,3 @@
-using System.Data.SQLite;
-
 namespace Elsalix.Rooster.Model
 {
     /// <summary>

@@ -9,6 +9,7 @@ using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets;
 using Elsalix.Rooster.ViewModel.Utility;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 using Xunit;
 
@@ -185,6 +186,29 @@ namespace Elsalix.Tests
             Assert.Equal("-3", Assert.Single(loaded.MemberVMs).PresetValue);
             loaded.RemoveMember.Execute(loaded.MemberVMs[0]);
             Assert.Empty(loaded.Preset.Controls);
+        }
+    
+        [Fact]
+        public void AnAnalogOutputsPanelSetsItsChannelsParameters()
+        {
+            _configuration.New(_file, DEVICE_MODEL.HAL3);
+            Device device = _configuration.HardwareWorkspaceVM.HostDeviceVM.RadPorts[0].AddDevice(DEVICE_MODEL.RAD16z);
+            Block_VM output = _configuration.ProcessingWorkspaceVM.BlockVMs.First(b => b.Block.ParentDevice == device && b.Block.XBusOutput);
+            HalAnalogOutputProperty_VM panel = new HalAnalogOutputProperty_VM(output);
+
+            panel.OutputGain.Value = -6.5;
+            panel.Invert.Value = true;
+            panel.BlockStateCheckBoxValue.Value = true;
+            Assert.True(panel.IsBlockStateActive);
+            Assert.Equal((-6.5).ToString("F1") + " dB", panel.OutputGain.Text);
+
+            // The channel's parameters are the device's: they come back with the configuration.
+            _configuration.Open(_file);
+            Block_VM loaded = _configuration.ProcessingWorkspaceVM.BlockVMs.First(b => b.Block.BlockID == output.Block.BlockID);
+            HalAnalogOutputProperty_VM reopened = new HalAnalogOutputProperty_VM(loaded);
+            Assert.Equal(-6.5, reopened.OutputGain.Value);
+            Assert.True(reopened.Invert.Value);
+            Assert.True(reopened.IsBlockStateActive);
         }
     }
 }
