@@ -33,6 +33,28 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 .RegisterHandler(n => n.Y, n => RaisePropertyChanged("Y_PU"));
         }
 
+        /// <summary>
+        /// The view model of the block's kind.
+        /// </summary>
+        public static Block_VM Create(Block block)
+        {
+            switch (Model_IDConverters.GetBlockTypeFromBlockTypeId(block.BlockTypeID))
+            {
+                case BLOCK_TYPE.ROOM_COMBINE_PROCESSOR:
+                case BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_MM:
+                case BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_CONF:
+                    return new RoomCombineBlock_VM(block);
+                case BLOCK_TYPE.LABEL:
+                    return new LabelBlock_VM(block);
+                case BLOCK_TYPE.WIRE_TAG_SOURCE:
+                    return new WireTagSourceBlock_VM(block);
+                case BLOCK_TYPE.WIRE_TAG_DESTINATION:
+                    return new WireTagDestinationBlock_VM(block);
+                default:
+                    return new Block_VM(block);
+            }
+        }
+
         public Block Block { get; private set; }
 
         public BLOCK_TYPE Type { get; private set; }

@@ -164,8 +164,8 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         }
 
         /// <summary>
-        /// Adds the palette's block at the point (pixels), selected, when the palette has it
-        /// enabled; null when it is not.
+        /// Adds the palette's block at the point (pixels, kept on the canvas), selected, when the
+        /// palette has it enabled; null when it is not.
         /// </summary>
         public Block AddHostProcessingBlock(ProcessingPalette_HostProcessing_Block_VM paletteBlockVM, Point point)
         {
@@ -178,7 +178,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 _addToSelectionOnItemAdd = true;
                 SelectionManager.DeselectAll();
                 return Block.CreateBlock(_configManager, Model_IDConverters.GetBlockTypeIdFromBlockType(paletteBlockVM.Type),
-                    Math.Min(point.X.PixelsToGridUnits_Floor(), UIConstants.MAX_CANVAS_X_POS), Math.Min(point.Y.PixelsToGridUnits_Floor(), UIConstants.MAX_CANVAS_Y_POS),
+                    Math.Min(point.X, UIConstants.MAX_CANVAS_X_POS).PixelsToGridUnits_Floor(), Math.Min(point.Y, UIConstants.MAX_CANVAS_Y_POS).PixelsToGridUnits_Floor(),
                     paletteBlockVM.Name);
             }
             finally

@@ -33,7 +33,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             BranchVMs = new ObservableCollection<Branch_VM>();
             foreach (Block block in configMgr.Blocks)
             {
-                BlockVMs.Add(new Block_VM(block));
+                BlockVMs.Add(Block_VM.Create(block));
             }
             foreach (Branch branch in configMgr.Branches)
             {
@@ -138,7 +138,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             {
                 foreach (Block block in e.NewItems)
                 {
-                    Block_VM blockVM = new Block_VM(block);
+                    Block_VM blockVM = Block_VM.Create(block);
                     BlockVMs.Add(blockVM);
                     if (_addToSelectionOnItemAdd)
                     {
@@ -152,7 +152,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 BlockVMs.Clear();
                 foreach (Block block in _configManager.Blocks)
                 {
-                    BlockVMs.Add(new Block_VM(block));
+                    BlockVMs.Add(Block_VM.Create(block));
                 }
             }
             updateRoomProcessorCount();
