@@ -9,7 +9,7 @@ namespace Elsalix.Rooster.ViewModel.Utility
     public static class Model_IDConverters
     {
         #region Control types
-        public static CONTROL_TYPE GetControlTypeFromControlTypeId(ControlType controlType)
+        public static CONTROL_TYPE GetControlTypeFromControlTypeId(this ControlType controlType)
         {
             switch (controlType)
             {
@@ -36,6 +36,25 @@ namespace Elsalix.Rooster.ViewModel.Utility
                 case CONTROL_TYPE.LINE: return ControlType.Line;
                 default: return ControlType.Uncontrollable;
             }
+        }
+        #endregion
+
+        #region Block types
+        /// <summary>
+        /// The Model numbers the host's DSP block types as the designer's BLOCK_TYPE from 1000
+        /// (ConfigManager's block type ids); its own blocks (a device's channel, the hidden
+        /// passthru) are below and have no BLOCK_TYPE of their own.
+        /// </summary>
+        public const uint BLOCK_TYPE_ID_BASE = 1000;
+
+        public static BLOCK_TYPE GetBlockTypeFromBlockTypeId(uint blockTypeId)
+        {
+            return blockTypeId > BLOCK_TYPE_ID_BASE ? (BLOCK_TYPE)(blockTypeId - BLOCK_TYPE_ID_BASE) : BLOCK_TYPE.DEFAULT;
+        }
+
+        public static uint GetBlockTypeIdFromBlockType(BLOCK_TYPE blockType)
+        {
+            return BLOCK_TYPE_ID_BASE + (uint)blockType;
         }
         #endregion
 
