@@ -12,6 +12,11 @@ namespace Elsalix.Rooster.Model
         /// NTP is 3, which equals Manual | OnConnect, so a bit test cannot tell NTP from both bits
         /// set.
         /// </summary>
-        NTP         = 3
+        NTP         = 3,
+        /// <summary>
+        /// The clock window's two synchronised modes: daily, and at start-up as well as daily.
+        /// </summary>
+        Daily       = 1 << 2,
+        StartUpDaily = OnConnect | Daily
     };
 }
