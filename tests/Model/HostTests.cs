@@ -11,6 +11,7 @@ using Elsalix.ElsalixFrame.Network;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.Comm;
 using Elsalix.Rooster.Model;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Xunit;
 
 namespace Elsalix.Tests
@@ -212,6 +213,34 @@ namespace Elsalix.Tests
             Host again = Reconnect();
             WaitFor(() => again.DHCPStatus == DHCPStatus.Disabled, "DHCP is off again");
             Assert.DoesNotContain(again.NetIPAddressList, a => a.Source == NetAddress_Source.DHCP);
+        }
+
+        [Fact]
+        public void TheNetworkSettingsPanelChangesTheHalsAddresses()
+        {
+            StartHal();
+            ConfigManager configMgr = NewConfiguration();
+            Host host = FindHal(configMgr);
+            configMgr.Connect(host);
+            WaitFor(() => host.DHCPStatus == DHCPStatus.Disabled, "the DHCP status is read");
+            HALProperty_VM panel = new HALProperty_VM(host);
+
+            Action<Action> change = a => { a(); host.Clock.GetTime(); };
+            change(() => panel.AddStaticIP.Execute(new StaticIPAndSubnetMask { StaticIP = "192.168.5.20", SubnetMask = "255.255.255.0" }));
+            change(() => panel.SetDefaultGateway.Execute("192.168.5.1"));
+            change(() => panel.SetDefaultGateway.Execute("192.168.5.254"));
+            change(() => panel.SetAlternateDNSAddress.Execute("1.1.1.1"));
+            change(() => panel.SetAlternateDNSAddress.Execute("9.9.9.9"));
+            change(() => panel.SetPreferredDNSAddress.Execute("8.8.8.8"));
+            Assert.Contains(panel.StaticIPAndSubnetMasks, a => a.IsMatch("192.168.5.20", "255.255.255.0"));
+            Assert.True(panel.IsOKToDisableDHCP());
+            Assert.Equal("192.168.5.254", panel.DefaultGateway);
+
+            Host seen = Reconnect();
+            WaitFor(() => seen.NetDNSList.Count == 2, "the settings are read back");
+            Assert.Equal(new[] { "192.168.5.254" }, seen.NetGatewayList.Select(a => a.Address));
+            Assert.Equal(new[] { "8.8.8.8", "9.9.9.9" }, seen.NetDNSList.Select(a => a.Address));
+            Assert.Contains(seen.NetIPAddressList, a => a.Address == "192.168.5.20" && a.SubnetCIDR == 24);
         }
 
         [Fact]
