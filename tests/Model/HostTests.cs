@@ -229,17 +229,17 @@ namespace Elsalix.Tests
             change(() => panel.AddStaticIP.Execute(new StaticIPAndSubnetMask { StaticIP = "192.168.5.20", SubnetMask = "255.255.255.0" }));
             change(() => panel.SetDefaultGateway.Execute("192.168.5.1"));
             change(() => panel.SetDefaultGateway.Execute("192.168.5.254"));
-            change(() => panel.SetAlternateDNSAddress.Execute("1.1.1.1"));
-            change(() => panel.SetAlternateDNSAddress.Execute("9.9.9.9"));
             change(() => panel.SetPreferredDNSAddress.Execute("8.8.8.8"));
+            change(() => panel.SetAlternateDNSAddress.Execute("9.9.9.9"));
+            change(() => panel.SetAlternateDNSAddress.Execute("1.1.1.1"));
             Assert.Contains(panel.StaticIPAndSubnetMasks, a => a.IsMatch("192.168.5.20", "255.255.255.0"));
             Assert.True(panel.IsOKToDisableDHCP());
             Assert.Equal("192.168.5.254", panel.DefaultGateway);
 
             Host seen = Reconnect();
-            WaitFor(() => seen.NetDNSList.Count == 2, "the settings are read back");
-            Assert.Equal(new[] { "192.168.5.254" }, seen.NetGatewayList.Select(a => a.Address));
-            Assert.Equal(new[] { "8.8.8.8", "9.9.9.9" }, seen.NetDNSList.Select(a => a.Address));
+            WaitFor(() => seen.NetDNSList.Count == 3, "the settings are read back");
+            Assert.Equal(new[] { "192.168.5.254", "192.168.5.1" }, seen.NetGatewayList.Select(a => a.Address));
+            Assert.Equal(new[] { "8.8.8.8", "1.1.1.1", "9.9.9.9" }, seen.NetDNSList.Select(a => a.Address));
             Assert.Contains(seen.NetIPAddressList, a => a.Address == "192.168.5.20" && a.SubnetCIDR == 24);
         }
 

@@ -30,11 +30,11 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
 
             AddStaticIP = new RelayCommand<StaticIPAndSubnetMask>(a => _host.AddIPAddress(a.StaticIP, a.SubnetMask));
             SetDefaultGateway = new RelayCommand<string>(address =>
-                setFirst(_host.NetGatewayList, 0, address, _host.AddGateway, _host.DeleteGateway, _host.MoveGatewayPriorityUp));
+                setAt(_host.NetGatewayList, 0, address, _host.AddGateway, _host.MoveGatewayPriorityUp));
             SetPreferredDNSAddress = new RelayCommand<string>(address =>
-                setFirst(_host.NetDNSList, 0, address, _host.AddDNS, _host.DeleteDNS, _host.MoveDNSPriorityUp));
+                setAt(_host.NetDNSList, 0, address, _host.AddDNS, _host.MoveDNSPriorityUp));
             SetAlternateDNSAddress = new RelayCommand<string>(address =>
-                setFirst(_host.NetDNSList, 1, address, _host.AddDNS, _host.DeleteDNS, _host.MoveDNSPriorityUp));
+                setAt(_host.NetDNSList, 1, address, _host.AddDNS, _host.MoveDNSPriorityUp));
         }
 
         #region Public Properties
@@ -98,18 +98,18 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
         }
 
         /// <summary>
-        /// Puts address at index of the priority list: the address there is replaced, and an
-        /// address the list lacks is added and moved up to its place.
+        /// Puts address at index of the priority list: an address the list lacks is added, and it
+        /// is moved up to its place (the addresses that were there move down a place).
         /// </summary>
-        private static void setFirst(NetAddressList list, int index, string address,
-            Action<string> add, Action<NetAddress> delete, Action<int> moveUp)
+        private static void setAt(NetAddressList list, int index, string address,
+            Action<string> add, Action<int> moveUp)
         {
-            if (list.Count > index)
+            if (!list.Any(a => a.Address == address))
             {
-                delete(list[index]);
+                add(address);
             }
-            add(address);
-            for (int i = list.Count - 1; i > index; i--)
+            int position = list.Select(a => a.Address).ToList().IndexOf(address);
+            for (int i = position; i > index; i--)
             {
                 moveUp(i);
             }
