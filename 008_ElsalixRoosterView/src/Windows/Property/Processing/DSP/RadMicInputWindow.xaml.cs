@@ -1,7 +1,6 @@
 using System.Windows;
-using Gma.QrCodeNet.Encoding;
 using GalaSoft.MvvmLight;
-using Elsalix.ElsalixFrame.Mvvm;
+using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
 using Elsalix.BridaNix.Controls;
 

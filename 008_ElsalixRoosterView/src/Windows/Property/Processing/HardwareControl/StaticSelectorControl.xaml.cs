@@ -1,7 +1,6 @@
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using System.Windows;
 using System.Windows.Controls;
-using xcEXS = Xceed.Wpf.Toolkit;
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 {
     /// <summary>

@@ -7,7 +7,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.WebControls
     using Elsalix.ElsalixFrame.MVVM;
     using Elsalix.Rooster.View.Managers;
     using Elsalix.Rooster.ViewModel.Utility;
-    using Elsalix.Rooster.ViewModel.VMLocator;
+    using static Elsalix.Rooster.ViewModel.VMLocator;
     using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 
     public partial class WebControlsWindow
