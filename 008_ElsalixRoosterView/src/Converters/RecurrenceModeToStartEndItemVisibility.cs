@@ -5,6 +5,7 @@ using System.Windows;
 
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Events;
+using Elsalix.Rooster.View.Enums;
 
 namespace Elsalix.Rooster.View.Converters
 {

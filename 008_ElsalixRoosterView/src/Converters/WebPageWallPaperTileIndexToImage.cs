@@ -6,6 +6,7 @@ namespace Elsalix.Rooster.View.Converters
 
     using Elsalix.BridaNix.Converters;
     using Elsalix.Rooster.ViewModel.Enums;
+    using Elsalix.Rooster.View.Enums;
     using Elsalix.ElsalixFrame.Utilities;
 
 

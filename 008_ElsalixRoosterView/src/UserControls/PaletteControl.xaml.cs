@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using Elsalix.Rooster.View.Utility;
+using static Elsalix.Rooster.View.Utility.PaletteSelection;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;

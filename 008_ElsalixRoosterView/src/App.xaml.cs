@@ -1,0 +1,52 @@
+using System.Windows;
+
+using Elsalix.Rooster.View.Managers;
+using Elsalix.Rooster.View.Windows;
+using Elsalix.Rooster.ViewModel;
+
+namespace Elsalix.Rooster.View
+{
+    /// <summary>
+    /// The designer's start: the locator and its view models, the window manager, the main
+    /// window, then the configuration named on the command line (else a new one), its load shown
+    /// by the load status window.
+    /// </summary>
+    public partial class App : Application
+    {
+        #region Locals
+
+        private VMLocator _vmLocator;
+        private PropertyWinMessageManager _propertyWinMessageManager;
+
+        #endregion Locals
+
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+
+            _vmLocator = new VMLocator();
+
+            MainWindow mainWindow = new MainWindow();
+            MainWindow = mainWindow;
+            _propertyWinMessageManager = new PropertyWinMessageManager(mainWindow);
+            mainWindow.Show();
+
+            // The load status window closes itself once the load is over.
+            new ConfigLoadStatusWindow().Show();
+            if (e.Args.Length > 0)
+            {
+                VMLocator.ConfigurationStatic.Open(e.Args[0]);
+            }
+            else
+            {
+                VMLocator.ConfigurationStatic.New();
+            }
+        }
+
+        protected override void OnExit(ExitEventArgs e)
+        {
+            _propertyWinMessageManager.Cleanup();
+            base.OnExit(e);
+        }
+    }
+}
