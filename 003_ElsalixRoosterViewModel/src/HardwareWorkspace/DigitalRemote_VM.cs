@@ -1,8 +1,6 @@
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Messaging;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Messaging;
-using System.Collections.Generic;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.ViewModel.Enums;
 using System.Collections.ObjectModel;
@@ -61,7 +59,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             Family = FAMILY_TYPE.DR;
             ControlItemList = new ObservableCollection<ViewModelBase>();
             IONodes = new ObservableCollection<Port_VM>();
-            if (model != DEVICE_MODEL.NONE && device != null)
+            if (model != DEVICE_MODEL.DEFAULT && device != null)
             {
                 if (model == DEVICE_MODEL.DR6)
                 {
@@ -307,7 +305,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                     {
                         // The index is not advanced after a removal: each RemoveAt shifts the next
                         // item down into the same slot.
-                        ControlItemList.RemoveAt(index++);
+                        ControlItemList.RemoveAt(index);
                     }
                 }
                 if (e.Action == NotifyCollectionChangedAction.Move && e.NewItems != null)

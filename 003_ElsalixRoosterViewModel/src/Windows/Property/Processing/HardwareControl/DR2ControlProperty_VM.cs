@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Specialized;
-using System.Linq.Expressions;
 using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
@@ -12,6 +10,7 @@ using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Interfaces;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
 {
