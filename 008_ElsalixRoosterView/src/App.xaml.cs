@@ -1,21 +1,22 @@
+using System.IO;
 using System.Windows;
 
 using Elsalix.Rooster.View.Managers;
 using Elsalix.Rooster.View.Windows;
 using Elsalix.Rooster.ViewModel;
+using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View
 {
     /// <summary>
-    /// The designer's start: the locator and its view models, the window manager, the main
-    /// window, then the configuration named on the command line (else a new one), its load shown
-    /// by the load status window.
+    /// The designer's start: the locator's view models, the window manager, the main window,
+    /// then the configuration named on the command line (else a new one with a HAL3s, in a file
+    /// of the temporary folder), its load shown by the load status window.
     /// </summary>
     public partial class App : Application
     {
         #region Locals
 
-        private VMLocator _vmLocator;
         private PropertyWinMessageManager _propertyWinMessageManager;
 
         #endregion Locals
@@ -23,8 +24,6 @@ namespace Elsalix.Rooster.View
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-
-            _vmLocator = new VMLocator();
 
             MainWindow mainWindow = new MainWindow();
             MainWindow = mainWindow;
@@ -39,7 +38,7 @@ namespace Elsalix.Rooster.View
             }
             else
             {
-                VMLocator.ConfigurationStatic.New();
+                VMLocator.ConfigurationStatic.New(Path.Combine(Path.GetTempPath(), "New Configuration.hal"), DEVICE_MODEL.HAL3s);
             }
         }
 

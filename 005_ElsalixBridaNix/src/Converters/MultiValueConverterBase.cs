@@ -21,6 +21,12 @@ namespace Elsalix.BridaNix.Converters
         /// </summary>
         protected bool AreValuesValid { get; private set; }
 
+        /// <summary>
+        /// A converter that takes null and unset values as they come turns this off; its values
+        /// then always count as valid.
+        /// </summary>
+        protected bool ValidateValues { get; set; } = true;
+
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
             return _converter ?? (_converter = new T());
@@ -28,7 +34,7 @@ namespace Elsalix.BridaNix.Converters
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            AreValuesValid = values != null && values.All(v => v != null && v != DependencyProperty.UnsetValue);
+            AreValuesValid = !ValidateValues || values != null && values.All(v => v != null && v != DependencyProperty.UnsetValue);
             return DoConvert(values, targetType, parameter, culture);
         }
 

@@ -20,6 +20,12 @@ namespace Elsalix.BridaNix.Converters
         /// </summary>
         protected bool IsValueValid { get; private set; }
 
+        /// <summary>
+        /// A converter that takes null and unset values as they come turns this off; its values
+        /// then always count as valid.
+        /// </summary>
+        protected bool ValidateValues { get; set; } = true;
+
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
             return _converter ?? (_converter = new T());
@@ -27,13 +33,13 @@ namespace Elsalix.BridaNix.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            IsValueValid = value != null && value != DependencyProperty.UnsetValue;
+            IsValueValid = !ValidateValues || value != null && value != DependencyProperty.UnsetValue;
             return DoConvert(value, targetType, parameter, culture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            IsValueValid = value != null && value != DependencyProperty.UnsetValue;
+            IsValueValid = !ValidateValues || value != null && value != DependencyProperty.UnsetValue;
             return DoConvertBack(value, targetType, parameter, culture);
         }
 

@@ -7,30 +7,16 @@ using System.Windows.Media;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.SaveManager;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Windows.Configuration;
-using Elsalix.BridaNix.ViewModel.Text;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.ViewModel.Windows.LineIn;
-using Elsalix.Rooster.ViewModel.Windows.AcousticEchoCanceler.Property;
-using Elsalix.Rooster.ViewModel.Windows.AudioPrefilter.Property;
-using Elsalix.Rooster.ViewModel.Windows.Output.Property;
-using Elsalix.Rooster.ViewModel.Speakers;
-using Elsalix.Rooster.ViewModel.TopologyView;
-using Elsalix.Rooster.ViewModel.Devices.PhantomPower;
 using System.Windows.Media.Animation;
-using Microsoft;
 using Elsalix.Rooster.ViewModel;
 using System.Globalization;
-using Elsalix.Rooster.ViewModel.Enums.IpAddressing;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
-using Elsalix.Rooster.ViewModel.Devices.Ra18.Property;
 using Elsalix.Rooster.ViewModel.Windows;
-using Elsalix.Rooster.ViewModel.Windows.Configuration.DSP;
 
 namespace Elsalix.Rooster.View.Converters
 {

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 
 using Elsalix.Rooster.ViewModel.Enums;
-using ViewModelUtilities = Elsalix.Rooster.ViewModel.Utilities;
 
 using Elsalix.BridaNix.Controls;
 
@@ -65,13 +64,13 @@ namespace Elsalix.Rooster.View.Converters
                 {
                     switch ((DANTE_TX_CHANNEL_STATUS)value[2])
                     {
-                        case DANTE_TX_CHANNEL_STATUS.ENABLED:
+                        case DANTE_TX_CHANNEL_STATUS.Enabled:
                             lts = LEDType.LED_ON;
                             break;
 
                         // Unknown and unused share the red light with any unlisted TX status.
-                        case DANTE_TX_CHANNEL_STATUS.UNKNOWN:
-                        case DANTE_TX_CHANNEL_STATUS.UNUSED:
+                        case DANTE_TX_CHANNEL_STATUS.Unknown:
+                        case DANTE_TX_CHANNEL_STATUS.Unused:
                         default:
                             lts = LEDType.LED_RED;
                             break;

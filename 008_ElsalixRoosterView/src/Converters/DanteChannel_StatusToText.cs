@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 
 using Elsalix.Rooster.ViewModel.Enums;
-using ViewModelUtilities = Elsalix.Rooster.ViewModel.Utilities;
 
 namespace Elsalix.Rooster.View.Converters
 {
@@ -71,15 +70,15 @@ namespace Elsalix.Rooster.View.Converters
                     // empty.
                     switch ((DANTE_TX_CHANNEL_STATUS)value[2])
                     {
-                        case DANTE_TX_CHANNEL_STATUS.UNKNOWN:
+                        case DANTE_TX_CHANNEL_STATUS.Unknown:
                             // An unknown TX status reads as offline even when the host is
                             // connected.
                             statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.Offline");
                             break;
-                        case DANTE_TX_CHANNEL_STATUS.UNUSED:
+                        case DANTE_TX_CHANNEL_STATUS.Unused:
                             statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.Off");
                             break;
-                        case DANTE_TX_CHANNEL_STATUS.ENABLED:
+                        case DANTE_TX_CHANNEL_STATUS.Enabled:
                             statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.Active");
                             break;
                     }

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 
 using Elsalix.Rooster.ViewModel.Enums;
-using ViewModelUtilities = Elsalix.Rooster.ViewModel.Utilities;
 
 namespace Elsalix.Rooster.View.Converters
 {
@@ -164,13 +163,13 @@ namespace Elsalix.Rooster.View.Converters
                     // an empty tooltip.
                     switch ((DANTE_TX_CHANNEL_STATUS)value[2])
                     {
-                        case DANTE_TX_CHANNEL_STATUS.UNKNOWN:
+                        case DANTE_TX_CHANNEL_STATUS.Unknown:
                             statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.ToolTip.Unknown" + postfix);
                             break;
-                        case DANTE_TX_CHANNEL_STATUS.UNUSED:
+                        case DANTE_TX_CHANNEL_STATUS.Unused:
                             statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.ToolTip.Unused" + postfix);
                             break;
-                        case DANTE_TX_CHANNEL_STATUS.ENABLED:
+                        case DANTE_TX_CHANNEL_STATUS.Enabled:
                             statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.ToolTip.Enabled" + postfix);
                             break;
                     }

@@ -31,7 +31,7 @@ namespace Elsalix.Rooster.View.Converters {
             // Only DR, EXP, HALOGEN and RAD vary with the status level; every other listed family
             // always maps to a fixed OK state.
             switch (familyType) {
-                case FAMILY_TYPE.ANLGINPUT:
+                case FAMILY_TYPE.ANALOG_INPUT:
                     uIStatus = DEVICE_FAMILY_STATUS_UI_STATE.ANALOG_INPUT_OK;
                     break;
                 case FAMILY_TYPE.ANLGINPUT12:
@@ -40,7 +40,7 @@ namespace Elsalix.Rooster.View.Converters {
                 case FAMILY_TYPE.ANLGINPUT8:
                     uIStatus = DEVICE_FAMILY_STATUS_UI_STATE.ANALOG_INPUT_OK;
                     break;
-                case FAMILY_TYPE.ANLGOUTPUT:
+                case FAMILY_TYPE.ANALOG_OUTPUT:
                     uIStatus = DEVICE_FAMILY_STATUS_UI_STATE.ANALOG_OUTPUT_OK;
                     break;
                 case FAMILY_TYPE.ANLGOUTPUT8:
@@ -64,7 +64,7 @@ namespace Elsalix.Rooster.View.Converters {
                     else
                         uIStatus = DEVICE_FAMILY_STATUS_UI_STATE.EXP_OK;
                     break;
-                case FAMILY_TYPE.HALOGEN:
+                case FAMILY_TYPE.HAL:
                     if (dUILevel == DEVICE_STATUS_UI_LEVEL.ERROR)
                         uIStatus = DEVICE_FAMILY_STATUS_UI_STATE.HAL_ERROR;
                     else if (dUILevel == DEVICE_STATUS_UI_LEVEL.WARNING)

@@ -6,7 +6,6 @@ using System.Windows.Data;
 using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Devices;
 using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.Converters

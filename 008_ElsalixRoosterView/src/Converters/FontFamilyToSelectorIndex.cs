@@ -24,11 +24,11 @@ namespace Elsalix.Rooster.View.Converters
             {
                 switch ((FONT_FAMILY)value)
                 {
-                    case FONT_FAMILY.FONT_FAMILY_SERIF:
+                    case FONT_FAMILY.TIMES:
                         retValue = timesSelection;
                         break;
 
-                    case FONT_FAMILY.FONT_FAMILY_SANS_SERIF:
+                    case FONT_FAMILY.ARIAL:
                         retValue = arialSelection;
                         break;
                 }
@@ -39,7 +39,7 @@ namespace Elsalix.Rooster.View.Converters
         {
             // ConvertBack also falls back to serif for any index other than 0 or 1, such as -1
             // when nothing is selected.
-            FONT_FAMILY retValue = FONT_FAMILY.FONT_FAMILY_SERIF;
+            FONT_FAMILY retValue = FONT_FAMILY.TIMES;
 
             if (IsValueValid)
             {
@@ -47,11 +47,11 @@ namespace Elsalix.Rooster.View.Converters
                 switch ((int)value)
                 {
                     case 0:
-                        retValue = FONT_FAMILY.FONT_FAMILY_SERIF;
+                        retValue = FONT_FAMILY.TIMES;
                         break;
 
                     case 1:
-                        retValue = FONT_FAMILY.FONT_FAMILY_SANS_SERIF;
+                        retValue = FONT_FAMILY.ARIAL;
                         break;
                 }
             }

@@ -9,11 +9,7 @@ using GalaSoft.MvvmLight;
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
 using GalaSoft.MvvmLight.Messaging;
-using Elsalix.BridaNix.Messaging;
 using System.Globalization;
-using Elsalix.Rooster.ViewModel.Devices;
-using Elsalix.Rooster.ViewModel.Windows.Input;
-using Elsalix.Rooster.ViewModel.Devices.LocalIO;
 
 namespace Elsalix.Rooster.View.Converters
 {

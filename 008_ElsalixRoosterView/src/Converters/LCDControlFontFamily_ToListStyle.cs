@@ -7,7 +7,6 @@ using System.Windows.Media;
 using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Devices.LCDControls;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
 
@@ -16,7 +15,7 @@ namespace Elsalix.Rooster.View.Converters
     /// <summary>
     /// This converter converts a font family to a LCD text style for the list text.
     /// </summary>
-    [ValueConversion(typeof(LCDVirtualDevice), typeof(Brush))]
+    [ValueConversion(typeof(FONT_FAMILY), typeof(Style))]
     class LCDControlFontFamily_ToListStyle : ValueConverterBase<LCDControlFontFamily_ToListStyle>
     {
         public override object DoConvert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -26,7 +25,7 @@ namespace Elsalix.Rooster.View.Converters
             Style style = null;
             switch ((FONT_FAMILY)value)
             {
-                case FONT_FAMILY.Times_New_Roman:
+                case FONT_FAMILY.TIMES:
                     style = (Style)RH.Get("Style.TextBlock.LCD_List_Times");
                     break;
                 default:

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Devices.LCDControls;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
 
@@ -16,7 +15,7 @@ namespace Elsalix.Rooster.View.Converters
     /// <summary>
     /// This converter converts a font family to a LCD text style for the top text.
     /// </summary>
-    [ValueConversion(typeof(LCDVirtualDevice), typeof(Brush))]
+    [ValueConversion(typeof(FONT_FAMILY), typeof(Style))]
     class LCDControlFontFamily_ToTopStyle : ValueConverterBase<LCDControlFontFamily_ToTopStyle>
     {
         public override object DoConvert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -25,7 +24,7 @@ namespace Elsalix.Rooster.View.Converters
             // the Arial style.
             switch ((FONT_FAMILY)value)
             {
-                case FONT_FAMILY.Times_New_Roman:
+                case FONT_FAMILY.TIMES:
                     return RH.Get("Style.TextBlock.LCD_Top_Times");
                 default:
                     return RH.Get("Style.TextBlock.LCD_Top_Arial");

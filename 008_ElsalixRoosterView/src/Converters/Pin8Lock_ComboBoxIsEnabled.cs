@@ -6,8 +6,6 @@ using System.Windows.Data;
 using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Devices.LocalIO;
-using Elsalix.Rooster.ViewModel.Devices;
 
 namespace Elsalix.Rooster.View.Converters
 {

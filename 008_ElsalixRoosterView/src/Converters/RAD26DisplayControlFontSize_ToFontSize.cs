@@ -24,13 +24,13 @@ namespace Elsalix.Rooster.View.Converters
             double size = 0;
             switch ((DISPLAY_FONT_SIZE)value)
             {
-                case DISPLAY_FONT_SIZE.Small:
+                case DISPLAY_FONT_SIZE.SMALL:
                     size = 21.5;
                     break;
-                case DISPLAY_FONT_SIZE.Medium:
+                case DISPLAY_FONT_SIZE.MEDIUM:
                     size = 24;
                     break;
-                case DISPLAY_FONT_SIZE.Large:
+                case DISPLAY_FONT_SIZE.LARGE:
                     size = 27;
                     break;
             }

@@ -24,13 +24,13 @@ namespace Elsalix.Rooster.View.Converters
             Thickness thick = new Thickness(3, 5, 0, 0);
             switch ((DISPLAY_FONT_SIZE)value)
             {
-                case DISPLAY_FONT_SIZE.Small:
+                case DISPLAY_FONT_SIZE.SMALL:
                     thick = new Thickness(3,3,0,0);
                     break;
-                case DISPLAY_FONT_SIZE.Medium:
+                case DISPLAY_FONT_SIZE.MEDIUM:
                     thick = new Thickness(3,5,0,0);
                     break;
-                case DISPLAY_FONT_SIZE.Large:
+                case DISPLAY_FONT_SIZE.LARGE:
                     thick = new Thickness(3,7,0,0);
                     break;
             }

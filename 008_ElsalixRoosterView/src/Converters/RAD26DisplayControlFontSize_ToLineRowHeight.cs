@@ -24,11 +24,11 @@ namespace Elsalix.Rooster.View.Converters
             double height = 0;
             switch ((DISPLAY_FONT_SIZE)value)
             {
-                case DISPLAY_FONT_SIZE.Small:
-                case DISPLAY_FONT_SIZE.Medium:
+                case DISPLAY_FONT_SIZE.SMALL:
+                case DISPLAY_FONT_SIZE.MEDIUM:
                     height = 8;
                     break;
-                case DISPLAY_FONT_SIZE.Large:
+                case DISPLAY_FONT_SIZE.LARGE:
                     height = 11;
                     break;
             }

@@ -25,13 +25,13 @@ namespace Elsalix.Rooster.View.Converters
             {
                 // Row heights of 28, 32 and 35 are set to go with the font sizes of 21.5, 24 and
                 // 27.
-                case DISPLAY_FONT_SIZE.Small:
+                case DISPLAY_FONT_SIZE.SMALL:
                     height = 28;
                     break;
-                case DISPLAY_FONT_SIZE.Medium:
+                case DISPLAY_FONT_SIZE.MEDIUM:
                     height = 32;
                     break;
-                case DISPLAY_FONT_SIZE.Large:
+                case DISPLAY_FONT_SIZE.LARGE:
                     height = 35;
                     break;
             }

@@ -24,13 +24,13 @@ namespace Elsalix.Rooster.View.Converters
             int index = 0;
             switch ((DISPLAY_SCALE)value)
             {
-                case DISPLAY_SCALE.Scale_1x:
+                case DISPLAY_SCALE.One_To_One:
                     index = 0;
                     break;
-                case DISPLAY_SCALE.Scale_1_5x:
+                case DISPLAY_SCALE.One_To_OneFive:
                     index = 1;
                     break;
-                case DISPLAY_SCALE.Scale_2x:
+                case DISPLAY_SCALE.One_To_Two:
                     index = 2;
                     break;
             }
@@ -42,17 +42,17 @@ namespace Elsalix.Rooster.View.Converters
         {
             // Any index outside 0 to 2, including -1 for no selection, falls back to 1x. So the
             // round trip is lossless only for the three listed scales.
-            DISPLAY_SCALE scale = DISPLAY_SCALE.Scale_1x;
+            DISPLAY_SCALE scale = DISPLAY_SCALE.One_To_One;
             switch ((int)value)
             {
                 case 0:
-                    scale = DISPLAY_SCALE.Scale_1x;
+                    scale = DISPLAY_SCALE.One_To_One;
                     break;
                 case 1:
-                    scale = DISPLAY_SCALE.Scale_1_5x;
+                    scale = DISPLAY_SCALE.One_To_OneFive;
                     break;
                 case 2:
-                    scale = DISPLAY_SCALE.Scale_2x;
+                    scale = DISPLAY_SCALE.One_To_Two;
                     break;
             }
 

@@ -24,13 +24,13 @@ namespace Elsalix.Rooster.View.Converters
             double width = 240;
             switch((DISPLAY_SCALE)value)
             {
-                case DISPLAY_SCALE.Scale_1x:
+                case DISPLAY_SCALE.One_To_One:
                     width = 120;
                     break;
-                case DISPLAY_SCALE.Scale_1_5x:
+                case DISPLAY_SCALE.One_To_OneFive:
                     width = 180;
                     break;
-                case DISPLAY_SCALE.Scale_2x:
+                case DISPLAY_SCALE.One_To_Two:
                     width = 240;
                     break;
             }

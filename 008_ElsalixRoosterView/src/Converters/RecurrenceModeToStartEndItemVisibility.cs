@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Windows;
 
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Events;
 using Elsalix.Rooster.View.Enums;
 
 namespace Elsalix.Rooster.View.Converters

@@ -1,9 +1,6 @@
-using Elsalix.Rooster.ViewModel.ConnectionCues;
 using System.Windows.Controls;
 using System.Windows;
-using Elsalix.Rooster.View.Base.Link;
 using System.Windows.Media.Effects;
-using Elsalix.Rooster.ViewModel.WebControl;
 
 namespace Elsalix.Rooster.View.Converters
 {

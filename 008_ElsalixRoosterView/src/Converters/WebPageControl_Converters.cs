@@ -8,15 +8,10 @@ using Elsalix.BridaNix.Converters;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Windows;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.HALCommon;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing;
 using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.HALCommon.Interfaces.WebPage;
-using Elsalix.Rooster.HALCommon.Elements.WebPage;
 using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
-using Elsalix.Rooster.ViewModel.Windows.Property.Properties;
-using Elsalix.Rooster.ViewModel.UILinking;
 
 
 namespace Elsalix.Rooster.View.Converters

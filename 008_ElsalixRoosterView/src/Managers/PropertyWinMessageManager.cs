@@ -12,19 +12,10 @@ using Elsalix.BridaNix.Controls;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.View.Utility;
 using Elsalix.Rooster.View.Windows.Property.Hardware;
-using Elsalix.Rooster.View.Windows.Property.Processing.DSP;
-using Elsalix.Rooster.View.Windows.Property.Processing.Events;
-using Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl;
-using Elsalix.Rooster.View.Windows.Property.Processing.Linking;
-using Elsalix.Rooster.View.Windows.Property.Processing.WebControls;
-using Elsalix.Rooster.View.UserControls.PresetControls;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Messaging;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using Elsalix.Rooster.ViewModel.Utility;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
 
 namespace Elsalix.Rooster.View.Managers
 {
@@ -36,7 +27,7 @@ namespace Elsalix.Rooster.View.Managers
     /// when that goes. It also hides the property windows during a drag, asks for image files,
     /// tells of files that could not be opened, and makes the designer busy on "Set Busy Action".
     /// </summary>
-    public class PropertyWinMessageManager
+    public partial class PropertyWinMessageManager
     {
         #region Locals
 
@@ -54,6 +45,11 @@ namespace Elsalix.Rooster.View.Managers
         /// The windows hidden by "Hide All Properties during drag", shown again after it.
         /// </summary>
         private readonly List<Window> _hiddenWindows = new List<Window>();
+
+        /// <summary>
+        /// The device property windows, by the type name of the device's property VM.
+        /// </summary>
+        private readonly Dictionary<string, Func<Window>> _deviceWindows = new Dictionary<string, Func<Window>>();
 
         private class OpenWindow
         {
@@ -73,35 +69,17 @@ namespace Elsalix.Rooster.View.Managers
 
             Framework_VM main = VMLocator.MainStatic;
 
-            // Property windows of the hardware and of the HAL (device property controls, network
-            // settings, date and time) and the hardware control windows.
+            // Property windows of the devices (a mode control, or the HAL's network settings or
+            // date and time, by the type of the device's property VM) and the closing of a
+            // device's windows when it goes.
             register(main.PropertyWinMessenger, "Device Window", deviceWindow);
-            register(main.PropertyWinMessenger, "Hardware Control Window", hardwareControlWindow);
             registerClose(main.PropertyWinMessenger, "Close Device Window", "Device Window");
-            registerClose(main.PropertyWinMessenger, "Close Device Controls Window", "Hardware Control Window");
-            registerClose(main.PropertyWinMessenger, "Close Hardware Control Window", "Hardware Control Window");
+            _deviceWindows["IRProperty_VM"] = () => hostWindow("IR", new IRModeControl());
 
-            // The DSP blocks' property windows.
-            register(main.UIMessenger, "Show Block Properties", blockWindow);
-            registerClose(main.PropertyWinMessenger, "Close DSPBlock Window", "Show Block Properties");
-
-            // The web controls designer and its dialogs.
-            register(main.PropertyWinMessenger, "Web Controls Window", payload => new WebControlsWindow());
-            registerPair(main.PropertyWinMessenger, "Web Controls User Access Window", payload => new WebControlsUserAccessWindow());
-            registerPair(main.PropertyWinMessenger, "Web Controls Generate QR Window", payload => new WebControlsGenerateQRWindow());
-            registerPair(main.PropertyWinMessenger, "Web Controls IP Address Window", payload => new WebControlsIPAddressWindow());
-            registerPair(main.PropertyWinMessenger, "Web Controls Image Properties Window", payload => new WebControlsImagePropertyWindow());
-            registerPair(main.OperationWinMessenger, "Web Controls Page Item Properties Window", payload => new WebControlsPageItemPropertyWindow());
-
-            // The linking windows and the presets panel.
-            register(main.PropertyWinMessenger, "All Links Window", payload => new AllLinksWindow());
-            register(main.PropertyWinMessenger, "Boolean Link Window", payload => new BooleanLinkWindow());
-            register(main.PropertyWinMessenger, "Command Link Window", payload => new CommandLinkWindow());
-            register(main.PropertyWinMessenger, "Level Link Window", payload => new LevelLinkWindow());
-            register(main.PropertyWinMessenger, "Selector Link Window", payload => new SelectorLinkWindow());
-            register(main.PropertyWinMessenger, "Link References Window", payload => new LinkReferencesWindow());
-            register(main.OperationWinMessenger, "Create Link Window", payload => new CreateLinkWindow());
-            register(main.PropertyWinMessenger, "Presets Window", payload => hostWindow("Presets", new PresetControl()));
+            // The windows of each part of the designer (PropertyWinMessageManager.*.cs).
+            registerHardwareWindows(main);
+            registerProcessingWindows(main);
+            registerWebControlsWindows(main);
 
             // Dragging on a workspace hides the property windows until the drop.
             main.PropertyWinMessenger.Register<MessagingPayload>(this, "Hide All Properties during drag", payload => hideAll());
@@ -228,8 +206,7 @@ namespace Elsalix.Rooster.View.Managers
             {
                 object dataContext = openWindow.Window.DataContext;
                 if (source == null || openWindow.Source == source || dataContext == source
-                    || (source is Device_VM && dataContext == (source as Device_VM).PropertyVM)
-                    || (source is Block_VM && dataContext == (source as Block_VM).PropertyVM))
+                    || (source is Device_VM && dataContext == (source as Device_VM).PropertyVM))
                 {
                     openWindow.Window.Close();
                 }
@@ -237,74 +214,13 @@ namespace Elsalix.Rooster.View.Managers
         }
 
         /// <summary>
-        /// A device's property window: the HAL's date and time window, or a property window
-        /// holding the device's mode control (digital remotes, logic in, relay out, IR) or the
-        /// HAL's network settings.
+        /// A device's property window, by the type of the device's property VM.
         /// </summary>
         private Window deviceWindow(MessagingPayload payload)
         {
+            Func<Window> createWindow;
             object vm = payload == null ? null : payload.DataContext;
-            if (vm == null)
-            {
-                return null;
-            }
-            switch (vm.GetType().Name)
-            {
-                case "AdjustHALDateTimeProperty_VM": return new AdjustHALDateTimeWindow();
-                case "HALProperty_VM": return hostWindow("Network Settings", new NetworkSettingsControl());
-                case "DR1Property_VM": return hostWindow("DR1", new DR1ModeControl());
-                case "DR2Property_VM": return hostWindow("DR2", new DR2ModeControl());
-                case "DR3Property_VM": return hostWindow("DR3", new DR3ModeControl());
-                case "DR4Property_VM": return hostWindow("DR4", new DR4ModeControl());
-                case "DR5Property_VM": return hostWindow("DR5", new DR5ModeControl());
-                case "IRProperty_VM": return hostWindow("IR", new IRModeControl());
-                case "LogicInProperty_VM": return hostWindow("Logic In", new LogicInModeControl());
-                case "RelayOutProperty_VM": return hostWindow("Relay Out", new RelayOutModeControl());
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// The hardware control window of a remote: DR2's and DR3's own, the generic one for the
-        /// others (DR1, RAD26).
-        /// </summary>
-        private Window hardwareControlWindow(MessagingPayload payload)
-        {
-            object vm = payload == null ? null : payload.DataContext;
-            if (vm is DR2ControlProperty_VM)
-            {
-                return new DR2_HardwareControlWindow(vm as DR2ControlProperty_VM);
-            }
-            if (vm is DR3ControlProperty_VM)
-            {
-                return new DR3_HardwareControlWindow(vm as DR3ControlProperty_VM);
-            }
-            if (vm is HardwareControlProperty_VM)
-            {
-                return new HardwareControlWindow(vm as HardwareControlProperty_VM);
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// A DSP block's property window, by its property VM (the payload's, else the block's).
-        /// </summary>
-        private Window blockWindow(MessagingPayload payload)
-        {
-            if (payload == null)
-            {
-                return null;
-            }
-            BaseDSPBlockProperty_VM vm = payload.DataContext as BaseDSPBlockProperty_VM ?? (payload.Parameter as Block_VM)?.PropertyVM;
-            if (vm is HalAnalogOutputProperty_VM)
-            {
-                return new HalAnalogOutputWindow(vm);
-            }
-            if (vm is RadMicInputProperty_VM)
-            {
-                return new RadMicInputWindow(vm);
-            }
-            return null;
+            return vm != null && _deviceWindows.TryGetValue(vm.GetType().Name, out createWindow) ? createWindow() : null;
         }
 
         /// <summary>
@@ -337,6 +253,14 @@ namespace Elsalix.Rooster.View.Managers
         }
 
         #endregion Windows
+
+        #region Parts
+
+        partial void registerHardwareWindows(Framework_VM main);
+        partial void registerProcessingWindows(Framework_VM main);
+        partial void registerWebControlsWindows(Framework_VM main);
+
+        #endregion Parts
 
         #region Prompts
 

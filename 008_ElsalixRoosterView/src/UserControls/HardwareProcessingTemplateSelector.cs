@@ -104,7 +104,7 @@ namespace Elsalix.Rooster.View.UserControls
                     case ViewModel.Enums.FAMILY_TYPE.LOGIC_EXTERNAL:
                     case ViewModel.Enums.FAMILY_TYPE.LOGIC_INTERNAL:
                     case ViewModel.Enums.FAMILY_TYPE.LOGIC_I2C:
-                    case ViewModel.Enums.FAMILY_TYPE.DIGITAL_REMOTE:
+                    case ViewModel.Enums.FAMILY_TYPE.DR:
                     case ViewModel.Enums.FAMILY_TYPE.DANTE:
                     case ViewModel.Enums.FAMILY_TYPE.GROUP:
                         template = PortGroupTemplate;

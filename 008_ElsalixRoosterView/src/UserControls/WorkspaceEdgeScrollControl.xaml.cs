@@ -117,7 +117,7 @@ namespace Elsalix.Rooster.View.UserControls
                     Point lowerRight = new Point(topLeft.X + this.ActualWidth, topLeft.Y + this.ActualHeight);
                     _targetRect = new Rect(topLeft, lowerRight);
 
-                    if (VMLocator.MainStatic.ActiveWorkspace == ACTIVE_WORKSPACE.PROCESSING)
+                    if (VMLocator.MainStatic.ActiveWorkspace == ACTIVE_WORKSPACE.Processing)
                     {
                         _scaleFactor = VMLocator.ConfigurationStatic.ProcessingWorkspaceVM.NavigationManagerVM.WS_ScaleFactor;
                     }
@@ -155,7 +155,7 @@ namespace Elsalix.Rooster.View.UserControls
                 Point topLeft = control.PointToScreen(new Point(0, 0));
                 double height = control.ActualHeight;
                 // limit the visual height to speed up the collision detect
-                if (_edgeDragVM.MoveDirection_Vert == MOVE_DIRECTION.UP)
+                if (_edgeDragVM.MoveDirection_Vert == MOVE_DIRECTION.NORTH)
                 {
                     height = Math.Min(height, _maxBlockHeight);
                 }

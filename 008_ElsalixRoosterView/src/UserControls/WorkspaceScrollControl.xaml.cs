@@ -38,7 +38,7 @@ namespace Elsalix.Rooster.View.UserControls
 				"Workspace",
 				typeof(ACTIVE_WORKSPACE),
 				typeof(WorkspaceScrollControl),
-				new FrameworkPropertyMetadata(ACTIVE_WORKSPACE.HARDWARE, OnWorkspaceChanged));
+				new FrameworkPropertyMetadata(ACTIVE_WORKSPACE.Hardware, OnWorkspaceChanged));
 
 		/// <summary>
 		/// The .NET property getter and setter that exposes the dependency property 
@@ -114,11 +114,11 @@ namespace Elsalix.Rooster.View.UserControls
 			Elsalix.Rooster.ViewModel.Managers.NavigationManager_VM navionManagerVM = null;
             // Pans the workspace that is active in the main view model, not this control's
             // Workspace property. For any other active workspace, nothing moves.
-            if (Elsalix.Rooster.ViewModel.VMLocator.MainStatic.ActiveWorkspace == ACTIVE_WORKSPACE.HARDWARE)
+            if (Elsalix.Rooster.ViewModel.VMLocator.MainStatic.ActiveWorkspace == ACTIVE_WORKSPACE.Hardware)
             {
                 navionManagerVM = Elsalix.Rooster.ViewModel.VMLocator.ConfigurationStatic.HardwareWorkspaceVM.NavigationManagerVM;
             }
-            else if (Elsalix.Rooster.ViewModel.VMLocator.MainStatic.ActiveWorkspace == ACTIVE_WORKSPACE.PROCESSING)
+            else if (Elsalix.Rooster.ViewModel.VMLocator.MainStatic.ActiveWorkspace == ACTIVE_WORKSPACE.Processing)
             {
                 navionManagerVM = Elsalix.Rooster.ViewModel.VMLocator.ConfigurationStatic.ProcessingWorkspaceVM.NavigationManagerVM;
             }

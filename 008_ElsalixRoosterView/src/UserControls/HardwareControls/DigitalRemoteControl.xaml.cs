@@ -37,7 +37,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         
         public static readonly DependencyProperty HardwareModelProperty =
             DependencyProperty.Register("HardwareModel", typeof(ViewModel.Enums.DEVICE_MODEL),
-                typeof(DigitalRemoteControl), new FrameworkPropertyMetadata(ViewModel.Enums.DEVICE_MODEL.EMPTY, OnHardwareModelChanged));
+                typeof(DigitalRemoteControl), new FrameworkPropertyMetadata(ViewModel.Enums.DEVICE_MODEL.DEFAULT, OnHardwareModelChanged));
 
         public ViewModel.Enums.DEVICE_MODEL HardwareModel
         {
@@ -112,7 +112,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             {
                 strLevel = "HIDE";
             }
-            else if (((source as DigitalRemoteControl).DataContext as Port_VM).DetectedDeviceVM.DeviceModel != ViewModel.Enums.DEVICE_MODEL.EMPTY)
+            else if (((source as DigitalRemoteControl).DataContext as Port_VM).DetectedDeviceVM.DeviceModel != ViewModel.Enums.DEVICE_MODEL.DEFAULT)
             {
                 strLevel = "SHOW";
             }

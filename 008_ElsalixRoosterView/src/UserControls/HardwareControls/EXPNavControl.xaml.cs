@@ -37,8 +37,8 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             {
                 // The edge auto-scroll view-models wrap this control's ScrollViewer, so they have
                 // to be created here where the view element exists.
-                this._hardwareWorkspaceVM.EXPNavEdgeScrollTopVM = new EXPNavEdgeScroll_VM(this._scrollViewer, MOVE_DIRECTION.UP);
-                this._hardwareWorkspaceVM.EXPNavEdgeScrollBottomVM = new EXPNavEdgeScroll_VM(this._scrollViewer, MOVE_DIRECTION.DOWN);
+                this._hardwareWorkspaceVM.EXPNavEdgeScrollTopVM = new EXPNavEdgeScroll_VM(this._scrollViewer, MOVE_DIRECTION.NORTH);
+                this._hardwareWorkspaceVM.EXPNavEdgeScrollBottomVM = new EXPNavEdgeScroll_VM(this._scrollViewer, MOVE_DIRECTION.SOUTH);
 
                 this._hardwareWorkspaceVM.TopLevelDevices.CollectionChanged += delegate(object o, NotifyCollectionChangedEventArgs args)
                 {

@@ -3,13 +3,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using Elsalix.Rooster.View.Managers;
-using Elsalix.Rooster.View.UserControls.DnD;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Subsystems.Digital;
 using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.Dialogs;
 
 #endregion //using
 

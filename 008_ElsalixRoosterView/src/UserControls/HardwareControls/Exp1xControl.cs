@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
-using Elsalix.Rooster.InputCollectors;
-using Elsalix.Rooster.Messages.Messages;
-using Elsalix.Rooster.View.ExtensionMethods;
-using Elsalix.Rooster.View.Input;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Elsalix.Rooster.View.Input;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls
 {

@@ -18,7 +18,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
 
         public static readonly DependencyProperty HardwareModelProperty =
             DependencyProperty.Register("HardwareModel", typeof(ViewModel.Enums.DEVICE_MODEL),
-                typeof(ExpansionTitleBar), new FrameworkPropertyMetadata(ViewModel.Enums.DEVICE_MODEL.EMPTY, OnHardwareModelChanged));
+                typeof(ExpansionTitleBar), new FrameworkPropertyMetadata(ViewModel.Enums.DEVICE_MODEL.DEFAULT, OnHardwareModelChanged));
 
         public ViewModel.Enums.DEVICE_MODEL HardwareModel
         {

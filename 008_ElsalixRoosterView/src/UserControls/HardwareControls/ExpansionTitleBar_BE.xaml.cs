@@ -58,7 +58,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             this.InitializeComponent();
             // Set after InitializeComponent, so a DeviceStatus set from XAML during initialisation
             // is converted with the default family, not EXPANSION.
-            FamilyType = FAMILY_TYPE.EXPANSION; 
+            FamilyType = FAMILY_TYPE.EXP; 
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Elsalix.Rooster.View.Commands;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.BridaNix.Utilities;

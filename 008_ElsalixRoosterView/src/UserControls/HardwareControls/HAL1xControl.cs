@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using GalaSoft.MvvmLight.Messaging;
-using Elsalix.Rooster.View.ExtensionMethods;
 using Elsalix.Rooster.View;
-using Elsalix.Rooster.View.Helper;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls
 {

@@ -4,13 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using Elsalix.Rooster.Managers;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.View.Utilities;
-using Elsalix.Rooster.View.Commands;
-using Elsalix.ElsalixFrame.Collections;
 using Elsalix.Rooster.ViewModel.Managers;
 using Elsalix.Rooster.View.Managers;
 using Elsalix.Rooster.ViewModel.Utility;
@@ -63,16 +59,16 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                 // The model's enum name must match a state in Device_State for the look to change.
                 VisualStateManager.GoToState(this, ((_baseDeviceVM as Device_VM).Model).ToString(), true);
 
-                if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LOGIC_INPUT)
+                if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LogicIn)
                     gridTypeTitle.txtControlType.Text = SH.Get("String.Hardware.LogicIn");
 
-                else if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.RELAY_OUTPUT)
+                else if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.RelayOut)
                     gridTypeTitle.txtControlType.Text = SH.Get("String.Hardware.RelayOut");
 
-                else if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.IR_INPUT)
+                else if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.IR)
                     gridTypeTitle.txtControlType.Text = SH.Get("String.Hardware.IR");
 
-                else if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LOGIC_OUTPUT)
+                else if((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LogicOut)
                     gridTypeTitle.txtControlType.Text = SH.Get("String.Hardware.LogicOut");
 
                 ////////////////////////////////////////////////////////////////////
@@ -103,10 +99,10 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             // Only a double-click on a Device_VM of one of the four port models opens properties;
             // audio channels are ignored.
             if(e.ClickCount == 2 && _baseDeviceVM is Device_VM)
-                if(((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LOGIC_INPUT)
-                    || ((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.RELAY_OUTPUT)
-                    || ((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LOGIC_OUTPUT)
-                    || ((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.IR_INPUT))
+                if(((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LogicIn)
+                    || ((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.RelayOut)
+                    || ((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.LogicOut)
+                    || ((_baseDeviceVM as Device_VM).Model == DEVICE_MODEL.IR))
                 {
                     // The window is placed one grid unit right of the title bar's left edge and
                     // half a unit below its bottom, in screen coordinates.

@@ -58,14 +58,14 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                   obj.ConnectTube.ToolTip = (string)obj.FindResource("String.Hardware.OutputPorts");
 
                break;
-               case FAMILY_TYPE.LINEPLUSINPUT:
+               case FAMILY_TYPE.LINE_PLUS_INPUT:
                    obj.BarColorBand.BarColor = obj.PortFamilyType;
                    obj.IOText.Text = (string)obj.FindResource("String.Hardware.LinePlusInputPorts");
                    obj.IOConnector.Template = (ControlTemplate)obj.FindResource("Template.Image.EuroIn_Low");
                    obj.ConnectTube.ToolTip = (string)obj.FindResource("String.Hardware.LinePlusInputPorts");
                break;
 
-               case FAMILY_TYPE.DIGITAL_IN:
+               case FAMILY_TYPE.DIGITAL_INPUT:
                   obj.BarColorBand.BarColor   = obj.PortFamilyType;
 
                   obj.IOText.Text =           (string)obj.FindResource("String.Hardware.DigitalInputPorts");
@@ -73,7 +73,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                   obj.ConnectTube.ToolTip =   (string)obj.FindResource("String.Hardware.DigitalInputPorts");
                break;
 
-               case FAMILY_TYPE.DIGITAL_OUT:
+               case FAMILY_TYPE.DIGITAL_OUTPUT:
                   obj.BarColorBand.BarColor   = obj.PortFamilyType;
 
                   obj.IOText.Text =           (string)obj.FindResource("String.Hardware.DigitalOutputPorts");
@@ -81,7 +81,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                   obj.ConnectTube.ToolTip =   (string)obj.FindResource("String.Hardware.DigitalOutputPorts");
                break;
 
-               case FAMILY_TYPE.DIGITAL_REMOTE:
+               case FAMILY_TYPE.DR:
                   obj.BarColorBand.BarColor   = obj.PortFamilyType;
 
                   obj.IOText.Text =           (string)obj.FindResource("String.Hardware.DigitalRemotePorts");

@@ -5,18 +5,14 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
 
     using Elsalix.ElsalixFrame.Utilities;
     using Elsalix.Rooster.View.Managers;
-    using Elsalix.Rooster.View.Templates;
     using Elsalix.Rooster.ViewModel.Enums;
-    using Elsalix.Rooster.ViewModel.PropertiesWorkspace;
 
     using System.Linq.Expressions;
 
     using MenuItem = System.Windows.Controls.MenuItem;
 
-    using Elsalix.Rooster.View.UserControls.HardwareControls.Boxes;
     using Elsalix.Rooster.ViewModel.Enums;
     using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-    using Elsalix.Rooster.ViewModel.ModuleLib;
     using Elsalix.Rooster.ViewModel.Utility;
 
     using System.Windows.Controls;
@@ -47,7 +43,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                 typeof(CONNECTOR_TYPE),
                 typeof(RadAudioChannelControl),
                 new FrameworkPropertyMetadata(
-                    CONNECTOR_TYPE.UNDEFINED,
+                    CONNECTOR_TYPE.DEFAULT,
                     OnConnectorChanged));
 
         #endregion
@@ -163,7 +159,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                     break;
 
                 // The fixed Euro connector uses its black variant.
-                case CONNECTOR_TYPE.EURO_FIXED:
+                case CONNECTOR_TYPE.EURO_FIXED_BLACK:
 
                     ctrl.contentConnector.Template = (ControlTemplate)RH.Get("Template.Image.EuroFixed_Black_Low");
                     break;
@@ -184,17 +180,17 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                     break;
 
                 // The RCA with TRS variants differ only in the plug color shown.
-                case CONNECTOR_TYPE.RCA_MONO_TRS:
+                case CONNECTOR_TYPE.RCA_MONO_WITH_TRSMINI:
 
                     ctrl.contentConnector.Template = (ControlTemplate)RH.Get("Template.Image.RCAMonoWithTRS_Low");
                     break;
 
-                case CONNECTOR_TYPE.RCA_WHITE_TRS:
+                case CONNECTOR_TYPE.RCA_1_WITH_TRSMINI:
 
                     ctrl.contentConnector.Template = (ControlTemplate)RH.Get("Template.Image.RCAWhiteWithTRS_Low");
                     break;
 
-                case CONNECTOR_TYPE.RCA_RED_TRS:
+                case CONNECTOR_TYPE.RCA_2_WITH_TRSMINI:
 
                     ctrl.contentConnector.Template = (ControlTemplate)RH.Get("Template.Image.RCARedWithTRS_Low");
                     break;

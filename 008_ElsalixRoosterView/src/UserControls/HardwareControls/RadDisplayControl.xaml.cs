@@ -8,7 +8,6 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
     using Elsalix.Rooster.View.Managers;
     using Elsalix.Rooster.ViewModel.Enums;
     using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-    using Elsalix.Rooster.ViewModel.ModuleLib;
     using Elsalix.Rooster.ViewModel.Utility;
 
     using System.Windows.Controls;
@@ -21,7 +20,6 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
     using ContextMenu = System.Windows.Controls.ContextMenu;
     using Control = System.Windows.Controls.Control;
     using MenuItem = System.Windows.Controls.MenuItem;
-    using Elsalix.Rooster.ViewModel.PropertiesWorkspace;
     #endregion
 
     /// <summary>

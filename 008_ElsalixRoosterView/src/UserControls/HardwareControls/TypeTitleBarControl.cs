@@ -8,7 +8,6 @@ using Elsalix.Rooster.View.Managers;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.PropertiesWorkspace;
 using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls

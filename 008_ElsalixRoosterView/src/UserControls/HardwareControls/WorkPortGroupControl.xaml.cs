@@ -145,7 +145,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                         workPortGroupControl._portBar.ToolTip = (string)workPortGroupControl.FindResource("String.Hardware.IRPorts");
                         workPortGroupControl.MinWidth = _fixedLogicPortGroupMinWidth;
                         break;
-                    case FAMILY_TYPE.LOGIC_OUT:
+                    case FAMILY_TYPE.LOGICOUT:
                         workPortGroupControl._barColorBand.BarColor = workPortGroupControl.PortFamilyType;
                         workPortGroupControl._ioText.Text = (string)workPortGroupControl.FindResource("String.Hardware.LogicOutPorts");
                         workPortGroupControl._ioConnector.Template = (ControlTemplate)workPortGroupControl.FindResource("Template.Image.EuroControl_2_Low");

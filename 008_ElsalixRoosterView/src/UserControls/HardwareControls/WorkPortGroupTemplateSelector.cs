@@ -115,7 +115,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                 case FAMILY_TYPE.IR:
                     dataTemplate = this.IRWorkspaceTemplate;
                     break;
-                case FAMILY_TYPE.LOGIC_OUT:
+                case FAMILY_TYPE.LOGICOUT:
                     dataTemplate = this.LogicOutWorkspaceTemplate;
                     break;
             }

@@ -1,7 +1,6 @@
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets;
 using System.Windows;
 using System.Windows.Controls;
 

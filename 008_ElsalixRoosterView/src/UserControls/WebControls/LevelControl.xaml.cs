@@ -8,7 +8,6 @@ using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
-using Elsalix.Rooster.ViewModel.Windows.Property.Properties;
 
 
 namespace Elsalix.Rooster.View.UserControls.WebControls

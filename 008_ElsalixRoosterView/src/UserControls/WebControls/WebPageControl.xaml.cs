@@ -10,7 +10,6 @@ using Elsalix.BridaNix.Utilities;
 
 using Elsalix.Rooster.ViewModel;
 
-using Elsalix.ElsalixFrame.Serialization;
 
 using Elsalix.Rooster.ViewModel.Enums;
 

@@ -7,7 +7,6 @@ using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.BridaNix.Controls;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
 using Elsalix.BridaNix;
-using Elsalix.BridaNix.Exceptions;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.DSP {
     /// <summary>

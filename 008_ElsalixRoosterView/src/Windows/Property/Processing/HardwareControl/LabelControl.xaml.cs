@@ -17,7 +17,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
         /// </summary>
         DISPLAY_ITEM_TYPE _displayItemType;
 
-        public LabelControl(DISPLAY_ITEM_TYPE displayItemType = DISPLAY_ITEM_TYPE.NONE)
+        public LabelControl(DISPLAY_ITEM_TYPE displayItemType = DISPLAY_ITEM_TYPE.DEFAULT)
         {
             InitializeComponent();
 

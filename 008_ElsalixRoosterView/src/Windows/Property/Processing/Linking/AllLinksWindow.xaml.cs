@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Enums;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.ThirdPartyControl;
-using Elsalix.Rooster.ViewModel.ThirdPartyControlManager.DynamicSelector;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.ThirdPartyControl
 {

@@ -1,0 +1,46 @@
+using Elsalix.Rooster.ViewModel;
+using Elsalix.Rooster.ViewModel.Enums;
+using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
+
+namespace Elsalix.Rooster.View
+{
+    public partial class MainWindow
+    {
+        /// <summary>
+        /// The HAL's date and time window, on the clock of the configuration's HAL.
+        /// </summary>
+        partial void openHALDateTime()
+        {
+            sendProperty("Device Window", new AdjustHALDateTimeProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.Host.Clock));
+        }
+
+        /// <summary>
+        /// The hardware control window of the selected remote (DR1, DR2, DR3 or RAD26).
+        /// </summary>
+        partial void openHardwareControls()
+        {
+            Device_VM device = VMLocator.ConfigurationStatic.HardwareWorkspaceVM.SelectedDeviceVM as Device_VM;
+            if (device == null)
+            {
+                return;
+            }
+            switch (device.Model)
+            {
+                case DEVICE_MODEL.DR1:
+                    sendProperty("Hardware Control Window", new DR1ControlProperty_VM(device));
+                    break;
+                case DEVICE_MODEL.DR2:
+                    sendProperty("Hardware Control Window", new DR2ControlProperty_VM(device));
+                    break;
+                case DEVICE_MODEL.DR3:
+                    sendProperty("Hardware Control Window", new DR3ControlProperty_VM(device));
+                    break;
+                case DEVICE_MODEL.RAD26:
+                    sendProperty("Hardware Control Window", new RAD26ControlProperty_VM(device));
+                    break;
+            }
+        }
+    }
+}
