@@ -65,13 +65,14 @@ namespace Elsalix.Rooster.Model
                 "Configured Device Operation", "new " + _deviceMessage.name + ", DeviceID " + DeviceID);
 
             createPeripheralsAndPorts();
+            addDeviceControls(addSyncMessage);
+            addLinkBlocks();
+
+            // On its port once complete: the port's watchers take the device with its controls.
             if (parentPort != null)
             {
                 takePlaceOn(parentPort);
             }
-
-            addDeviceControls(addSyncMessage);
-            addLinkBlocks();
         }
 
         /// <summary>
@@ -117,7 +118,6 @@ namespace Elsalix.Rooster.Model
             configMgr.dbManager.StoreDeviceCopy(ref _deviceMessage);
 
             createPeripheralsAndPorts();
-            takePlaceOn(parentPort);
 
             bool started = MessageBuilder.StartMessage();
             List<MsgDevice.DeviceControl> dcMsgs = new List<MsgDevice.DeviceControl>(_deviceMessage.deviceControls);
@@ -129,6 +129,7 @@ namespace Elsalix.Rooster.Model
             MessageBuilder.AddWriteMessage(getDeviceSyncMessage());
             MessageBuilder.SendMessage(configMgr, started);
             addLinkBlocks();
+            takePlaceOn(parentPort);
         }
 
         protected Device(SerializationInfo info, StreamingContext context) : base(true)
