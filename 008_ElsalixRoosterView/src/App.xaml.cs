@@ -24,6 +24,7 @@ namespace Elsalix.Rooster.View
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            mergeTemplates();
 
             MainWindow mainWindow = new MainWindow();
             MainWindow = mainWindow;
@@ -41,6 +42,8 @@ namespace Elsalix.Rooster.View
                 VMLocator.ConfigurationStatic.New(Path.Combine(Path.GetTempPath(), "New Configuration.hal"), DEVICE_MODEL.HAL3s);
             }
         }
+
+        partial void mergeTemplates();
 
         protected override void OnExit(ExitEventArgs e)
         {

@@ -1,3 +1,5 @@
+using System.Linq;
+
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
@@ -21,7 +23,8 @@ namespace Elsalix.Rooster.View
         /// </summary>
         partial void openHardwareControls()
         {
-            Device_VM device = VMLocator.ConfigurationStatic.HardwareWorkspaceVM.SelectedDeviceVM as Device_VM;
+            object selected = VMLocator.ConfigurationStatic.HardwareWorkspaceVM.SelectionManager.CurrentSelection.FirstOrDefault();
+            Device_VM device = selected as Device_VM ?? (selected as Port_VM)?.ConfiguredDeviceVM as Device_VM;
             if (device == null)
             {
                 return;

@@ -124,7 +124,7 @@ namespace Elsalix.Rooster.View.Converters
                     toReturn = VerticalAlignment.Top;
                     break;
 
-                case WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.CENTER:
+                case WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.MIDDLE:
                     toReturn = VerticalAlignment.Center;
                     break;
 

@@ -29,29 +29,29 @@ namespace Elsalix.Rooster.View.Converters
                 switch (webPageItem_Type)
                 {
                     // webpage
-                    case WEB_PAGE_ITEM_TYPE.WebPage: 
+                    case WEB_PAGE_ITEM_TYPE.WEB_PAGE: 
                         returnString += SH.Get("String.WebControls.Properties_Header_WebPage");
                         break;
 
                     // control: command
-                    case WEB_PAGE_ITEM_TYPE.CommandControl:
+                    case WEB_PAGE_ITEM_TYPE.COMMAND_CONTROL:
                         returnString += SH.Get("String.WebControls.Properties_Header_CommandControl");
                         break;
                     // control: level
-                    case WEB_PAGE_ITEM_TYPE.LevelControl:
+                    case WEB_PAGE_ITEM_TYPE.LEVEL_CONTROL:
                         returnString += SH.Get("String.WebControls.Properties_Header_LevelControl");
                         break;
                     // control: selector
-                    case WEB_PAGE_ITEM_TYPE.SelectorControl:
+                    case WEB_PAGE_ITEM_TYPE.SELECTOR_CONTROL:
                         returnString += SH.Get("String.WebControls.Properties_Header_SelectorControl");
                         break;
                     // control: toggle
-                    case WEB_PAGE_ITEM_TYPE.ToggleControl:
+                    case WEB_PAGE_ITEM_TYPE.TOGGLE_CONTROL:
                         returnString += SH.Get("String.WebControls.Properties_Header_ToggleControl");
                         break;
 
                     // control: pagelink
-                    case WEB_PAGE_ITEM_TYPE.PageLink:
+                    case WEB_PAGE_ITEM_TYPE.PAGE_LINK:
                         returnString += SH.Get("String.WebControls.Properties_Header_PageLink");
                         break;
 

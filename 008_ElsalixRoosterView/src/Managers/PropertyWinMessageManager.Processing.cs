@@ -4,7 +4,6 @@ using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.View.UserControls.PresetControls;
 using Elsalix.Rooster.View.Windows.Property.Processing.DSP;
-using Elsalix.Rooster.View.Windows.Property.Processing.Linking;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
 
@@ -13,21 +12,14 @@ namespace Elsalix.Rooster.View.Managers
     public partial class PropertyWinMessageManager
     {
         /// <summary>
-        /// The processing's windows: the DSP blocks' property windows (closed with their block),
-        /// the linking windows and the presets panel.
+        /// The processing's windows: the DSP blocks' property windows (closed with their block)
+        /// and the presets panel.
         /// </summary>
         partial void registerProcessingWindows(Framework_VM main)
         {
             register(main.UIMessenger, "Show Block Properties", blockWindow);
             registerClose(main.PropertyWinMessenger, "Close DSPBlock Window", "Show Block Properties");
 
-            register(main.PropertyWinMessenger, "All Links Window", payload => new AllLinksWindow());
-            register(main.PropertyWinMessenger, "Boolean Link Window", payload => new BooleanLinkWindow());
-            register(main.PropertyWinMessenger, "Command Link Window", payload => new CommandLinkWindow());
-            register(main.PropertyWinMessenger, "Level Link Window", payload => new LevelLinkWindow());
-            register(main.PropertyWinMessenger, "Selector Link Window", payload => new SelectorLinkWindow());
-            register(main.PropertyWinMessenger, "Link References Window", payload => new LinkReferencesWindow());
-            register(main.OperationWinMessenger, "Create Link Window", payload => new CreateLinkWindow());
             register(main.PropertyWinMessenger, "Presets Window", payload => hostWindow("Presets", new PresetControl()));
         }
 

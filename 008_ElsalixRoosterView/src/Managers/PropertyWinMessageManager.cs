@@ -79,6 +79,7 @@ namespace Elsalix.Rooster.View.Managers
             // The windows of each part of the designer (PropertyWinMessageManager.*.cs).
             registerHardwareWindows(main);
             registerProcessingWindows(main);
+            registerLinkingWindows(main);
             registerWebControlsWindows(main);
 
             // Dragging on a workspace hides the property windows until the drop.
@@ -258,6 +259,7 @@ namespace Elsalix.Rooster.View.Managers
 
         partial void registerHardwareWindows(Framework_VM main);
         partial void registerProcessingWindows(Framework_VM main);
+        partial void registerLinkingWindows(Framework_VM main);
         partial void registerWebControlsWindows(Framework_VM main);
 
         #endregion Parts

@@ -68,7 +68,7 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
             if (_workspaceLabelPageItemVM != null)
             {
                 _workspaceLabelPageItemVM.TextHorizontalAlignment = 
-                    WEB_ELEMENT_TEXT_HORIZONTAL_ALIGNMENT.ALIGN_LEFT;
+                    WEB_ELEMENT_TEXT_HORIZONTAL_ALIGNMENT.LEFT;
             }
         } // _checkbuttonHorzAlignLeft()
 
@@ -77,7 +77,7 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
             if (_workspaceLabelPageItemVM != null)
             {
                 _workspaceLabelPageItemVM.TextHorizontalAlignment =
-                    WEB_ELEMENT_TEXT_HORIZONTAL_ALIGNMENT.ALIGN_CENTER;
+                    WEB_ELEMENT_TEXT_HORIZONTAL_ALIGNMENT.CENTER;
             }
         } // _checkbuttonHorzAlignCenter()
 
@@ -86,7 +86,7 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
             if (_workspaceLabelPageItemVM != null)
             {
                 _workspaceLabelPageItemVM.TextHorizontalAlignment =
-                    WEB_ELEMENT_TEXT_HORIZONTAL_ALIGNMENT.ALIGN_RIGHT;
+                    WEB_ELEMENT_TEXT_HORIZONTAL_ALIGNMENT.RIGHT;
             }
         } // _checkbuttonHorzAlignRight()
 
@@ -96,7 +96,7 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
             if (_workspaceLabelPageItemVM != null)
             {
                 _workspaceLabelPageItemVM.TextVerticalAlignment =
-                    WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.ALIGN_TOP;
+                    WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.TOP;
             }
         } // _checkbuttonVertAlignTop()
 
@@ -105,7 +105,7 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
             if (_workspaceLabelPageItemVM != null)
             {
                 _workspaceLabelPageItemVM.TextVerticalAlignment =
-                    WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.ALIGN_MIDDLE;
+                    WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.MIDDLE;
             }
         } // _checkbuttonVertAlignCenter()
 
@@ -114,7 +114,7 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
             if (_workspaceLabelPageItemVM != null)
             {
                 _workspaceLabelPageItemVM.TextVerticalAlignment =
-                    WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.ALIGN_BOTTOM;
+                    WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.BOTTOM;
             }
         } // _checkbuttonVertAlignBottom()
 

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
@@ -43,16 +44,16 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     if (digRemote.Model == DEVICE_MODEL.DR2)
                     {
                         // DR2 only has 2 modes, so the delete is only disabled in the selector mode
-                        if (digRemote.ControlMode == (uint)DR2_CONTROL_MODE.PAGE1_CONTROL_MODE_H)
+                        if (digRemote.ControlMode == (uint)DR2_CONTROL_MODE.Select)
                             template = _emptyTemplate;
                     }
                     else if (digRemote.Model == DEVICE_MODEL.DR3)
                     {
                         // In DR3 vertical-selector mode no row can be deleted; in mode 2 only the
                         // command-list rows are kept.
-                        if (digRemote.ControlMode == (uint)DR3_CONTROL_MODE.PAGE1_CONTROL_MODE_V)
+                        if (digRemote.ControlMode == (uint)DR3_CONTROL_MODE.LevelAndSelect)
                             template = _emptyTemplate;
-                        else if ((digRemote.ControlMode == (uint)DR3_CONTROL_MODE.PAGE2_CONTROL_MODE_2) &&
+                        else if ((digRemote.ControlMode == (uint)DR3_CONTROL_MODE.LevelAndListOfBools) &&
                                    (remControlItem.Type == CONTROL_TYPE.CMD_LIST_2019))
                             template = _emptyTemplate;
                     }

@@ -84,7 +84,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             DR2_CONTROL_MODE modeValue = DR2_control.Mode;
             switch (modeValue)
             {
-                case DR2_CONTROL_MODE.PAGE1_CONTROL_MODE_H:
+                case DR2_CONTROL_MODE.Select:
                     {
                         // setup a list of selectors
                         DR2_control._gridControlList.Children.Clear();
@@ -122,7 +122,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     }
                     break;
 
-                case DR2_CONTROL_MODE.PAGE2_CONTROL_MODE_2:
+                case DR2_CONTROL_MODE.ListOfBools:
                     {
                         // setup a series selected toggle and Command controls
                         DR2_control._gridControlList.Children.Clear();

@@ -77,7 +77,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             DR3_CONTROL_MODE modeValue = DR3_control.Mode;
             switch (modeValue)
             {
-                case DR3_CONTROL_MODE.PAGE1_CONTROL_MODE_V:
+                case DR3_CONTROL_MODE.LevelAndSelect:
                     {
                         // Indexes by the DR_CONTROLS_BY_ID value, so the order of ControlItemList
                         // must match that enumeration.
@@ -117,7 +117,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     }
                     break;
 
-                case DR3_CONTROL_MODE.PAGE2_CONTROL_MODE_2:
+                case DR3_CONTROL_MODE.LevelAndListOfBools:
                     {
                         DR3_control._topLevelControl.DataContext = DR3_control._controlPropertyVM.DigitalRemoteVM.ControlItemList[(int)DR_CONTROLS_BY_ID.PAGE];
 
@@ -135,7 +135,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 
                 // The level list preview exists only on DR3, which matches the extra add-level
                 // button in its window.
-                case DR3_CONTROL_MODE.PAGE4_CONTROL_MODE_L:
+                case DR3_CONTROL_MODE.ListOfLevels:
                     {
                         DR3_control._topLevelControl.DataContext = DR3_control._controlPropertyVM.DigitalRemoteVM.ControlItemList[(int)DR_CONTROLS_BY_ID.PAGE];
 

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Enums;
 
@@ -116,22 +117,22 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
 
 				switch (linkType)
 				{
-					case LINK_TYPE.BOOLEAN:
+					case LINK_TYPE.Boolean:
 						linkVMs = allLinksVM.BooleanLinkVMs;
 						selectedIndex = allLinksVM.SelectedBooleanIndex;
 						scrollableListView = _listviewBooleanLinks;
 						break;
-					case LINK_TYPE.COMMAND:
+					case LINK_TYPE.Command:
 						linkVMs = allLinksVM.CommandLinkVMs;
 						selectedIndex = allLinksVM.SelectedCommandIndex;
 						scrollableListView = _listviewCommandLinks;
 						break;
-					case LINK_TYPE.LEVEL:
+					case LINK_TYPE.Level:
 						linkVMs = allLinksVM.LevelLinkVMs;
 						selectedIndex = allLinksVM.SelectedLevelIndex;
 						scrollableListView = _listviewLevelLinks;
 						break;
-					case LINK_TYPE.SELECT:
+					case LINK_TYPE.Select:
 						linkVMs = allLinksVM.SelectLinkVMs;
 						selectedIndex = allLinksVM.SelectedSelectIndex;
 						scrollableListView = _listviewSelectLinks;
