@@ -1,10 +1,8 @@
 using System;
 
-using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 
-using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Elsalix.Rooster.ViewModel.Enums;
 using System.Windows.Controls;
@@ -12,7 +10,6 @@ using System.Windows.Shapes;
 
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
-using System.Windows.Media.Animation;
 using Elsalix.Rooster.ViewModel;
 using System.Globalization;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;

@@ -1,9 +1,7 @@
 using System;
 
-using System.Windows;
 using System.Windows.Data;
 
-using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
 

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows;
 
-using Elsalix.ElsalixFrame.Utilities;
 
 using Elsalix.BridaNix.Converters;
 

@@ -1,6 +1,5 @@
 using System;
 
-using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
 using System.Globalization;
 

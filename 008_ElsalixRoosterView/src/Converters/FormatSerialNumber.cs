@@ -1,14 +1,11 @@
 using System;
 
-using System.Windows;
 using System.Windows.Data;
-using System.Windows.Threading;
 
 using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
-using GalaSoft.MvvmLight.Messaging;
 using System.Globalization;
 
 namespace Elsalix.Rooster.View.Converters

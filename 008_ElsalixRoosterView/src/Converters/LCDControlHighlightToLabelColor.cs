@@ -1,13 +1,10 @@
 using System;
 
-using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 
-using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.ElsalixFrame.Utilities;
 
 namespace Elsalix.Rooster.View.Converters

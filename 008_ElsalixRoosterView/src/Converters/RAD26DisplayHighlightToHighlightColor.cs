@@ -1,14 +1,11 @@
 using System;
 
-using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 
-using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.Converters
 {

@@ -1,14 +1,11 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Globalization;
 using System.Windows.Media;
 
 using Elsalix.BridaNix.Converters;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Windows;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;

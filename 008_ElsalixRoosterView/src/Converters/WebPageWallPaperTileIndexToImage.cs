@@ -5,7 +5,6 @@ namespace Elsalix.Rooster.View.Converters
     using System.Windows.Media;
 
     using Elsalix.BridaNix.Converters;
-    using Elsalix.Rooster.ViewModel.Enums;
     using Elsalix.Rooster.View.Enums;
     using Elsalix.ElsalixFrame.Utilities;
 

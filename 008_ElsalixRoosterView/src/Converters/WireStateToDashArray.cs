@@ -1,7 +1,5 @@
 using System;
-using System.Windows;
 using System.Windows.Media;
-using System.Windows.Controls;
 using System.Globalization;
 
 using Elsalix.BridaNix.Converters;

@@ -3,12 +3,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using System.Windows.Media;
 using System.Windows.Input;
-using Elsalix.Rooster.View.Managers;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Utility;
 using ViewModel = Elsalix.Rooster.ViewModel;
 
 #endregion //using

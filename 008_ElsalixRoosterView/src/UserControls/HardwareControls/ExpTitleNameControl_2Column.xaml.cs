@@ -2,9 +2,7 @@
 
 using System;
 using System.Windows;
-using System.Windows.Media.Animation;
 using System.Windows.Controls;
-using ViewModel = Elsalix.Rooster.ViewModel;
 
 #endregion  //using
 

@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Elsalix.Rooster.View.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls
 {

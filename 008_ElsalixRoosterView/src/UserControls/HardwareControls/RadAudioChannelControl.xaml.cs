@@ -4,10 +4,8 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
     using System.Windows.Controls;
 
     using Elsalix.ElsalixFrame.Utilities;
-    using Elsalix.Rooster.View.Managers;
     using Elsalix.Rooster.ViewModel.Enums;
 
-    using System.Linq.Expressions;
 
     using MenuItem = System.Windows.Controls.MenuItem;
 

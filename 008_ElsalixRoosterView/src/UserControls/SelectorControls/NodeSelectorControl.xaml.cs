@@ -1,4 +1,3 @@
-using Elsalix.Rooster.View.UserControls.CommonControls;
 using System.Windows;
 using System.Windows.Controls;
 

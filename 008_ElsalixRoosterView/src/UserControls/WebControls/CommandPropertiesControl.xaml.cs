@@ -1,7 +1,5 @@
-using System.Windows;
 using System.Windows.Controls;
 
-using Elsalix.Rooster.ViewModel.Enums;
 
 
 namespace Elsalix.Rooster.View.UserControls.WebControls

@@ -1,6 +1,4 @@
-using System.Windows;
 using System.Windows.Controls;
-using Elsalix.Rooster.ViewModel.Enums;
 
 
 namespace Elsalix.Rooster.View.UserControls.WebControls

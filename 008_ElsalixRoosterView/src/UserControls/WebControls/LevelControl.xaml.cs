@@ -1,12 +1,9 @@
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
 using Elsalix.ElsalixFrame.MVVM;
-using Elsalix.BridaNix.Converters;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Windows.Property;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 
 

@@ -1,4 +1,3 @@
-using System.CodeDom.Compiler;
 using System.Windows.Markup;
 using System.Windows;
 namespace Elsalix.Rooster.View.UserControls.WebControls

@@ -7,7 +7,6 @@ using Elsalix.Rooster.ViewModel.Enums;
 
 using Elsalix.BridaNix.Utilities;
 
-using Elsalix.Rooster.ViewModel;
 
 namespace Elsalix.Rooster.View.UserControls.WebControls
 {

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Elsalix.BridaNix.DnD;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Utility;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 
 namespace Elsalix.Rooster.View.UserControls.WebControls

@@ -1,6 +1,5 @@
 namespace Elsalix.Rooster.View.UserControls.WebControls
 {
-    using System;
     using System.Windows;
     using System.Windows.Controls;
     using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;

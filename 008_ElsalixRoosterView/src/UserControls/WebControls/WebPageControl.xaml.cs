@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 
-using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Controls.Primitives;
 using Elsalix.BridaNix.Utilities;
 

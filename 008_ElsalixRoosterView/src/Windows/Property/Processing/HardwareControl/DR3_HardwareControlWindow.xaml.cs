@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
 using Elsalix.BridaNix.Controls;
 using Elsalix.BridaNix.Utilities;

@@ -1,6 +1,4 @@
-using Elsalix.Rooster.View.UserControls.CommonControls;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,3 @@
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using System.Windows.Controls;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl

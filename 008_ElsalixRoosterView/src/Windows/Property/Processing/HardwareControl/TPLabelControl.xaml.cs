@@ -1,4 +1,3 @@
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking

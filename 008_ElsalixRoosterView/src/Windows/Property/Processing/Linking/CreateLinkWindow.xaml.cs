@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking

@@ -1,12 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.ComponentModel;
 using Elsalix.BridaNix.Controls;
-using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
 {

@@ -1,6 +1,5 @@
 namespace Elsalix.Rooster.View.Windows.Property.Processing.WebControls
 {
-    using System.Windows.Controls;
     using Elsalix.BridaNix.Controls;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.WebControls
 {
     using System.ComponentModel;
     using System.Windows;
-    using System.Windows.Controls;
 
     using Elsalix.ElsalixFrame.MVVM;
     using Elsalix.Rooster.View.Managers;
