@@ -1,5 +1,9 @@
 using System.IO;
 using System.Windows;
+using System.Windows.Threading;
+
+using Elsalix.BridaNix.Utilities;
+using Elsalix.ElsalixFrame.MVVM;
 
 using Elsalix.Rooster.View.Managers;
 using Elsalix.Rooster.View.Windows;
@@ -18,6 +22,7 @@ namespace Elsalix.Rooster.View
         #region Locals
 
         private PropertyWinMessageManager _propertyWinMessageManager;
+        private PropertyObserver<Configuration_VM> _loadStatusObserver;
 
         #endregion Locals
 
@@ -31,8 +36,17 @@ namespace Elsalix.Rooster.View
             _propertyWinMessageManager = new PropertyWinMessageManager(mainWindow);
             mainWindow.Show();
 
-            // The load status window closes itself once the load is over.
-            new ConfigLoadStatusWindow().Show();
+            // Each load (open, new, apply...) shows the load status window as it starts; the window
+            // follows the load status, and closes itself once the load is over.
+            _loadStatusObserver = new PropertyObserver<Configuration_VM>(VMLocator.ConfigurationStatic)
+                .RegisterHandler(n => n.LoadStatus, n =>
+                {
+                    if (n.LoadStatus == LOAD_STATUS.LOADING)
+                    {
+                        new ConfigLoadStatusWindow().Show();
+                        ControlHelper.WaitForPriority(DispatcherPriority.Background);
+                    }
+                });
             if (e.Args.Length > 0)
             {
                 VMLocator.ConfigurationStatic.Open(e.Args[0]);
