@@ -51,6 +51,11 @@ namespace Elsalix.Rooster.View.Managers
         /// </summary>
         private readonly Dictionary<string, Func<Window>> _deviceWindows = new Dictionary<string, Func<Window>>();
 
+        /// <summary>
+        /// The hardware control windows, by the type name of the remote's control property VM.
+        /// </summary>
+        private readonly Dictionary<string, Func<object, Window>> _hardwareControlWindows = new Dictionary<string, Func<object, Window>>();
+
         private class OpenWindow
         {
             public Window Window;
@@ -77,7 +82,8 @@ namespace Elsalix.Rooster.View.Managers
             _deviceWindows["IRProperty_VM"] = () => hostWindow("IR", new IRModeControl());
 
             // The windows of each part of the designer (PropertyWinMessageManager.*.cs).
-            registerHardwareWindows(main);
+            registerDeviceWindows(main);
+            registerHardwareControlWindows(main);
             registerProcessingWindows(main);
             registerLinkingWindows(main);
             registerWebControlsWindows(main);
@@ -257,7 +263,8 @@ namespace Elsalix.Rooster.View.Managers
 
         #region Parts
 
-        partial void registerHardwareWindows(Framework_VM main);
+        partial void registerDeviceWindows(Framework_VM main);
+        partial void registerHardwareControlWindows(Framework_VM main);
         partial void registerProcessingWindows(Framework_VM main);
         partial void registerLinkingWindows(Framework_VM main);
         partial void registerWebControlsWindows(Framework_VM main);

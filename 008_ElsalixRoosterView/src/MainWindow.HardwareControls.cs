@@ -3,21 +3,12 @@ using System.Linq;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
 
 namespace Elsalix.Rooster.View
 {
     public partial class MainWindow
     {
-        /// <summary>
-        /// The HAL's date and time window, on the clock of the configuration's HAL.
-        /// </summary>
-        partial void openHALDateTime()
-        {
-            sendProperty("Device Window", new AdjustHALDateTimeProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.Host.Clock));
-        }
-
         /// <summary>
         /// The hardware control window of the selected remote (DR1, DR2, DR3 or RAD26).
         /// </summary>
