@@ -18,6 +18,7 @@ namespace Elsalix.Rooster.View.Managers
         partial void registerProcessingWindows(Framework_VM main)
         {
             register(main.UIMessenger, "Show Block Properties", blockWindow);
+            register(main.PropertyWinMessenger, "Show Block Properties", blockWindow);
             registerClose(main.PropertyWinMessenger, "Close DSPBlock Window", "Show Block Properties");
 
             register(main.PropertyWinMessenger, "Presets Window", payload => hostWindow("Presets", new PresetControl()));

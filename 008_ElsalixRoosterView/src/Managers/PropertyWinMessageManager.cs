@@ -13,6 +13,7 @@ using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.View.Utility;
 using Elsalix.Rooster.View.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel;
+using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
@@ -80,6 +81,9 @@ namespace Elsalix.Rooster.View.Managers
             register(main.PropertyWinMessenger, "Device Window", deviceWindow);
             registerClose(main.PropertyWinMessenger, "Close Device Window", "Device Window");
             _deviceWindows["IRProperty_VM"] = () => hostWindow("IR", new IRModeControl());
+
+            // The model to put on an empty port.
+            register(main.PropertyWinMessenger, "Device Model Picker Window", modelPickerWindow);
 
             // The windows of each part of the designer (PropertyWinMessageManager.*.cs).
             registerDeviceWindows(main);
@@ -228,6 +232,38 @@ namespace Elsalix.Rooster.View.Managers
             Func<Window> createWindow;
             object vm = payload == null ? null : payload.DataContext;
             return vm != null && _deviceWindows.TryGetValue(vm.GetType().Name, out createWindow) ? createWindow() : null;
+        }
+
+        /// <summary>
+        /// The device models to pick from for a port (the payload's Parameter); the one picked
+        /// goes to the payload's Callback.
+        /// </summary>
+        private Window modelPickerWindow(MessagingPayload payload)
+        {
+            ListBox models = new ListBox
+            {
+                MinHeight = 200,
+                ItemsSource = Enum.GetValues(typeof(DEVICE_MODEL)).Cast<DEVICE_MODEL>().Where(model => model != DEVICE_MODEL.DEFAULT).ToList()
+            };
+            Button ok = new Button { Content = "OK", IsDefault = true, Margin = new Thickness(0, 4, 0, 0) };
+            DockPanel panel = new DockPanel { Margin = new Thickness(8) };
+            DockPanel.SetDock(ok, Dock.Bottom);
+            panel.Children.Add(ok);
+            panel.Children.Add(models);
+            Window window = hostWindow("Pick Model", null);
+            window.Content = panel;
+
+            Action pick = () =>
+            {
+                if (models.SelectedItem != null && payload != null && payload.Callback != null)
+                {
+                    payload.Callback(models.SelectedItem);
+                }
+                window.Close();
+            };
+            ok.Click += (sender, e) => pick();
+            models.MouseDoubleClick += (sender, e) => pick();
+            return window;
         }
 
         /// <summary>
