@@ -33,12 +33,13 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             BranchVMs = new ObservableCollection<Branch_VM>();
             foreach (Block block in configMgr.Blocks)
             {
-                BlockVMs.Add(new Block_VM(block));
+                BlockVMs.Add(Block_VM.Create(block));
             }
             foreach (Branch branch in configMgr.Branches)
             {
                 BranchVMs.Add(new Branch_VM(branch, this));
             }
+            PresetsVM = new Presets.Presets_VM(configMgr.PresetManager);
             configMgr.Blocks.CollectionChanged += onBlocksChanged;
             configMgr.Branches.CollectionChanged += onBranchesChanged;
             updateRoomProcessorCount();
@@ -49,6 +50,11 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         public NodeSelectionManager NodeSelectionManager { get; private set; }
 
         public NodeTargetManager NodeTargetManager { get; private set; }
+
+        /// <summary>
+        /// The configuration's presets.
+        /// </summary>
+        public Presets.Presets_VM PresetsVM { get; private set; }
 
         public ObservableCollection<Block_VM> BlockVMs { get; private set; }
 
@@ -109,6 +115,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             _configManager.Branches.CollectionChanged -= onBranchesChanged;
             SelectionManager.DeselectAll();
             NodeSelectionManager.DeselectAll();
+            PresetsVM.Cleanup();
             base.Cleanup();
         }
 
@@ -131,7 +138,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             {
                 foreach (Block block in e.NewItems)
                 {
-                    Block_VM blockVM = new Block_VM(block);
+                    Block_VM blockVM = Block_VM.Create(block);
                     BlockVMs.Add(blockVM);
                     if (_addToSelectionOnItemAdd)
                     {
@@ -145,7 +152,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 BlockVMs.Clear();
                 foreach (Block block in _configManager.Blocks)
                 {
-                    BlockVMs.Add(new Block_VM(block));
+                    BlockVMs.Add(Block_VM.Create(block));
                 }
             }
             updateRoomProcessorCount();
