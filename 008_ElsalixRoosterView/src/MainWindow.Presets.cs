@@ -1,16 +1,20 @@
 using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets;
 
 namespace Elsalix.Rooster.View
 {
     public partial class MainWindow
     {
         /// <summary>
-        /// The presets panel, on the configuration's presets.
+        /// The presets panel, on the preset selected in the processing workspace's presets.
         /// </summary>
         partial void openPresets()
         {
-            sendProperty("Presets Window", new Preset_VM(VMLocator.ConfigurationStatic.ConfigManager.PresetManager));
+            Preset_VM preset = VMLocator.ConfigurationStatic.ProcessingWorkspaceVM.PresetsVM.SelectedPresetVM;
+            if (preset != null)
+            {
+                sendProperty("Presets Window", preset);
+            }
         }
     }
 }

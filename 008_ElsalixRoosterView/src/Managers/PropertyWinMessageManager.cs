@@ -88,7 +88,8 @@ namespace Elsalix.Rooster.View.Managers
             // The windows of each part of the designer (PropertyWinMessageManager.*.cs).
             registerDeviceWindows(main);
             registerHardwareControlWindows(main);
-            registerProcessingWindows(main);
+            registerBlockWindows(main);
+            registerPresetsWindow(main);
             registerLinkingWindows(main);
             registerWebControlsWindows(main);
 
@@ -301,7 +302,8 @@ namespace Elsalix.Rooster.View.Managers
 
         partial void registerDeviceWindows(Framework_VM main);
         partial void registerHardwareControlWindows(Framework_VM main);
-        partial void registerProcessingWindows(Framework_VM main);
+        partial void registerBlockWindows(Framework_VM main);
+        partial void registerPresetsWindow(Framework_VM main);
         partial void registerLinkingWindows(Framework_VM main);
         partial void registerWebControlsWindows(Framework_VM main);
 

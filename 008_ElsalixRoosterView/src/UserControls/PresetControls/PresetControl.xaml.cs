@@ -1,6 +1,7 @@
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.ViewModel;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,0 +1,16 @@
+using Elsalix.Rooster.View.UserControls.PresetControls;
+using Elsalix.Rooster.ViewModel;
+
+namespace Elsalix.Rooster.View.Managers
+{
+    public partial class PropertyWinMessageManager
+    {
+        /// <summary>
+        /// The presets panel, on a preset's VM.
+        /// </summary>
+        partial void registerPresetsWindow(Framework_VM main)
+        {
+            register(main.PropertyWinMessenger, "Presets Window", payload => hostWindow("Presets", new PresetControl()));
+        }
+    }
+}
