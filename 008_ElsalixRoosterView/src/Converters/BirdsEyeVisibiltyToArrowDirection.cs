@@ -3,17 +3,8 @@ using System;
 using System.Windows.Data;
 using System.Windows.Media;
 
-using GalaSoft.MvvmLight.Command;
-using Elsalix.Rooster.ViewModel.Enums;
-using System.Windows.Controls;
-using System.Windows.Shapes;
-
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.ViewModel;
-using System.Globalization;
-using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
-using Elsalix.Rooster.ViewModel.Windows;
 
 namespace Elsalix.Rooster.View.Converters
 {

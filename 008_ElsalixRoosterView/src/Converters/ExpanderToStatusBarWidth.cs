@@ -1,8 +1,5 @@
 using System;
 
-
-using GalaSoft.MvvmLight;
-
 using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Converters

@@ -2,11 +2,8 @@ using System;
 
 using System.Windows.Data;
 
-using GalaSoft.MvvmLight;
-
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
-using System.Globalization;
 
 namespace Elsalix.Rooster.View.Converters
 {

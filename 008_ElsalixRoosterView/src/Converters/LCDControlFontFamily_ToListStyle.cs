@@ -3,8 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 
-using GalaSoft.MvvmLight;
-
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;

@@ -3,9 +3,7 @@ using System;
 using System.Windows.Data;
 using System.Windows.Media;
 
-
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.Converters
 {

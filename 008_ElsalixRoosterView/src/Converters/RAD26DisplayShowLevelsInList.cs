@@ -2,9 +2,7 @@ using System;
 
 using System.Windows.Data;
 
-
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.Converters
 {

@@ -3,8 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 
-using Elsalix.Rooster.ViewModel.Enums;
-
 using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Converters

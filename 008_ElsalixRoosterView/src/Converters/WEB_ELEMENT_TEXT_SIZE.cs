@@ -1,5 +1,3 @@
-using System.Windows;
-using System.Windows.Media.Effects;
 
 namespace Elsalix.Rooster.View.Converters
 {

@@ -6,10 +6,6 @@ using System.Windows.Media;
 using Elsalix.BridaNix.Converters;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.Windows.Property;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
-
 
 namespace Elsalix.Rooster.View.Converters
 {

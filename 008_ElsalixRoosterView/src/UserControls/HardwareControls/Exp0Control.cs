@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using ViewModel = Elsalix.Rooster.ViewModel;
 
 #endregion //using
 

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
-using Elsalix.Rooster.View.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls

@@ -6,19 +6,6 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
     using Elsalix.ElsalixFrame.Utilities;
     using Elsalix.Rooster.ViewModel.Enums;
 
-
-    using MenuItem = System.Windows.Controls.MenuItem;
-
-    using Elsalix.Rooster.ViewModel.Enums;
-    using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-    using Elsalix.Rooster.ViewModel.Utility;
-
-    using System.Windows.Controls;
-
-
-    using Elsalix.BridaNix.Utilities;
-
-    using Elsalix.Rooster.View.Enums;
     public partial class RadAudioChannelControl : UserControl
     {
         #region Static Fields

@@ -1,5 +1,3 @@
-using System.Windows.Markup;
-using System.Windows;
 namespace Elsalix.Rooster.View.UserControls.WebControls
 {
 	public partial class VerticalSeparatorControl : System.Windows.Controls.UserControl

@@ -1,6 +1,5 @@
 namespace Elsalix.Rooster.View.Windows.Property.Hardware
 {
-    using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
     public partial class IRModeControl
     {

@@ -1,12 +1,7 @@
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 
-using Elsalix.ElsalixFrame.Utilities;
 
 using Elsalix.BridaNix.Controls;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
-using Elsalix.BridaNix;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.DSP {
     /// <summary>

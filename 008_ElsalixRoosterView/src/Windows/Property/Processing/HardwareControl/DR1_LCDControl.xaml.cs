@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
-using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 {

@@ -5,7 +5,6 @@ using System.Windows.Data;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
-using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 {

@@ -1,4 +1,3 @@
-using System.Windows;
 using System.Windows.Controls;
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 {

@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Elsalix.BridaNix.Controls;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking

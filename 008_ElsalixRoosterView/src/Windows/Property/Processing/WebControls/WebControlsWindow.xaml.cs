@@ -3,7 +3,6 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.WebControls
     using System.ComponentModel;
     using System.Windows;
 
-    using Elsalix.ElsalixFrame.MVVM;
     using Elsalix.Rooster.View.Managers;
     using Elsalix.Rooster.ViewModel.Utility;
     using static Elsalix.Rooster.ViewModel.VMLocator;
