@@ -1,9 +1,5 @@
 using System;
 
-using System.Windows;
-
-using GalaSoft.MvvmLight;
-
 using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Converters

@@ -1,12 +1,9 @@
 using System;
 
-using System.Windows;
 using System.Windows.Data;
 
-using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.Converters
@@ -24,13 +21,13 @@ namespace Elsalix.Rooster.View.Converters
             double width = 240;
             switch((DISPLAY_SCALE)value)
             {
-                case DISPLAY_SCALE.Scale_1x:
+                case DISPLAY_SCALE.One_To_One:
                     width = 120;
                     break;
-                case DISPLAY_SCALE.Scale_1_5x:
+                case DISPLAY_SCALE.One_To_OneFive:
                     width = 180;
                     break;
-                case DISPLAY_SCALE.Scale_2x:
+                case DISPLAY_SCALE.One_To_Two:
                     width = 240;
                     break;
             }

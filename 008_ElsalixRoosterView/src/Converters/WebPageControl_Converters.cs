@@ -1,23 +1,11 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Globalization;
 using System.Windows.Media;
 
 using Elsalix.BridaNix.Converters;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.Windows;
 using Elsalix.ElsalixFrame.Utilities;
-using Elsalix.Rooster.HALCommon;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing;
-using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.HALCommon.Interfaces.WebPage;
-using Elsalix.Rooster.HALCommon.Elements.WebPage;
-using Elsalix.Rooster.ViewModel.Windows.Property;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
-using Elsalix.Rooster.ViewModel.Windows.Property.Properties;
-using Elsalix.Rooster.ViewModel.UILinking;
-
 
 namespace Elsalix.Rooster.View.Converters
 {
@@ -129,7 +117,7 @@ namespace Elsalix.Rooster.View.Converters
                     toReturn = VerticalAlignment.Top;
                     break;
 
-                case WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.CENTER:
+                case WEB_ELEMENT_TEXT_VERTICAL_ALIGNMENT.MIDDLE:
                     toReturn = VerticalAlignment.Center;
                     break;
 

@@ -4,13 +4,11 @@ using System.Windows.Input;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls;
 
-using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Controls.Primitives;
 using Elsalix.BridaNix.Utilities;
 
 using Elsalix.Rooster.ViewModel;
 
-using Elsalix.ElsalixFrame.Serialization;
 
 using Elsalix.Rooster.ViewModel.Enums;
 

@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
-using Elsalix.BridaNix.Controls;
 using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
@@ -83,7 +83,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             DR2_CONTROL_MODE modeValue = DR2_control.Mode;
             switch (modeValue)
             {
-                case DR2_CONTROL_MODE.PAGE1_CONTROL_MODE_H:
+                case DR2_CONTROL_MODE.Select:
                     {
                         // setup a list of selectors
                         DR2_control._gridControlList.Children.Clear();
@@ -121,7 +121,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     }
                     break;
 
-                case DR2_CONTROL_MODE.PAGE2_CONTROL_MODE_2:
+                case DR2_CONTROL_MODE.ListOfBools:
                     {
                         // setup a series selected toggle and Command controls
                         DR2_control._gridControlList.Children.Clear();

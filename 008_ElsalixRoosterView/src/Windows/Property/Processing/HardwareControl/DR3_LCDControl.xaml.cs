@@ -1,12 +1,10 @@
-using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
-using Elsalix.BridaNix.Controls;
-using Elsalix.BridaNix.Converters;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 {
@@ -76,7 +74,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             DR3_CONTROL_MODE modeValue = DR3_control.Mode;
             switch (modeValue)
             {
-                case DR3_CONTROL_MODE.PAGE1_CONTROL_MODE_V:
+                case DR3_CONTROL_MODE.LevelAndSelect:
                     {
                         // Indexes by the DR_CONTROLS_BY_ID value, so the order of ControlItemList
                         // must match that enumeration.
@@ -116,7 +114,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     }
                     break;
 
-                case DR3_CONTROL_MODE.PAGE2_CONTROL_MODE_2:
+                case DR3_CONTROL_MODE.LevelAndListOfBools:
                     {
                         DR3_control._topLevelControl.DataContext = DR3_control._controlPropertyVM.DigitalRemoteVM.ControlItemList[(int)DR_CONTROLS_BY_ID.PAGE];
 
@@ -134,7 +132,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
 
                 // The level list preview exists only on DR3, which matches the extra add-level
                 // button in its window.
-                case DR3_CONTROL_MODE.PAGE4_CONTROL_MODE_L:
+                case DR3_CONTROL_MODE.ListOfLevels:
                     {
                         DR3_control._topLevelControl.DataContext = DR3_control._controlPropertyVM.DigitalRemoteVM.ControlItemList[(int)DR_CONTROLS_BY_ID.PAGE];
 

@@ -1,6 +1,4 @@
-using Elsalix.Rooster.View.UserControls.CommonControls;
 using Elsalix.Rooster.ViewModel.Enums;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -17,7 +15,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
         /// </summary>
         DISPLAY_ITEM_TYPE _displayItemType;
 
-        public LabelControl(DISPLAY_ITEM_TYPE displayItemType = DISPLAY_ITEM_TYPE.NONE)
+        public LabelControl(DISPLAY_ITEM_TYPE displayItemType = DISPLAY_ITEM_TYPE.DEFAULT)
         {
             InitializeComponent();
 

@@ -1,22 +1,21 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
 
 using Elsalix.Rooster.ViewModel.Enums;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls
 {
     /// <summary>
-    /// Interaction logic for ExpTitleNameControl_1Column.xaml
+    /// Interaction logic for ExpTitleNameControl_4Column.xaml
     /// </summary>
-    public partial class ExpTitleNameControl_1Column : UserControl
+    public partial class ExpTitleNameControl_4Column : UserControl
     {
         #region Dependency Properties
 
         public static readonly DependencyProperty UISelectionStateProperty = DependencyProperty.Register("UISelectionState",
                 typeof(UI_SELECTION_STATE),
-                typeof(ExpTitleNameControl_1Column),
+                typeof(ExpTitleNameControl_4Column),
                 new FrameworkPropertyMetadata(UI_SELECTION_STATE.NORMAL, new PropertyChangedCallback(OnUISelectionStateChanged)));
 
         public UI_SELECTION_STATE UISelectionState
@@ -27,19 +26,17 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         }
 
         /// <summary>
-        /// Selection changes animate with transitions, unlike the status changes below.
+        /// The enum value's name is used as the visual state name, so each UI_SELECTION_STATE
+        /// member must match a VisualState in UI_Selection_State, or nothing changes.
         /// </summary>
         private static void OnUISelectionStateChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
-            // The enum value's name is used as the visual state name, so each UI_SELECTION_STATE
-            // member must match a VisualState in UI_Selection_State, or the call finds no state
-            // and changes nothing.
-            VisualStateManager.GoToState(source as ExpTitleNameControl_1Column, e.NewValue.ToString(), true);
+            VisualStateManager.GoToState(source as ExpTitleNameControl_4Column, e.NewValue.ToString(), true);
         }
 
         public static readonly DependencyProperty DeviceStatusProperty = DependencyProperty.Register("DeviceStatus",
                 typeof(Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL),
-                typeof(ExpTitleNameControl_1Column),
+                typeof(ExpTitleNameControl_4Column),
                 new FrameworkPropertyMetadata(Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.DEFAULT, new PropertyChangedCallback(OnDeviceStatusChanged)));
 
         public Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL DeviceStatus
@@ -49,24 +46,28 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             set { SetValue(DeviceStatusProperty, value); }
         }
 
+        /// <summary>
+        /// Same rules as the one-column title bar; both must be kept in step.
+        /// </summary>
         private static void OnDeviceStatusChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
             // Leaving OK or DEFAULT plays AnimOut first, and its storyboard's Completed handler
             // then moves to the new status. Leaving any other status goes straight to the new
             // state with no fade.
-            if ((string.Compare(e.OldValue.ToString(), Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.OK.ToString(), true, System.Globalization.CultureInfo.CurrentCulture) == 0)
-                ||(string.Compare(e.OldValue.ToString(), Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.DEFAULT.ToString(), true, System.Globalization.CultureInfo.CurrentCulture) == 0))
-                VisualStateManager.GoToState(source as ExpTitleNameControl_1Column, "AnimOut", false);
+            if((string.Compare(e.OldValue.ToString(),Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.OK.ToString(),true, System.Globalization.CultureInfo.CurrentCulture)==0)
+                ||(string.Compare(e.OldValue.ToString(),Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.DEFAULT.ToString(),true, System.Globalization.CultureInfo.CurrentCulture)==0))
+                VisualStateManager.GoToState(source as ExpTitleNameControl_4Column, "AnimOut",false);
 
             else
-                (source as ExpTitleNameControl_1Column).AnimToNewState();
+                (source as ExpTitleNameControl_4Column).AnimToNewState();
+
         }
 
         #endregion Dependency Properties
 
         #region Constructor
 
-        public ExpTitleNameControl_1Column()
+        public ExpTitleNameControl_4Column()
         {
             InitializeComponent();
         }
@@ -94,10 +95,9 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         /// </summary>
         private void AnimToNewState()
         {
-            VisualStateManager.GoToState(this, DeviceStatus.ToString(),false);
+             VisualStateManager.GoToState(this, DeviceStatus.ToString(),false);
         }
 
-        #endregion    
-
+        #endregion           
     }
 }
