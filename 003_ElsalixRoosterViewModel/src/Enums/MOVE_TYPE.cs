@@ -9,6 +9,10 @@ namespace Elsalix.Rooster.ViewModel.Enums
         LINE,
         PAGE,
         HOME,
-        END
+        END,
+        /// <summary>
+        /// A scroll button's nudge (a line's step).
+        /// </summary>
+        BUTTON_NUGDE
     }
 }

@@ -25,6 +25,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         public HardwareWorkspace_VM(ConfigManager configMgr)
         {
             SelectionManager = new SelectionManager();
+            NavigationManagerVM = new NavigationManager_VM(Constants.NavigationConstants.Default_HardwareWorkspaceBorderX, Constants.NavigationConstants.Default_HardwareWorkspaceBorderY);
             Device host = configMgr.ConfiguredHost;
             HostDeviceVM = new HalBase_VM(Model_IDConverters.GetDeviceModel(host.ModelID), host);
             TopLevelDevices = new ObservableCollection<Device_VM>();
@@ -38,6 +39,18 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         public HalBase_VM HostDeviceVM { get; private set; }
 
         public SelectionManager SelectionManager { get; private set; }
+
+        /// <summary>
+        /// Where the workspace is looked at (scale, offset, bird's-eye view).
+        /// </summary>
+        public NavigationManager_VM NavigationManagerVM { get; private set; }
+
+        /// <summary>
+        /// The expansion navigator's top and bottom edges, given by the navigator's view.
+        /// </summary>
+        public EXPNavEdgeScroll_VM EXPNavEdgeScrollTopVM { get; set; }
+
+        public EXPNavEdgeScroll_VM EXPNavEdgeScrollBottomVM { get; set; }
 
         /// <summary>
         /// The HAL and the expansions of its chain, in chain order.

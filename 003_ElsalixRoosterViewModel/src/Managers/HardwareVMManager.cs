@@ -83,6 +83,16 @@ namespace Elsalix.Rooster.ViewModel.Managers
                     return new RelayOutProperty_VM(deviceVM);
                 case DEVICE_MODEL.IR:
                     return new IRProperty_VM(deviceVM);
+                case DEVICE_MODEL.DR1:
+                    return new DR1Property_VM(deviceVM);
+                case DEVICE_MODEL.DR2:
+                    return new DR2Property_VM(deviceVM);
+                case DEVICE_MODEL.DR3:
+                    return new DR3Property_VM(deviceVM);
+                case DEVICE_MODEL.DR4:
+                    return new DR4Property_VM(deviceVM);
+                case DEVICE_MODEL.DR5:
+                    return new DR5Property_VM(deviceVM);
                 default:
                     return new BaseHardwareProperty_VM(deviceVM);
             }

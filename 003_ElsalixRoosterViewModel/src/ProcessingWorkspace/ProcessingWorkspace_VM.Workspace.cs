@@ -25,6 +25,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         {
             _configManager = configMgr;
             SelectionManager = new SelectionManager();
+            NavigationManagerVM = new NavigationManager_VM(Constants.NavigationConstants.Default_ProcessingWorkspaceBorderX, Constants.NavigationConstants.Default_ProcessingWorkspaceBorderY);
             NodeSelectionManager = new NodeSelectionManager();
             NodeTargetManager = new NodeTargetManager();
             NewBranchSources = new ObservableCollection<WiringItem_VM>();
@@ -46,6 +47,11 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         }
 
         public SelectionManager SelectionManager { get; private set; }
+
+        /// <summary>
+        /// Where the workspace is looked at (scale, offset, bird's-eye view).
+        /// </summary>
+        public NavigationManager_VM NavigationManagerVM { get; private set; }
 
         public NodeSelectionManager NodeSelectionManager { get; private set; }
 

@@ -71,7 +71,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
             {
                 // Toggle-relative mode binds the single select control to item 0 and hides the
                 // list.
-                case DR2_CONTROL_MODE.TOGGLEREL:
+                case DR2_CONTROL_MODE.Select:
                     {
                         textblockControlListLabel.Text = string.Empty;
                         textblockControlListLabel.Visibility = Visibility.Collapsed;
@@ -88,7 +88,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
                     }
                 // Multi-time toggle drops the fixed select control and shows the list labelled for
                 // boolean entries.
-                case DR2_CONTROL_MODE.MULTITIMETOGGLE:
+                case DR2_CONTROL_MODE.ListOfBools:
                     {
                         _stackpanelSelectControl.Visibility = Visibility.Collapsed;
                         BindingOperations.ClearBinding(_nameSelectControl, NameControl.DataContextProperty);
@@ -103,7 +103,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
         private void SelectionChanged(int selectedIndex)
         {
             var viewModel = DataContext as DR2Property_VM;
-            if (viewModel.ControlMode == DR2_CONTROL_MODE.MULTITIMETOGGLE)
+            if (viewModel.ControlMode == DR2_CONTROL_MODE.ListOfBools)
             {
                 comboboxControlType.Visibility = Visibility.Visible;
             }

@@ -72,7 +72,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
             {
                 // Continuous mode uses two fixed controls: item 0 drives the level name and item 1
                 // the select name, so ControlItemList needs at least two items here.
-                case DR3_CONTROL_MODE.CONTINUOUS:
+                case DR3_CONTROL_MODE.LevelAndSelect:
                     {
                         textblockControlListLabel.Text = string.Empty;
                         textblockControlListLabel.Visibility = Visibility.Collapsed;
@@ -96,7 +96,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
                     }
                 // Multi-time toggle keeps item 0 as the level control, drops the select binding
                 // and shows the editable list labelled for boolean entries.
-                case DR3_CONTROL_MODE.MULTITIMETOGGLE:
+                case DR3_CONTROL_MODE.LevelAndListOfBools:
                     {
                         BindingOperations.ClearBinding(_nameLevelControl, NameControl.DataContextProperty);
                         var bindingLevelControl = new Binding
@@ -114,7 +114,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
                     }
                 // Level list uses no fixed controls: both name bindings are cleared and only the
                 // list is shown.
-                case DR3_CONTROL_MODE.LEVELLIST:
+                case DR3_CONTROL_MODE.ListOfLevels:
                     {
                         _stackpanelLevelControl.Visibility = Visibility.Collapsed;
                         BindingOperations.ClearBinding(_nameLevelControl, NameControl.DataContextProperty);
@@ -136,7 +136,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
             // Reads the mode from the property view model, not from the mode argument passed to
             // ModeChanged.
             var viewModel = DataContext as DR3Property_VM;
-            if (viewModel.ControlMode == DR3_CONTROL_MODE.MULTITIMETOGGLE)
+            if (viewModel.ControlMode == DR3_CONTROL_MODE.LevelAndListOfBools)
             {
                 comboboxControlType.Visibility = Visibility.Visible;
             }

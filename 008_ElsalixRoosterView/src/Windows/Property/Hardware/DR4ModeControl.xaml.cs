@@ -87,28 +87,28 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
         {
             switch (selectedControlGroup)
             {
-                case DEVICE_CONTROL_GROUP.Logic_In:
+                case DEVICE_CONTROL_GROUP.LOGIC_IN:
                     this.buttonAddControl.Visibility = Visibility.Visible;
                     this.buttonRemoveControl.Visibility = Visibility.Visible;
                     this.comboboxLogicInControlType.Visibility = Visibility.Visible;
                     this.comboboxLogicOutControlType.Visibility = Visibility.Collapsed;
                     break;
 
-                case DEVICE_CONTROL_GROUP.Logic_Out:
+                case DEVICE_CONTROL_GROUP.LOGIC_OUT:
                     this.buttonAddControl.Visibility = Visibility.Collapsed;
                     this.buttonRemoveControl.Visibility = Visibility.Collapsed;
                     this.comboboxLogicInControlType.Visibility = Visibility.Collapsed;
                     this.comboboxLogicOutControlType.Visibility = Visibility.Visible;
                     break;
 
-                case DEVICE_CONTROL_GROUP.Analog_Controls:
+                case DEVICE_CONTROL_GROUP.ANALOG_CONTROL_IN:
                     this.buttonAddControl.Visibility = Visibility.Collapsed;
                     this.buttonRemoveControl.Visibility = Visibility.Collapsed;
                     this.comboboxLogicInControlType.Visibility = Visibility.Collapsed;
                     this.comboboxLogicOutControlType.Visibility = Visibility.Collapsed;
                     break;
 
-                case DEVICE_CONTROL_GROUP.IR_Remotes:
+                case DEVICE_CONTROL_GROUP.IR_REMOTES:
                     this.buttonAddControl.Visibility = Visibility.Collapsed;
                     this.buttonRemoveControl.Visibility = Visibility.Collapsed;
                     this.comboboxLogicInControlType.Visibility = Visibility.Collapsed;

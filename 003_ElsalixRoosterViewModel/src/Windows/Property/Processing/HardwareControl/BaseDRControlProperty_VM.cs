@@ -1,12 +1,11 @@
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
 {
     /// <summary>
     /// Base of the control configuration panels of the digital remotes and the RAD26.
     /// </summary>
-    public class BaseDRControlProperty_VM : BaseHardwareProperty_VM
+    public class BaseDRControlProperty_VM : HardwareControlProperty_VM
     {
         public BaseDRControlProperty_VM(Device_VM deviceVM)
             : base(deviceVM)

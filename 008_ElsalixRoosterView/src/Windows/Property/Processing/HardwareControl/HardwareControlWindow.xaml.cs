@@ -79,7 +79,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             {
                 switch (controlItemVM.Type)
                 {
-                    case CONTROL_TYPE.BUTTON:
+                    case CONTROL_TYPE.BOOLEAN:
                         // A RAD26 device overrides the label display type for buttons, commands
                         // and knobs alike.
                         if ((controlItemVM.DeviceVM != null) && (controlItemVM.DeviceVM.Model == DEVICE_MODEL.RAD26))
@@ -107,7 +107,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                         _stackpanelSettings.Children.Add(new CommandControl());
                         break;
 
-                    case CONTROL_TYPE.KNOB:
+                    case CONTROL_TYPE.LEVEL:
                         if ((controlItemVM.DeviceVM != null) && (controlItemVM.DeviceVM.Model == DEVICE_MODEL.RAD26))
                         {
                             displayItemType = DISPLAY_ITEM_TYPE.LABEL_BOOLEAN_CONDITIONAL_COMMAND;

@@ -1,4 +1,4 @@
-namespace Elsalix.Rooster.ViewModel.Enums
+namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
 {
     /// <summary>
     /// Where an IP address came from.
