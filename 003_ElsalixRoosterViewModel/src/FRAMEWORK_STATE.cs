@@ -7,6 +7,9 @@ namespace Elsalix.Rooster.ViewModel
     {
         Normal = 1,
         Busy = 2,
-        Popup = 3
+        Popup = 3,
+        // A window over the designer (FrameworkStateToBlurRadius)
+        PRESET_MANAGER,
+        PREFERENCES,
     }
 }

@@ -12,6 +12,11 @@ namespace Elsalix.Rooster.ViewModel.Enums
         LEVEL,
         SELECTOR,
         LABEL,
-        LINE
+        LINE,
+        // Types the View's web and hardware control converters tell apart
+        BUTTON,
+        JOG_WHEEL,
+        CMD_LIST_2019,
+        LST_SELECT_2019,
     }
 }

@@ -17,6 +17,13 @@ namespace Elsalix.Rooster.ViewModel.Enums
         HAL_LOGIC_COMMAND_NEGATIVE_EDGE,
         HAL_LOGIC_BOOLEAN,
         HAL_LOGIC_2_WAY_SELECTOR,
-        HAL_RELAY_ENABLED
+        HAL_RELAY_ENABLED,
+        // Modes the View's control windows and display label converter tell apart
+        AVL,
+        VolumeTone,
+        VolumeTone_TwinFader,
+        Mixing_TwinFader,
+        Mixing_BalanceFader,
+        INCREMENT_DECREMENT,
     }
 }

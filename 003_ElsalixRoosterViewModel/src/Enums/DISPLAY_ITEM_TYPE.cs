@@ -11,6 +11,13 @@ namespace Elsalix.Rooster.ViewModel.Enums
         PAGER1_LIST_ITEM,
         RAD26_HEADER,
         RAD26_ITEM,
-        RAD26_LABEL_ITEM
+        RAD26_LABEL_ITEM,
+        // How the hardware control window and the display label converter show a control's label
+        Button,
+        Fader,
+        LABEL,
+        LABEL_BOOLEAN_CONDITIONAL_COMMAND,
+        LABEL_ENUM_SELECT,
+        LABEL_FOR_SELECTOR,
     }
 }

@@ -9,6 +9,10 @@ namespace Elsalix.Rooster.ViewModel.Enums
         MONTHLY,
         INTERVAL,
         ONETIME,
-        WHENTRIGGERED
+        WHENTRIGGERED,
+        // Recurrences of the event window's start and end section
+        AMNS,
+        PMNS,
+        EXTERNAL_CONTROL,
     }
 }

@@ -12,5 +12,13 @@ namespace Elsalix.Rooster.ViewModel.Enums
         END_ON_RADIO,
         END_AFTER_RADIO,
         END_AFTER,
+        // Items of the event window's start and end section (RecurrenceModeToStartEndItemVisibility)
+        COMMON_STARTTIME,
+        COMMON_ENDTIME,
+        COMMON_DURATION,
+        STARTABIT_COMMON,
+        ENDABIT_COMMON,
+        STARTENDABIT_NOT_AMNS,
+        STARTENDABIT_AMNS,
     }
 }

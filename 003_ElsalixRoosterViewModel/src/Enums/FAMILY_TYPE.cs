@@ -21,6 +21,26 @@ namespace Elsalix.Rooster.ViewModel.Enums
         DIGITAL_OUTPUT,
         LINE_PLUS_INPUT,
         DANTE_INPUT,
-        DANTE_OUTPUT
+        DANTE_OUTPUT,
+        // Families the View's port group, port and title controls tell apart
+        ANLGINPUT12,
+        ANLGINPUT8,
+        ANLGOUTPUT8,
+        COMMERCIAL,
+        DIGITAL_RADIO,
+        DSP,
+        HAL_INPUT,
+        HAL_IO_IN,
+        HAL_IO_OUT,
+        HAL_LINE_IN,
+        HAL_OUTPUT,
+        LOGIC_INOUT,
+        MIXER,
+        MODE_1L,
+        REMOTE,
+        RESIDENTIAL,
+        RoomProcessing,
+        STGRAD,
+        STGRDOUTPUT,
     }
 }

@@ -8,6 +8,11 @@ namespace Elsalix.Rooster.ViewModel.Enums
         Line,
         LinePlus,
         DynamicMic,
-        CondenserMic
+        CondenserMic,
+        // A line++ connector's direction (LinePlusPlusToMode)
+        INPUT_ONLY,
+        INPUT_OUTPUT,
+        OUTPUT_ONLY,
+        DISABLE,
     }
 }

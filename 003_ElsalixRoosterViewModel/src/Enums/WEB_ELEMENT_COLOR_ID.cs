@@ -36,6 +36,17 @@ namespace Elsalix.Rooster.ViewModel.Enums
         CONTROL_TEXT_OFF,
         CONTROL_LABEL_TEXT,
 
-        SEPARATOR_BASE
+        SEPARATOR_BASE,
+        // Colors of the View's color picker (past the theme tables: white, GetThemeColorString)
+        Foreground,
+        LineChartSeries1,
+        MeterOutline,
+        NumberOff,
+        PanelBorder,
+        Border,
+        TextboxBorder,
+        Major,
+        Minor,
+        Accent,
         }
     }

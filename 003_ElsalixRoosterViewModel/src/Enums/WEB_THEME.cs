@@ -11,5 +11,11 @@ namespace Elsalix.Rooster.ViewModel.Enums
         GREEN,
         RED,
         YELLOW,
+        // Themes of the View's color picker (their colors fall back to white, GetThemeColorString)
+        WHITE,
+        GRAY,
+        WHITEGRAY,
+        DARKGRAY,
+        DARKDARK,
         }
     }

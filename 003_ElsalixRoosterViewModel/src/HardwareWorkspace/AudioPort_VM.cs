@@ -29,6 +29,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             {
                 _blockVM = value;
                 RaisePropertyChanged("BlockVM");
+                RaisePropertyChanged("IsNOTUsedOnWorkspace");
             }
         }
 
@@ -40,6 +41,22 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 _isVisibleToUser = value;
                 RaisePropertyChanged("IsVisibleToUser");
             }
+        }
+
+        /// <summary>
+        /// Whether the port is selected on the processing palette.
+        /// </summary>
+        public bool IsSelected
+        {
+            get { return UISelectionState != Enums.UI_SELECTION_STATE.NONE && UISelectionState != Enums.UI_SELECTION_STATE.NORMAL; }
+        }
+
+        /// <summary>
+        /// True while the port has no block on the processing workspace.
+        /// </summary>
+        public bool IsNOTUsedOnWorkspace
+        {
+            get { return _blockVM == null; }
         }
 
         public bool IsMatch(AudioPort audioPort)

@@ -98,6 +98,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             get { return _control.Enabled != null; }
         }
 
+        /// <summary>
+        /// The mode of the device control the control belongs to.
+        /// </summary>
+        public DEVICE_CONTROL_MODE DeviceControlMode
+        {
+            get { return Model_IDConverters.GetDeviceControlMode(_control.ParentDeviceControl); }
+        }
+
         public bool LabelIsValid
         {
             get { return _control.Label != null; }

@@ -176,6 +176,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         /// </summary>
         public ObservableCollection<PortGroup_VM> PortGroups { get; set; }
 
+        /// <summary>
+        /// The port groups, as the palettes' trees show them under the device.
+        /// </summary>
+        public ObservableCollection<PortGroup_VM> Children
+        {
+            get { return PortGroups; }
+        }
+
         public string PaletteName
         {
             get

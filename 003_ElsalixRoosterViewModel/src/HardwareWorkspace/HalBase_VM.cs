@@ -54,6 +54,15 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         public ObservableCollection<Port_VM> IONodes { get; private set; }
 
         /// <summary>
+        /// Puts a device of the palette's model on the HAL's first free port of its family (the
+        /// palette's family is its model's); null when there is none.
+        /// </summary>
+        public Device_VM AddDeviceFromPalette(FAMILY_TYPE family, DEVICE_MODEL model)
+        {
+            return GetFirstAvailblePortByFamily(family) == null ? null : VMLocator.ConfigurationStatic.HardwareWorkspaceVM.AddDevice(model);
+        }
+
+        /// <summary>
         /// The first free port for a device of the family, on the HAL or down the expansion
         /// chain; null when none.
         /// </summary>

@@ -50,6 +50,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         /// </summary>
         public ObservableCollection<Port_VM> Ports { get; private set; }
 
+        /// <summary>
+        /// The ports, as the palettes' trees show them under the group.
+        /// </summary>
+        public ObservableCollection<Port_VM> Children
+        {
+            get { return Ports; }
+        }
+
         private FAMILY_TYPE _family;
         public FAMILY_TYPE Family
         {

@@ -25,6 +25,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         {
             _configManager = configMgr;
             SelectionManager = new SelectionManager();
+            IOSelectionManager = new SelectionManager();
             NavigationManagerVM = new NavigationManager_VM(Constants.NavigationConstants.Default_ProcessingWorkspaceBorderX, Constants.NavigationConstants.Default_ProcessingWorkspaceBorderY);
             NodeSelectionManager = new NodeSelectionManager();
             NodeTargetManager = new NodeTargetManager();
@@ -52,6 +53,17 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         /// Where the workspace is looked at (scale, offset, bird's-eye view).
         /// </summary>
         public NavigationManager_VM NavigationManagerVM { get; private set; }
+
+        /// <summary>
+        /// The audio ports selected on the processing palette.
+        /// </summary>
+        public SelectionManager IOSelectionManager { get; private set; }
+
+        /// <summary>
+        /// The View's grid that the workspace is drawn on (held as an object: the view model
+        /// loads without WPF).
+        /// </summary>
+        public object ProcessingWorkspaceGrid { get; set; }
 
         public NodeSelectionManager NodeSelectionManager { get; private set; }
 

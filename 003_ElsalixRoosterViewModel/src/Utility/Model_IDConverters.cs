@@ -152,5 +152,38 @@ namespace Elsalix.Rooster.ViewModel.Utility
             }
         }
         #endregion
+
+        #region Device control modes
+        /// <summary>
+        /// The mode of a device control (its type and SelectedModeIndex) as the designer names
+        /// it; DISABLED for a device control without modes or a mode not named.
+        /// </summary>
+        public static DEVICE_CONTROL_MODE GetDeviceControlMode(DeviceControl deviceControl)
+        {
+            if (deviceControl == null)
+            {
+                return DEVICE_CONTROL_MODE.DISABLED;
+            }
+            uint mode = deviceControl.SelectedModeIndex;
+            switch (deviceControl.DeviceControlTypeID)
+            {
+                case DeviceControl.DR1:
+                    return DEVICE_CONTROL_MODE.DR1_LEVEL;
+                case DeviceControl.DR2:
+                    return mode == 2 ? DEVICE_CONTROL_MODE.DR2_SELECTOR : mode == 4 ? DEVICE_CONTROL_MODE.DR2_BOOLEAN_COMMAND_LIST : DEVICE_CONTROL_MODE.DISABLED;
+                case DeviceControl.DR3:
+                    return mode == 3 ? DEVICE_CONTROL_MODE.DR3_LEVEL_AND_SELECTOR : mode == 5 ? DEVICE_CONTROL_MODE.DR3_LEVEL_AND_BOOLEAN_COMMAND_LIST
+                        : mode == 24 ? DEVICE_CONTROL_MODE.DR3_LEVEL_LIST : DEVICE_CONTROL_MODE.DISABLED;
+                case DeviceControl.LOGIC_IN:
+                    // The logic input's modes: boolean, command (on the rising edge), two-way selector.
+                    return mode == 0 ? DEVICE_CONTROL_MODE.HAL_LOGIC_BOOLEAN : mode == 1 ? DEVICE_CONTROL_MODE.HAL_LOGIC_COMMAND_POSITIVE_EDGE
+                        : mode == 2 ? DEVICE_CONTROL_MODE.HAL_LOGIC_2_WAY_SELECTOR : DEVICE_CONTROL_MODE.DISABLED;
+                case DeviceControl.RELAY_OUT:
+                    return DEVICE_CONTROL_MODE.HAL_RELAY_ENABLED;
+                default:
+                    return DEVICE_CONTROL_MODE.DISABLED;
+            }
+        }
+        #endregion
     }
 }

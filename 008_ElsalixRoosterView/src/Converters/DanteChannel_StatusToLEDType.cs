@@ -26,7 +26,7 @@ namespace Elsalix.Rooster.View.Converters
                 // value[2] is read only after the connection check, so its type matters only while
                 // connected.
                 BLOCK_TYPE blockType = (BLOCK_TYPE)value[1];
-                if (blockType == BLOCK_TYPE.HWPROC_DANTE_RX)
+                if (blockType == BLOCK_TYPE.DANTE_INPUT)
                 {
                     switch ((DANTE_RX_CHANNEL_STATUS)value[2])
                     {
@@ -60,7 +60,7 @@ namespace Elsalix.Rooster.View.Converters
                             break;
                     }
                 }
-                else if (blockType == BLOCK_TYPE.HWPROC_DANTE_TX)
+                else if (blockType == BLOCK_TYPE.DANTE_OUTPUT)
                 {
                     switch ((DANTE_TX_CHANNEL_STATUS)value[2])
                     {

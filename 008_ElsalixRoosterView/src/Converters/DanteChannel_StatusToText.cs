@@ -25,11 +25,11 @@ namespace Elsalix.Rooster.View.Converters
             // a valid status then.
             if (!isConnected)   // Offline
             {
-                if (blockType == BLOCK_TYPE.HWPROC_DANTE_RX)
+                if (blockType == BLOCK_TYPE.DANTE_INPUT)
                 {
                     statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.RxChannelStatus.Offline");
                 }
-                else if (blockType == BLOCK_TYPE.HWPROC_DANTE_TX)
+                else if (blockType == BLOCK_TYPE.DANTE_OUTPUT)
                 {
                     statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.Offline");
                 }
@@ -38,7 +38,7 @@ namespace Elsalix.Rooster.View.Converters
             {
                 // The groups here match the light colours: off, subscribed (green), in progress
                 // (blinking) and warning (yellow).
-                if (blockType == BLOCK_TYPE.HWPROC_DANTE_RX)
+                if (blockType == BLOCK_TYPE.DANTE_INPUT)
                 {
                     switch ((DANTE_RX_CHANNEL_STATUS)value[2])
                     {
@@ -64,7 +64,7 @@ namespace Elsalix.Rooster.View.Converters
                             break;
                     }
                 }
-                else if (blockType == BLOCK_TYPE.HWPROC_DANTE_TX)
+                else if (blockType == BLOCK_TYPE.DANTE_OUTPUT)
                 {
                     // There is no default, so a TX status outside these three leaves the text
                     // empty.

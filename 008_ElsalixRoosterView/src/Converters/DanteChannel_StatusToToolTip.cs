@@ -32,18 +32,18 @@ namespace Elsalix.Rooster.View.Converters
             // While offline, the tooltip depends only on direction, as in the short text.
             if (!isConnected)   // Offline
             {
-                if (blockType == BLOCK_TYPE.HWPROC_DANTE_RX)
+                if (blockType == BLOCK_TYPE.DANTE_INPUT)
                 {
                     statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.RxChannelStatus.ToolTip.Offline" + postfix);
                 }
-                else if (blockType == BLOCK_TYPE.HWPROC_DANTE_TX)
+                else if (blockType == BLOCK_TYPE.DANTE_OUTPUT)
                 {
                     statusDesc = ElsalixFrame.Utilities.SH.Get("String.ProcPropWin.HWProc.Dante.TxChannelStatus.ToolTip.Offline" + postfix);
                 }
             }
             else
             {
-                if (blockType == BLOCK_TYPE.HWPROC_DANTE_RX)
+                if (blockType == BLOCK_TYPE.DANTE_INPUT)
                 {
                     // Each key is the enum member's name appended to a fixed prefix. Adding an
                     // enum member needs both a case here and a matching string key. There is no
@@ -157,7 +157,7 @@ namespace Elsalix.Rooster.View.Converters
                             break;
                     }
                 }
-                else if (blockType == BLOCK_TYPE.HWPROC_DANTE_TX)
+                else if (blockType == BLOCK_TYPE.DANTE_OUTPUT)
                 {
                     // TX keys use readable suffixes instead of enum names. Any other value gives
                     // an empty tooltip.

@@ -23,8 +23,8 @@ namespace Elsalix.Rooster.View.Converters {
 
             bool _isConfigured = (value[0] != DependencyProperty.UnsetValue) ? (bool)value[0] : false;
             bool _isBirdsEye = (value[1] != DependencyProperty.UnsetValue) ? (bool)value[1] : false;
-            var _deviceFamilyType = (value[2] != DependencyProperty.UnsetValue) ? (FAMILY_TYPE)value[2] : FAMILY_TYPE.UNKNOWN;
-            var _plugFamilyType = (value[3] != DependencyProperty.UnsetValue) ? (FAMILY_TYPE)value[3] : FAMILY_TYPE.UNKNOWN;
+            var _deviceFamilyType = (value[2] != DependencyProperty.UnsetValue) ? (FAMILY_TYPE)value[2] : FAMILY_TYPE.DEFAULT;
+            var _plugFamilyType = (value[3] != DependencyProperty.UnsetValue) ? (FAMILY_TYPE)value[3] : FAMILY_TYPE.DEFAULT;
 
             // A configured port picks its template from the plug family, an unconfigured one from
             // the device family with a Blank variant.

@@ -14,7 +14,7 @@ namespace Elsalix.Rooster.View.Converters {
 
             // Every known model is shown; only UNKNOWN collapses, removing the element from
             // layout.
-            if (dModel != DEVICE_MODEL.UNKNOWN)
+            if (dModel != DEVICE_MODEL.DEFAULT)
                 _visibility = Visibility.Visible;
 
             return _visibility;

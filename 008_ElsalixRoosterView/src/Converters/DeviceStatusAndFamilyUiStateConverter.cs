@@ -23,7 +23,7 @@ namespace Elsalix.Rooster.View.Converters {
             DEVICE_FAMILY_STATUS_UI_STATE uIStatus = DEVICE_FAMILY_STATUS_UI_STATE.DEFAULT;
             // Validation is off, so unset inputs must be caught here; an unset family falls back
             // to UNKNOWN, which matches no case and leaves DEFAULT.
-            var familyType = ((FAMILY_TYPE)(value[0] != System.Windows.DependencyProperty.UnsetValue ? value[0] : FAMILY_TYPE.UNKNOWN));
+            var familyType = ((FAMILY_TYPE)(value[0] != System.Windows.DependencyProperty.UnsetValue ? value[0] : FAMILY_TYPE.DEFAULT));
             // An unset level falls back to DEFAULT, which the status families below render as
             // their OK state.
             var dUILevel = ((DEVICE_STATUS_UI_LEVEL)(value[1] != System.Windows.DependencyProperty.UnsetValue ? value[1] : DEVICE_STATUS_UI_LEVEL.DEFAULT));

@@ -39,7 +39,7 @@ namespace Elsalix.Rooster.View.Converters
                         {
                             // In twin-fader mixing mode the item's own control type decides:
                             // Button stays a button and every other type becomes a fader.
-                            retVal = ((CONTROL_TYPE)value[1] == CONTROL_TYPE.Button) ? DISPLAY_ITEM_TYPE.Button : DISPLAY_ITEM_TYPE.Fader;
+                            retVal = ((CONTROL_TYPE)value[1] == CONTROL_TYPE.BUTTON) ? DISPLAY_ITEM_TYPE.Button : DISPLAY_ITEM_TYPE.Fader;
                         }
                         break;
                     case DEVICE_CONTROL_MODE.Mixing_BalanceFader:

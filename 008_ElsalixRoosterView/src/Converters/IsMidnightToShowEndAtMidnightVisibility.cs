@@ -17,7 +17,7 @@ namespace Elsalix.Rooster.View.Converters
         {
             Visibility retValue = Visibility.Collapsed;
 
-            if ((bool)value[0] && (EVENT_END)value[1] == EVENT_END.END)    // IsMidnight, EndTime
+            if ((bool)value[0] && (EVENT_END)value[1] == EVENT_END.END_AT)    // IsMidnight, EndTime
                 retValue = Visibility.Visible;
 
             return retValue;

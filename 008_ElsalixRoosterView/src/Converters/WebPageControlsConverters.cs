@@ -149,27 +149,27 @@ namespace Elsalix.Rooster.View.Converters
                 switch (webPageItemType)
                 {
                     // Each case reads a localised resource string rather than a literal.
-                    case WEB_PAGE_ITEM_TYPE.BLUFIN_PAGE:
+                    case WEB_PAGE_ITEM_TYPE.WEB_PAGE:
 
                         str = SH.Get("String.WebControls.Properties_DragText_WebPage");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.COMMAND_CONTORL:
+                    case WEB_PAGE_ITEM_TYPE.COMMAND_CONTROL:
 
                         str = SH.Get("String.WebControls.Properties_DragText_CommandControl");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.INTEGER_BAR_CONTROL:
+                    case WEB_PAGE_ITEM_TYPE.LEVEL_CONTROL:
 
                         str = SH.Get("String.WebControls.Properties_DragText_LevelControl");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.LIST_CONTROL:
+                    case WEB_PAGE_ITEM_TYPE.SELECTOR_CONTROL:
 
                         str = SH.Get("String.WebControls.Properties_DragText_SelectorControl");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.SWITCH_CONTROL:
+                    case WEB_PAGE_ITEM_TYPE.TOGGLE_CONTROL:
 
                         str = SH.Get("String.WebControls.Properties_DragText_ToggleControl");
 
@@ -179,27 +179,27 @@ namespace Elsalix.Rooster.View.Converters
                         str = SH.Get("String.WebControls.Properties_DragText_PageLink");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.IMAGE:
+                    case WEB_PAGE_ITEM_TYPE.IMAGE_WEB_ELEMENT:
 
                         str = SH.Get("String.WebControls.Properties_DragText_Image");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.LABEL:
+                    case WEB_PAGE_ITEM_TYPE.WORKSPACELABEL_WEB_ELEMENT:
 
                         str = SH.Get("String.WebControls.Properties_DragText_Label");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.HORIZONTAL_SEPARATOR:
+                    case WEB_PAGE_ITEM_TYPE.HORIZONTAL_SEPARATOR_WEB_ELEMENT:
 
                         str = SH.Get("String.WebControls.Properties_DragText_Horizontal_Separator");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.VERTICAL_SEPARATOR:
+                    case WEB_PAGE_ITEM_TYPE.VERTICAL_SEPARATOR_WEB_ELEMENT:
 
                         str = SH.Get("String.WebControls.Properties_DragText_Vertical_Separator");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.LOGOUT_BUTTON:
+                    case WEB_PAGE_ITEM_TYPE.LOGOUT_BUTTON_WEB_ELEMENT:
 
                         str = SH.Get("String.WebControls.Properties_DragText_Logout_Button");
 
@@ -229,24 +229,24 @@ namespace Elsalix.Rooster.View.Converters
                 
                 switch (webPageItemType)
                 {
-                    case WEB_PAGE_ITEM_TYPE.COMMAND_CONTORL:
+                    case WEB_PAGE_ITEM_TYPE.COMMAND_CONTROL:
 
                         // These are the Adorner variants of the icons, used while an item is being
                         // dragged; WebElementTypeToImage uses the plain variants.
                         imageSource = (ImageSource)RH.Get("Image.WebControls.CommandControlIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.INTEGER_BAR_CONTROL:
+                    case WEB_PAGE_ITEM_TYPE.LEVEL_CONTROL:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.LevelControlIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.LIST_CONTROL:
+                    case WEB_PAGE_ITEM_TYPE.SELECTOR_CONTROL:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.SelectorControlIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.SWITCH_CONTROL:
+                    case WEB_PAGE_ITEM_TYPE.TOGGLE_CONTROL:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.ToggleControlIcon_Adorner");
 
@@ -256,27 +256,27 @@ namespace Elsalix.Rooster.View.Converters
                         imageSource = (ImageSource)RH.Get("Image.WebControls.PageLinkIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.IMAGE:
+                    case WEB_PAGE_ITEM_TYPE.IMAGE_WEB_ELEMENT:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.ImageIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.LABEL:
+                    case WEB_PAGE_ITEM_TYPE.WORKSPACELABEL_WEB_ELEMENT:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.WorkspaceLabelIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.HORIZONTAL_SEPARATOR:
+                    case WEB_PAGE_ITEM_TYPE.HORIZONTAL_SEPARATOR_WEB_ELEMENT:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.HorizontalSeparatorIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.VERTICAL_SEPARATOR:
+                    case WEB_PAGE_ITEM_TYPE.VERTICAL_SEPARATOR_WEB_ELEMENT:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.VerticalSeparatorIcon_Adorner");
 
                         break;
-                    case WEB_PAGE_ITEM_TYPE.LOGOUT_BUTTON:
+                    case WEB_PAGE_ITEM_TYPE.LOGOUT_BUTTON_WEB_ELEMENT:
 
                         imageSource = (ImageSource)RH.Get("Image.WebControls.LogoutButtonIcon_Adorner");
 
@@ -392,7 +392,7 @@ namespace Elsalix.Rooster.View.Converters
             // Only the four element types below have an icon; all others give a null image.
             switch (webElementType)
             {
-                case WEB_ELEMENT_TYPE.LABEL:
+                case WEB_ELEMENT_TYPE.WORKSPACELABEL:
                     imageSource = (ImageSource)Elsalix.ElsalixFrame.Utilities.RH.Get("Image.WebControls.WorkspaceLabelIcon");
                     break;
                 case WEB_ELEMENT_TYPE.HORIZONTAL_SEPARATOR:

@@ -56,12 +56,12 @@ namespace Elsalix.Rooster.View.Converters
                         break;
 
                     // control: label
-                    case WEB_PAGE_ITEM_TYPE.Label:
+                    case WEB_PAGE_ITEM_TYPE.WORKSPACELABEL_WEB_ELEMENT:
                         returnString += SH.Get("String.WebControls.Properties_Header_Label");
                         break;
 
                     // control: separator
-                    case WEB_PAGE_ITEM_TYPE.Separator:
+                    case WEB_PAGE_ITEM_TYPE.HORIZONTAL_SEPARATOR_WEB_ELEMENT: case WEB_PAGE_ITEM_TYPE.VERTICAL_SEPARATOR_WEB_ELEMENT:
                         returnString += SH.Get("String.WebControls.Properties_Header_Separator");
                         break;
                 }

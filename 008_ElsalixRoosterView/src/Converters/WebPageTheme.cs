@@ -34,7 +34,7 @@ namespace Elsalix.Rooster.View.Converters
          object value, Type targetType, object parameter, CultureInfo culture)
       {
          return WebControlsUtil.GetThemeColorBrush(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BORDER);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BORDER_EDGE);
       }
    }
 
@@ -58,7 +58,7 @@ namespace Elsalix.Rooster.View.Converters
          // The cast unboxes value, so it must be a boxed WEB_THEME. A null or another type throws
          // here rather than returning a fallback brush.
          Color colBegin = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BUTTON_FILL_1);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BORDER_FADE);
 
          Color colEnd = WebControlsUtil.GetThemeColor(
             (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BORDER_BASE);
@@ -79,10 +79,10 @@ namespace Elsalix.Rooster.View.Converters
          // The order is reversed from the button fill: FILL_2 sits at the top and FILL_1 at the
          // bottom. Swapping the two would turn the grip upside down.
          Color colBegin = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BUTTON_GRIP_FILL_2);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_GRIP_FADE);
 
          Color colEnd = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_BUTTON_GRIP_FILL_1);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_GRIP_BASE);
 
          return new LinearGradientBrush(colBegin, colEnd, 90.0);
       }
@@ -108,7 +108,7 @@ namespace Elsalix.Rooster.View.Converters
          object value, Type targetType, object parameter, CultureInfo culture)
       {
          return WebControlsUtil.GetThemeColorBrush(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_PANEL_BORDER);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.PANEL_BORDER_EDGE);
       }
    }
 
@@ -121,10 +121,10 @@ namespace Elsalix.Rooster.View.Converters
          // FILL_2 goes at the top and FILL_1 at the bottom, the same order as the grip and
          // work-label frames.
          Color colBegin = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_PANEL_FILL_2);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.PANEL_BORDER_FADE);
 
          Color colEnd = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_PANEL_FILL_1);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.PANEL_BORDER_BASE);
 
          return new LinearGradientBrush(colBegin, colEnd, 90.0);
       }
@@ -137,7 +137,7 @@ namespace Elsalix.Rooster.View.Converters
          object value, Type targetType, object parameter, CultureInfo culture)
       {
          return WebControlsUtil.GetThemeColorBrush(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_PANEL_FILL);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.PANEL_BACK);
       }
    }
 
@@ -148,7 +148,7 @@ namespace Elsalix.Rooster.View.Converters
          object value, Type targetType, object parameter, CultureInfo culture)
       {
          return WebControlsUtil.GetThemeColorBrush(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_WORK_LABEL_BORDER);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.WORK_LABEL_BORDER_EDGE);
       }
    }
 
@@ -159,10 +159,10 @@ namespace Elsalix.Rooster.View.Converters
          object value, Type targetType, object parameter, CultureInfo culture)
       {
          Color colBegin = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_WORK_LABEL_FILL_2);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.WORK_LABEL_BORDER_FADE);
 
          Color colEnd = WebControlsUtil.GetThemeColor(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_WORK_LABEL_FILL_1);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.WORK_LABEL_BORDER_BASE);
 
          return new LinearGradientBrush(colBegin, colEnd, 90.0);
       }
@@ -177,7 +177,7 @@ namespace Elsalix.Rooster.View.Converters
          // This flat brush uses CONTROL_PANEL_FILL_1, the bottom colour of the panel frame
          // gradient, not CONTROL_PANEL_FILL.
          return WebControlsUtil.GetThemeColorBrush(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.CONTROL_PANEL_FILL_1);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.PANEL_BORDER_BASE);
       }
    }
 
@@ -188,7 +188,7 @@ namespace Elsalix.Rooster.View.Converters
          object value, Type targetType, object parameter, CultureInfo culture)
       {
          return WebControlsUtil.GetThemeColorBrush(
-            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.SEPARATOR_FILL);
+            (WEB_THEME)value, WEB_ELEMENT_COLOR_ID.SEPARATOR_BASE);
       }
    }
 

@@ -43,7 +43,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
 
       public static readonly DependencyProperty FamilyTypeProperty =
            DependencyProperty.Register(    "FamilyType", typeof(FAMILY_TYPE), typeof(ExpTitleNameControl_1Column_BE),
-                                           new FrameworkPropertyMetadata( FAMILY_TYPE.NONE34, new PropertyChangedCallback(OnFamilyTypeChanged)));
+                                           new FrameworkPropertyMetadata( FAMILY_TYPE.DEFAULT, new PropertyChangedCallback(OnFamilyTypeChanged)));
 
       // -------------------------------------------
       [Bindable(true), Category("Elsalix"), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -51,7 +51,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         /// </summary>
         public static readonly DependencyProperty FamilyTypeProperty =
             DependencyProperty.Register("FamilyType", typeof(FAMILY_TYPE), typeof(ExpTitleNameControl_4Column_BE),
-                                        new FrameworkPropertyMetadata(FAMILY_TYPE.NxA, OnFamilyTypeChanged));
+                                        new FrameworkPropertyMetadata(FAMILY_TYPE.DEFAULT, OnFamilyTypeChanged));
 
         [Category("Elsalix"), Bindable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public FAMILY_TYPE FamilyType

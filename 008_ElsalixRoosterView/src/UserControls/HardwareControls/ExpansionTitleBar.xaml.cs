@@ -63,7 +63,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         private void TypeTitleBarControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             ViewModel.HardwareWorkspace.ExpansionBase_VM deviceBase = DataContext as ViewModel.HardwareWorkspace.ExpansionBase_VM;
-            if ((deviceBase != null) && (deviceBase.Model != ViewModel.Enums.DEVICE_MODEL.AUTO_SENSE))
+            if ((deviceBase != null) && (deviceBase.Model != ViewModel.Enums.DEVICE_MODEL.DEFAULT))
             {
                 showDeviceProperties();
             }

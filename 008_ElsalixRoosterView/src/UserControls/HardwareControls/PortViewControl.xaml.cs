@@ -19,7 +19,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
 
       public static readonly DependencyProperty PortFamilyTypeProperty =
            DependencyProperty.Register("PortFamilyType", typeof(FAMILY_TYPE), typeof(PortViewControl),
-            new FrameworkPropertyMetadata( FAMILY_TYPE.NONE34,
+            new FrameworkPropertyMetadata( FAMILY_TYPE.DEFAULT,
             new PropertyChangedCallback(OnPortFamilyTypeChanged)));
       // ------------------------------------------------
       [Bindable(true), Category("Elsalix"), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

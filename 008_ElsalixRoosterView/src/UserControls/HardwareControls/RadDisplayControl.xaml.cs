@@ -38,7 +38,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                 typeof(DEVICE_MODEL),
                 typeof(RadDisplayControl),
                 new FrameworkPropertyMetadata(
-                    DEVICE_MODEL.UNKNOWN,
+                    DEVICE_MODEL.DEFAULT,
                     OnHardwareModelChanged));
 
         /// <summary>
@@ -75,9 +75,9 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             // before any GoToState call can find them.
             this.InitializeComponent();
 
-            // Starts in the state named after DEVICE_MODEL.UNKNOWN; the HardwareModel callback
+            // Starts in the state named after DEVICE_MODEL.DEFAULT; the HardwareModel callback
             // only fires on a change, so the default value would never set a state on its own.
-            VisualStateManager.GoToState(this, DEVICE_MODEL.UNKNOWN.ToString(), true);
+            VisualStateManager.GoToState(this, DEVICE_MODEL.DEFAULT.ToString(), true);
             CursorHelper.SetOnElement(ElsalixCursorType.RadWait, gridDevice);
         }
         #endregion
@@ -150,7 +150,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
 
                 // A problem status is shown only when a device has been detected; for an unknown
                 // model the state stays empty and the display keeps its current state.
-                if ((control.DataContext as Port_VM).DetectedDeviceVM.DeviceModel != DEVICE_MODEL.UNKNOWN)
+                if ((control.DataContext as Port_VM).DetectedDeviceVM.DeviceModel != DEVICE_MODEL.DEFAULT)
                 {
                     state = "SHOW";
                 }
@@ -179,7 +179,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                 // Reads the configured device, not the detected one used by the status callback;
                 // the DataContext must be a Port_VM whose configured device is a Device_VM.
                 var device = port.ConfiguredDeviceVM as Device_VM;
-                if (device.Model == DEVICE_MODEL.UNKNOWN)
+                if (device.Model == DEVICE_MODEL.DEFAULT)
                 {
                     // With no configured model, the state is named after the new HardwareModel
                     // value and the type text is cleared.

@@ -26,7 +26,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
                 "FamilyType",
                 typeof(FAMILY_TYPE),
                 typeof(TypeTitleBarControl),
-                new FrameworkPropertyMetadata(FAMILY_TYPE.UNDEFINED, OnFamilyTypeChanged));
+                new FrameworkPropertyMetadata(FAMILY_TYPE.DEFAULT, OnFamilyTypeChanged));
 
         public FAMILY_TYPE FamilyType
         {

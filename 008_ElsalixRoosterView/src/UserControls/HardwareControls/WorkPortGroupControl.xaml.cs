@@ -23,7 +23,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         /// only MaxWidth is set until a real family is assigned.
         /// </summary>
         public static readonly DependencyProperty PortFamilyTypeProperty = DependencyProperty.Register("PortFamilyType", typeof(FAMILY_TYPE), typeof(WorkPortGroupControl),
-            new FrameworkPropertyMetadata(FAMILY_TYPE.UNKNOWN, new PropertyChangedCallback(OnPortFamilyTypeChanged)));
+            new FrameworkPropertyMetadata(FAMILY_TYPE.DEFAULT, new PropertyChangedCallback(OnPortFamilyTypeChanged)));
 
         /// <summary>
         /// The callback for this property does nothing; the XAML ItemsControl binds to the

@@ -5,6 +5,7 @@ using GalaSoft.MvvmLight.Command;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Common;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
 {
@@ -18,6 +19,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
         private string _name;
         private uint _priority;
         private RelayCommand _deleteLink;
+        private Participant_VM _selectedParticipant;
 
         public Link_VM(Link link)
         {
@@ -25,8 +27,10 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
             _name = link.Name;
             _priority = link.Priority;
             ParticipantNames = new ObservableCollection<string>();
+            Participants = new ObservableCollection<Participant_VM>();
             foreach (Participant participant in link.Participants)
             {
+                Participants.Add(new Participant_VM(participant));
                 IControllable controllable = participant.Controllable;
                 ParticipantNames.Add(string.IsNullOrEmpty(controllable.ParentName) ? controllable.Name : controllable.ParentName + " - " + controllable.Name);
             }
@@ -67,6 +71,21 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
         public ObservableCollection<string> ParticipantNames { get; private set; }
 
         /// <summary>
+        /// The participants, as the link controls list them.
+        /// </summary>
+        public ObservableCollection<Participant_VM> Participants { get; private set; }
+
+        public Participant_VM SelectedParticipant
+        {
+            get { return _selectedParticipant; }
+            set
+            {
+                _selectedParticipant = value;
+                RaisePropertyChanged("SelectedParticipant");
+            }
+        }
+
+        /// <summary>
         /// Takes the link apart.
         /// </summary>
         public ICommand DeleteLink
@@ -85,6 +104,10 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
         public override void Cleanup()
         {
             _observer.UnregisterHandler(n => n.Name).UnregisterHandler(n => n.Priority);
+            foreach (Participant_VM participant in Participants)
+            {
+                participant.Cleanup();
+            }
             base.Cleanup();
         }
     }
