@@ -7,8 +7,9 @@ namespace Elsalix.Rooster.View.Managers
     public partial class PropertyWinMessageManager
     {
         /// <summary>
-        /// The property windows of the digital remotes, logic in, relay out and the HAL (network
-        /// settings, date and time), by the type name of the device's property VM.
+        /// The property windows of the digital remotes and the HAL (network settings, date and
+        /// time), and of logic in and relay out (PropertyWinMessageManager.LogicRelay.cs), by the
+        /// type name of the device's property VM.
         /// </summary>
         partial void registerDeviceWindows(Framework_VM main)
         {
@@ -17,10 +18,11 @@ namespace Elsalix.Rooster.View.Managers
             _deviceWindows["DR3Property_VM"] = () => hostWindow("DR3", new DR3ModeControl());
             _deviceWindows["DR4Property_VM"] = () => hostWindow("DR4", new DR4ModeControl());
             _deviceWindows["DR5Property_VM"] = () => hostWindow("DR5", new DR5ModeControl());
-            _deviceWindows["LogicInProperty_VM"] = () => hostWindow("Logic In", new LogicInModeControl());
-            _deviceWindows["RelayOutProperty_VM"] = () => hostWindow("Relay Out", new RelayOutModeControl());
             _deviceWindows["HALProperty_VM"] = () => hostWindow("Network Settings", new NetworkSettingsControl());
             _deviceWindows["AdjustHALDateTimeProperty_VM"] = () => new AdjustHALDateTimeWindow();
+            registerLogicRelayWindows();
         }
+
+        partial void registerLogicRelayWindows();
     }
 }
