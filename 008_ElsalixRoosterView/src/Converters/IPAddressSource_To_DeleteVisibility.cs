@@ -3,11 +3,8 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 
-using GalaSoft.MvvmLight;
 
 using Elsalix.BridaNix.Converters;
-using Elsalix.Rooster.ViewModel.Windows;
-using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.View.Converters

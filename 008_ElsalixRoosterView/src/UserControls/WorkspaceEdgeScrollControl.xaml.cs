@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Messaging;
-using GalaSoft.MvvmLight;
 
 namespace Elsalix.Rooster.View.UserControls
 {

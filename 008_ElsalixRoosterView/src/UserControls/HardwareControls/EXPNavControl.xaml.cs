@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
@@ -7,7 +6,6 @@ using System.Windows.Input;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.View.UserControls.HardwareControls
 {

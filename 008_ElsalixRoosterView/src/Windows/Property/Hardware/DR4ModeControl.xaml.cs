@@ -1,6 +1,5 @@
 namespace Elsalix.Rooster.View.Windows.Property.Hardware
 {
-    using System.Windows.Controls;
     using System.Windows;
     using Elsalix.Rooster.ViewModel.Enums;
     using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;

@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 using Elsalix.BridaNix.Controls;
 using System.ComponentModel;
