@@ -3,7 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 
-
 using Elsalix.BridaNix.Converters;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 

@@ -2,7 +2,6 @@ using System;
 
 using System.Windows.Data;
 
-
 using Elsalix.BridaNix.Converters;
 using Elsalix.ElsalixFrame.Utilities;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
