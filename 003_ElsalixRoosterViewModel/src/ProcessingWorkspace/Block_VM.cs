@@ -4,6 +4,7 @@ using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Utility;
+using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
 
 namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
 {
@@ -51,7 +52,17 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 case BLOCK_TYPE.WIRE_TAG_DESTINATION:
                     return new WireTagDestinationBlock_VM(block);
                 default:
-                    return new Block_VM(block);
+                    Block_VM blockVM = new Block_VM(block);
+                    // A device channel's block opens the window of its channel's parameters.
+                    if (block is BlockSimpleDeviceLink && block.XBusOutput)
+                    {
+                        blockVM.PropertyVM = new HalAnalogOutputProperty_VM(blockVM);
+                    }
+                    else if (block is BlockSimpleDeviceLink && block.XBusInput)
+                    {
+                        blockVM.PropertyVM = new RadMicInputProperty_VM(blockVM);
+                    }
+                    return blockVM;
             }
         }
 
@@ -116,6 +127,10 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         public override void Cleanup()
         {
             _observer.UnregisterHandler(n => n.X).UnregisterHandler(n => n.Y);
+            if (PropertyVM != null)
+            {
+                PropertyVM.Cleanup();
+            }
             base.Cleanup();
         }
 

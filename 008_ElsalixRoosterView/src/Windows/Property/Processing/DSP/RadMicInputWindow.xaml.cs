@@ -1,6 +1,3 @@
-using System.Windows;
-using GalaSoft.MvvmLight;
-using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
 using Elsalix.BridaNix.Controls;
 
