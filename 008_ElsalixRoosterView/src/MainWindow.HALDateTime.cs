@@ -12,5 +12,13 @@ namespace Elsalix.Rooster.View
         {
             sendProperty("Device Window", new AdjustHALDateTimeProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.Host.Clock));
         }
+
+        /// <summary>
+        /// The network settings of the connected HAL.
+        /// </summary>
+        partial void openNetworkSettings()
+        {
+            sendProperty("Device Window", new HALProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.Host));
+        }
     }
 }

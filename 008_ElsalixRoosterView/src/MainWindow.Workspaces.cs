@@ -20,8 +20,12 @@ namespace Elsalix.Rooster.View
             palette.SetBinding(PaletteControl.ActiveStateProperty, new Binding("ActiveWorkspace"));
             _paletteHost.Content = palette;
 
-            _hardwareScrollHost.Content = new WorkspaceScrollControl { Workspace = ACTIVE_WORKSPACE.Hardware };
-            _processingScrollHost.Content = new WorkspaceScrollControl { Workspace = ACTIVE_WORKSPACE.Processing };
+            WorkspaceScrollControl hardwareScroll = new WorkspaceScrollControl { Workspace = ACTIVE_WORKSPACE.Hardware };
+            hardwareScroll.SetBinding(DataContextProperty, new Binding("ConfigurationVM.HardwareWorkspaceVM.NavigationManagerVM"));
+            _hardwareScrollHost.Content = hardwareScroll;
+            WorkspaceScrollControl processingScroll = new WorkspaceScrollControl { Workspace = ACTIVE_WORKSPACE.Processing };
+            processingScroll.SetBinding(DataContextProperty, new Binding("ConfigurationVM.ProcessingWorkspaceVM.NavigationManagerVM"));
+            _processingScrollHost.Content = processingScroll;
 
             BirdsEyeNavControl birdsEye = new BirdsEyeNavControl();
             birdsEye.SetBinding(DataContextProperty, new Binding("ConfigurationVM.HardwareWorkspaceVM.NavigationManagerVM"));

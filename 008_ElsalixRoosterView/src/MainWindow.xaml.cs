@@ -42,6 +42,11 @@ namespace Elsalix.Rooster.View
             openHALDateTime();
         }
 
+        private void MenuItemNetworkSettings_Click(object sender, RoutedEventArgs e)
+        {
+            openNetworkSettings();
+        }
+
         private void MenuItemHardwareControls_Click(object sender, RoutedEventArgs e)
         {
             openHardwareControls();
@@ -68,6 +73,7 @@ namespace Elsalix.Rooster.View
         partial void showProcessingWorkspace();
         partial void openWebControls();
         partial void openHALDateTime();
+        partial void openNetworkSettings();
         partial void openHardwareControls();
         partial void openPresets();
         partial void openLinkWindow(string token);

@@ -3,6 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 using Elsalix.Rooster.ViewModel.Enums;
+using Elsalix.Rooster.ViewModel.Managers;
+using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.View.UserControls
 {
@@ -23,6 +25,7 @@ namespace Elsalix.Rooster.View.UserControls
 			// pushes the default HARDWARE value down, because the change callback does not fire
 			// for a default.
 			setEdgeScrollControl_Workspace();
+			DataContextChanged += WorkspaceScrollControl_DataContextChanged;
 		}
 		#endregion // Constructors
 
@@ -128,6 +131,27 @@ namespace Elsalix.Rooster.View.UserControls
 			{
 				navionManagerVM.PanWorkspace(direction, moveType);
 			}
+		}
+
+		/// <summary>
+		/// The DataContext is the workspace's navigation manager: each edge area gets an
+		/// EdgeDrag_VM on it that pans toward that edge.
+		/// </summary>
+		private void WorkspaceScrollControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+		{
+			NavigationManager_VM navigationManagerVM = DataContext as NavigationManager_VM;
+			if (navigationManagerVM == null)
+			{
+				return;
+			}
+			workspaceScrollNorth.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.NORTH, MOVE_DIRECTION.NONE);
+			workspaceScrollSouth.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.SOUTH, MOVE_DIRECTION.NONE);
+			workspaceScrollEast.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.NONE, MOVE_DIRECTION.EAST);
+			workspaceScrollWest.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.NONE, MOVE_DIRECTION.WEST);
+			workspaceScrollNorthEast.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.NORTH, MOVE_DIRECTION.EAST);
+			workspaceScrollSouthEast.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.SOUTH, MOVE_DIRECTION.EAST);
+			workspaceScrollSouthWest.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.SOUTH, MOVE_DIRECTION.WEST);
+			workspaceScrollNorthWest.DataContext = new EdgeDrag_VM(navigationManagerVM, MOVE_DIRECTION.NORTH, MOVE_DIRECTION.WEST);
 		}
 		#endregion // Button Event Handlers
 
