@@ -30,6 +30,10 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             HostDeviceVM = new HalBase_VM(Model_IDConverters.GetDeviceModel(host.ModelID), host);
             TopLevelDevices = new ObservableCollection<Device_VM>();
             updateTopLevelDevices();
+            PaletteFamilies = new ObservableCollection<HardwarePaletteFamily_VM>
+            {
+                new HardwarePaletteFamily_VM(FAMILY_TYPE.EXP), new HardwarePaletteFamily_VM(FAMILY_TYPE.RAD), new HardwarePaletteFamily_VM(FAMILY_TYPE.DR)
+            };
         }
 
         #region Properties
@@ -56,6 +60,12 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         /// The HAL and the expansions of its chain, in chain order.
         /// </summary>
         public ObservableCollection<Device_VM> TopLevelDevices { get; private set; }
+
+        /// <summary>
+        /// The hardware palette: the models that go on the HAL's ports and down its expansion
+        /// chain, by family.
+        /// </summary>
+        public ObservableCollection<HardwarePaletteFamily_VM> PaletteFamilies { get; private set; }
         #endregion
 
         #region Commands
