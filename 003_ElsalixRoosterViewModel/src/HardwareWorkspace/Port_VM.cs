@@ -1,8 +1,10 @@
 using GalaSoft.MvvmLight;
+using Elsalix.BridaNix.DnD;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Managers;
+using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
@@ -11,9 +13,10 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
     /// A port of a device in the hardware workspace and what stands on it: the configured
     /// device's view model (a placeholder when the port is free) and the device the HAL finds
     /// there. A port of the HAL's logic and relay connections has no Model port; its view model
-    /// is given.
+    /// is given. The device on it is dragged to another port ("HardwareWorkspace"); a palette
+    /// device or a moved one is dropped on it where its device VM's HighlightAsDropTarget allows.
     /// </summary>
-    public class Port_VM : ViewModelBase
+    public class Port_VM : ViewModelBase, IDragSource, IDropTarget
     {
         #region Fields
         private readonly DevicePort _port;
@@ -115,6 +118,114 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             }
             base.Cleanup();
         }
+
+        #region IDragSource
+        /// <summary>
+        /// Only a configured device is dragged; the property windows hide while the drag lasts.
+        /// </summary>
+        public void StartDrag(DragSourceInfo dragSourceInfo)
+        {
+            Device_VM deviceVM = _configuredDeviceVM as Device_VM;
+            if (deviceVM == null || deviceVM.Device == null)
+            {
+                return;
+            }
+            dragSourceInfo.Operation = DragDropOp.Move;
+            dragSourceInfo.Name = "HardwareWorkspace";
+            dragSourceInfo.Data = this;
+            VMLocator.MainStatic.IsDragInProgress = true;
+
+            MessagingPayload messagingDesignWindowPayload = null;
+            VMLocator.MainStatic.PropertyWinMessenger.Send(messagingDesignWindowPayload, "Hide All Properties during drag");
+        }
+
+        public void EndDrag(DragSourceInfo dragSourceInfo)
+        {
+            if (dragSourceInfo.Data == null)
+            {
+                return;
+            }
+            VMLocator.MainStatic.IsDragInProgress = false;
+
+            MessagingPayload messagingDesignWindowPayload = null;
+            VMLocator.MainStatic.PropertyWinMessenger.Send(messagingDesignWindowPayload, "Show All Properties after drag");
+        }
+        #endregion
+
+        #region IDropTarget
+        public void DragOver(DropTargetInfo dropInfo)
+        {
+            if (dropInfo.DragSourceInfo != null)
+            {
+                dropInfo.DragSourceInfo.Operation = highlightAsDropTarget(dropInfo.DragSourceInfo.Name, dropInfo.Data);
+            }
+        }
+
+        public void DragLeave(DropTargetInfo dropInfo)
+        {
+            Device_VM deviceVM = _configuredDeviceVM as Device_VM;
+            if (deviceVM != null)
+            {
+                deviceVM.UnhighlightAsDropTarget();
+            }
+        }
+
+        /// <summary>
+        /// A palette device is added on this port; a dragged device moves to it when it is free,
+        /// else swaps with the device on it.
+        /// </summary>
+        public void Drop(DropTargetInfo dropInfo)
+        {
+            Device_VM targetVM = _configuredDeviceVM as Device_VM;
+            if (dropInfo.DragSourceInfo == null || highlightAsDropTarget(dropInfo.DragSourceInfo.Name, dropInfo.Data) == DragDropOp.None)
+            {
+                return;
+            }
+            targetVM.UnhighlightAsDropTarget();
+            HardwarePaletteDevice_VM paletteVM = dropInfo.Data as HardwarePaletteDevice_VM;
+            Device_VM sourceVM = paletteVM != null ? null : (dropInfo.Data as Port_VM).ConfiguredDeviceVM as Device_VM;
+            if (paletteVM != null && Family == FAMILY_TYPE.EXP)
+            {
+                // the chain's one free expansion port is this one; the workspace lists the chain again
+                VMLocator.ConfigurationStatic.HardwareWorkspaceVM.AddDevice(paletteVM.Model);
+            }
+            else if (paletteVM != null)
+            {
+                AddDevice(paletteVM.Model);
+            }
+            else if (targetVM.Device == null)
+            {
+                sourceVM.MoveDeviceToPort(this);
+            }
+            else
+            {
+                sourceVM.SwapDevices(targetVM);
+            }
+        }
+
+        /// <summary>
+        /// Lets the device VM on the port say whether the drag may drop here (a RAD port drag
+        /// being one from a RAD port); the operation it may drop with, None when not.
+        /// </summary>
+        private DragDropOp highlightAsDropTarget(string dragType, object data)
+        {
+            Device_VM targetVM = _configuredDeviceVM as Device_VM;
+            HardwarePaletteDevice_VM paletteVM = data as HardwarePaletteDevice_VM;
+            Port_VM sourcePortVM = data as Port_VM;
+            Device_VM sourceVM = sourcePortVM == null ? null : sourcePortVM.ConfiguredDeviceVM as Device_VM;
+            if (targetVM == null || _port == null || (paletteVM == null && sourceVM == null))
+            {
+                return DragDropOp.None;
+            }
+            targetVM.HighlightAsDropTarget(dragType, paletteVM != null ? paletteVM.Family : sourceVM.Family, sourcePortVM,
+                sourcePortVM != null && sourcePortVM.Family == FAMILY_TYPE.RAD);
+            if (targetVM.UIDnDHighlightState != UI_DND_HIGHLIGHT_STATE.DROP_TARGET_VALID)
+            {
+                return DragDropOp.None;
+            }
+            return paletteVM != null ? DragDropOp.Copy : DragDropOp.Move;
+        }
+        #endregion
 
         /// <summary>
         /// Makes the view model of the device now on the port, closing the old one's windows.

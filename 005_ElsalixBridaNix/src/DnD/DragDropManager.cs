@@ -110,7 +110,9 @@ namespace Elsalix.BridaNix.DnD
             _dragInfo = info;
             try
             {
-                DragDrop.DoDragDrop(element, new DataObject(typeof(DragSourceInfo), info), (DragDropEffects)info.Operation);
+                // The targets choose the operation (DragOver), not always the source's own (a web
+                // page takes its palette's copies as moves, a preset a remote's links as copies).
+                DragDrop.DoDragDrop(element, new DataObject(typeof(DragSourceInfo), info), DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link);
             }
             finally
             {
