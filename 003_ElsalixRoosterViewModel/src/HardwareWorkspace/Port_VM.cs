@@ -121,12 +121,13 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 
         #region IDragSource
         /// <summary>
-        /// Only a configured device is dragged; the property windows hide while the drag lasts.
+        /// Only a device configured on a Model port is dragged; the property windows hide while
+        /// the drag lasts.
         /// </summary>
         public void StartDrag(DragSourceInfo dragSourceInfo)
         {
             Device_VM deviceVM = _configuredDeviceVM as Device_VM;
-            if (deviceVM == null || deviceVM.Device == null)
+            if (_port == null || deviceVM == null || deviceVM.Device == null)
             {
                 return;
             }
