@@ -190,6 +190,12 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     }
                 }
             }
+
+            // A DR1's window shows the remote's display above its control's settings.
+            if (_hardwareControlPropertyVM is DR1ControlProperty_VM)
+            {
+                _stackpanelSettings.Children.Insert(0, new DR1_LCDControl());
+            }
         }
 
         /// <summary>
