@@ -196,6 +196,11 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             {
                 _stackpanelSettings.Children.Insert(0, new DR1_LCDControl());
             }
+            // A RAD26's window shows the remote's display above its control's settings.
+            else if (_hardwareControlPropertyVM is RAD26ControlProperty_VM)
+            {
+                _stackpanelSettings.Children.Insert(0, new System.Windows.Controls.ContentControl { Content = _hardwareControlPropertyVM, ContentTemplate = (DataTemplate)FindResource("Template.RAD26Display") });
+            }
         }
 
         /// <summary>
