@@ -1180,8 +1180,9 @@ namespace Elsalix.Rooster.Model
         /// </summary>
         private int execute(string method, string sql, params SQLiteParameter[] parameters)
         {
-            Logger.log(ElsalixException.Severity.Debug, COMPONENT, CLASSNAME, method, "Database Operation", renderSql(sql, parameters));
-            _captured?.Append(renderSql(sql, parameters)).Append(";\n");
+            string text = renderSql(sql, parameters);
+            Logger.log(ElsalixException.Severity.Debug, COMPONENT, CLASSNAME, method, "Database Operation", text);
+            _captured?.Append(text).Append(";\n");
             using (SQLiteCommand command = createCommand(sql, parameters))
             {
                 int rows = command.ExecuteNonQuery();
