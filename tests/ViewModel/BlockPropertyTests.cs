@@ -1,9 +1,6 @@
 using System;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.DSP;
@@ -15,28 +12,12 @@ namespace Elsalix.Tests
     /// The block property windows' view models, as the processing workspace gives them to its
     /// device channel blocks.
     /// </summary>
-    public class BlockPropertyTests : IDisposable
+    public class BlockPropertyTests : ConfigurationFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "block-property-test-" + Guid.NewGuid().ToString("N"));
-        private readonly Configuration_VM _configuration = VMLocator.ConfigurationStatic;
-
-        public BlockPropertyTests()
-        {
-            Directory.CreateDirectory(_folder);
-        }
-
-        public void Dispose()
-        {
-            _configuration.Close();
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
-        }
-
         [Fact]
         public void AMicInputsBlockCarriesItsPanelWhoseChangesComeBackWithTheConfiguration()
         {
-            string file = Path.Combine(_folder, "configuration.hal");
-            _configuration.New(file, DEVICE_MODEL.HAL3);
+            _configuration.New(_file, DEVICE_MODEL.HAL3);
             Device rad = _configuration.HardwareWorkspaceVM.HostDeviceVM.RadPorts[0].AddDevice(DEVICE_MODEL.RAD26);
             Device outputs = _configuration.HardwareWorkspaceVM.HostDeviceVM.RadPorts[1].AddDevice(DEVICE_MODEL.RAD16z);
             ProcessingWorkspace_VM workspace = _configuration.ProcessingWorkspaceVM;
@@ -54,7 +35,7 @@ namespace Elsalix.Tests
             panel.Invert.Value = true;
             Assert.Equal(-12.5f, Convert.ToSingle(input.Block.ECMParameters[0].Value));
 
-            _configuration.Open(file);
+            _configuration.Open(_file);
             RadMicInputProperty_VM reopened = Assert.IsType<RadMicInputProperty_VM>(
                 _configuration.ProcessingWorkspaceVM.BlockVMs.First(b => b.Block.BlockID == input.Block.BlockID).PropertyVM);
             Assert.Equal(-12.5, reopened.InputGain.Value);

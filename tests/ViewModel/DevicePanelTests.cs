@@ -1,9 +1,5 @@
-using System;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
@@ -15,22 +11,11 @@ namespace Elsalix.Tests
     /// The device property panels of the remotes and of the HAL's logic connections, ending in
     /// the device controls' modes.
     /// </summary>
-    public class DevicePanelTests : IDisposable
+    public class DevicePanelTests : ConfigurationFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "device-panel-test-" + Guid.NewGuid().ToString("N"));
-        private readonly Configuration_VM _configuration = VMLocator.ConfigurationStatic;
-
         public DevicePanelTests()
         {
-            Directory.CreateDirectory(_folder);
-            _configuration.New(Path.Combine(_folder, "configuration.hal"), DEVICE_MODEL.HAL3);
-        }
-
-        public void Dispose()
-        {
-            _configuration.Close();
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
+            _configuration.New(_file, DEVICE_MODEL.HAL3);
         }
 
         [Fact]

@@ -1,8 +1,4 @@
-using System;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Xunit;
@@ -13,27 +9,12 @@ namespace Elsalix.Tests
     /// The hardware palette: its models by family, each put on the HAL's first free port of its
     /// family as the palette's double click does.
     /// </summary>
-    public class HardwarePaletteTests : IDisposable
+    public class HardwarePaletteTests : ConfigurationFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "palette-test-" + Guid.NewGuid().ToString("N"));
-        private readonly Configuration_VM _configuration = VMLocator.ConfigurationStatic;
-
-        public HardwarePaletteTests()
-        {
-            Directory.CreateDirectory(_folder);
-        }
-
-        public void Dispose()
-        {
-            _configuration.Close();
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
-        }
-
         [Fact]
         public void EachFamilysPaletteModelGoesOnAFreePortOfItsFamily()
         {
-            _configuration.New(Path.Combine(_folder, "configuration.hal"), DEVICE_MODEL.HAL2);
+            _configuration.New(_file, DEVICE_MODEL.HAL2);
             HardwareWorkspace_VM workspace = _configuration.HardwareWorkspaceVM;
             Assert.Equal(new[] { FAMILY_TYPE.EXP, FAMILY_TYPE.RAD, FAMILY_TYPE.DR }, workspace.PaletteFamilies.Select(f => f.Family).ToArray());
             HardwarePaletteDevice_VM[] devices = workspace.PaletteFamilies.SelectMany(f => f.Children).ToArray();

@@ -1,10 +1,7 @@
-using System;
 using System.Collections;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets;
@@ -19,24 +16,11 @@ namespace Elsalix.Tests
     /// The processing workspace and the web controls designer, driven through their view models
     /// as the designer joins them to the Model.
     /// </summary>
-    public class ProcessingAndWebTests : IDisposable
+    public class ProcessingAndWebTests : ConfigurationFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "processing-web-test-" + Guid.NewGuid().ToString("N"));
-        private readonly string _file;
-        private readonly Configuration_VM _configuration = VMLocator.ConfigurationStatic;
-
         public ProcessingAndWebTests()
         {
-            Directory.CreateDirectory(_folder);
             Directory.CreateDirectory(Path.GetTempPath() + "HalogenWebContent");
-            _file = Path.Combine(_folder, "configuration.hal");
-        }
-
-        public void Dispose()
-        {
-            _configuration.Close();
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
         }
 
         private static ProcessingPalette_HostProcessing_Block_VM PaletteBlock(BLOCK_TYPE type, string name)

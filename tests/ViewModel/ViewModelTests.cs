@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using Elsalix.Rooster.Model;
-using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
@@ -20,25 +17,8 @@ namespace Elsalix.Tests
     /// Model: configurations opened and closed, devices on the HAL's ports, their property panels
     /// and the remotes' control configuration.
     /// </summary>
-    public class ViewModelTests : IDisposable
+    public class ViewModelTests : ConfigurationFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "viewmodel-test-" + Guid.NewGuid().ToString("N"));
-        private readonly string _file;
-        private readonly Configuration_VM _configuration = VMLocator.ConfigurationStatic;
-
-        public ViewModelTests()
-        {
-            Directory.CreateDirectory(_folder);
-            _file = Path.Combine(_folder, "configuration.hal");
-        }
-
-        public void Dispose()
-        {
-            _configuration.Close();
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
-        }
-
         private HardwareWorkspace_VM Workspace
         {
             get { return _configuration.HardwareWorkspaceVM; }
