@@ -1,6 +1,7 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Elsalix.Rooster.ViewModel.Enums;
+using Elsalix.Rooster.ViewModel.Messaging;
 
 namespace Elsalix.Rooster.ViewModel
 {
@@ -26,6 +27,10 @@ namespace Elsalix.Rooster.ViewModel
             PromptWinMessenger = new Messenger();
             CommonWinMessenger = new Messenger();
             ConfigurationVM = new Configuration_VM();
+
+            // A hardware control window's controls dragged (to the presets panel): a payload
+            // with controls starts the drag, one without ends it.
+            UIMessenger.Register<MessagingPayload>(this, "Drag Drop State Change", payload => IsDragInProgress = payload != null && payload.Parameter != null);
         }
 
         #region Messengers

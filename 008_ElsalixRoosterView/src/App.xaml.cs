@@ -53,7 +53,10 @@ namespace Elsalix.Rooster.View
             }
             else
             {
-                VMLocator.ConfigurationStatic.New(Path.Combine(Path.GetTempPath(), "New Configuration.hal"), DEVICE_MODEL.HAL3s);
+                // The new configuration's file of an earlier start is replaced.
+                string file = Path.Combine(Path.GetTempPath(), "New Configuration.hal");
+                File.Delete(file);
+                VMLocator.ConfigurationStatic.New(file, DEVICE_MODEL.HAL3s);
             }
         }
 

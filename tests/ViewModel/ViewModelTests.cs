@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Elsalix.BridaNix.DnD;
 using Elsalix.Rooster.Model;
+using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
@@ -177,6 +179,20 @@ namespace Elsalix.Tests
             Assert.Equal(second, Assert.Single(references.LinkReferenceVMs).Link);
             Assert.Same(second, volume.ActiveLink);
             Assert.Empty(gain.ControlLinks);
+        }
+
+        [Fact]
+        public void ARemotesControlDragIsTheFrameworksDragAfterACollection()
+        {
+            _configuration.New(_file, DEVICE_MODEL.HAL3);
+            DR2ControlProperty_VM panel = (DR2ControlProperty_VM)((DigitalRemote_VM)Workspace.AddDevice(DEVICE_MODEL.DR2)).ControlPropertyVM;
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            panel.StartDrag(new DragSourceInfo());
+            Assert.True(VMLocator.MainStatic.IsDragInProgress);
+            panel.EndDrag(new DragSourceInfo());
+            Assert.False(VMLocator.MainStatic.IsDragInProgress);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Managers;
@@ -119,6 +119,12 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                     {
                         MessagingPayload payload = new MessagingPayload { Parameter = device, DataContext = device.PropertyVM };
                         VMLocator.MainStatic.PropertyWinMessenger.Send(payload, "Device Window");
+                    }
+                    // A RAD27's USB control item opens the properties of the block on its audio ports.
+                    Rad_VM rad = deviceVM as Rad_VM;
+                    if (rad != null && rad.USBConnectedControlItemVM != null)
+                    {
+                        VMLocator.MainStatic.UIMessenger.Send(new MessagingPayload { Parameter = rad.USBConnectedControlItemVM.Control }, "Show ControlItem Properties");
                     }
                 }));
             }

@@ -1,7 +1,7 @@
 using Elsalix.ElsalixFrame.MVVM;
 using System;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using System.Windows.Input;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace

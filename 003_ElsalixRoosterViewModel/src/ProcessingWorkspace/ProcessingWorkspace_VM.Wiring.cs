@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.BridaNix.DnD;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Constants;

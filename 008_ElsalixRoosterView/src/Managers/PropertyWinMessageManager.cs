@@ -136,7 +136,7 @@ namespace Elsalix.Rooster.View.Managers
 
         private void register(IMessenger messenger, string token, Func<MessagingPayload, Window> createWindow)
         {
-            messenger.Register<MessagingPayload>(this, token, payload => show(token, payload, createWindow));
+            messenger.Register<MessagingPayload>(this, token, payload => show(token, payload, createWindow), true);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace Elsalix.Rooster.View.Managers
         private void registerPair(IMessenger messenger, string token, Func<MessagingPayload, Window> createWindow)
         {
             register(messenger, token, createWindow);
-            messenger.Register<MessagingPayload>(this, "Close " + token, payload => close(token, null));
+            messenger.Register<MessagingPayload>(this, "Close " + token, payload => close(token, null), true);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Elsalix.Rooster.View.Managers
         /// </summary>
         private void registerClose(IMessenger messenger, string closeToken, string openToken)
         {
-            messenger.Register<MessagingPayload>(this, closeToken, payload => close(openToken, payload == null ? null : payload.Parameter ?? payload.DataContext));
+            messenger.Register<MessagingPayload>(this, closeToken, payload => close(openToken, payload == null ? null : payload.Parameter ?? payload.DataContext), true);
         }
 
         #endregion Registration

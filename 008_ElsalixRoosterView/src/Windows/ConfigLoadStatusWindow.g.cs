@@ -118,6 +118,7 @@ namespace Elsalix.Rooster.View.Windows {
                 this._textblockHeader.Text = this.Title;
             } else if (forceUpdate || this._lastLoadStatus == Elsalix.Rooster.ViewModel.Enums.LOAD_STATUS.UPDATING_VIEWS) {
                 switch (Elsalix.Rooster.ViewModel.VMLocator.ConfigurationStatic.LoadType) {
+                    case Elsalix.Rooster.ViewModel.Enums.LOAD_TYPE.NEW:
                     case Elsalix.Rooster.ViewModel.Enums.LOAD_TYPE.OPEN:
                         this.Title = Elsalix.ElsalixFrame.Utilities.SH.Get("String.Framework.LoadStatus.Open");
                         break;

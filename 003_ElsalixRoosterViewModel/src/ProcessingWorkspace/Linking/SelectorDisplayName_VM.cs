@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.ElsalixFrame.Utilities;

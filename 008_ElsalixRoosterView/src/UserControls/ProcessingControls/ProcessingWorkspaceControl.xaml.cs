@@ -10,7 +10,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;

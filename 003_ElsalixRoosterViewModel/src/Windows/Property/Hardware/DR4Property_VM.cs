@@ -1,5 +1,5 @@
 using System.Linq;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Model_Converters = Elsalix.Rooster.ViewModel.Utility.Model_IDConverters;

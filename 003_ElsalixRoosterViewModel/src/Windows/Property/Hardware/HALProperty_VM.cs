@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
 {

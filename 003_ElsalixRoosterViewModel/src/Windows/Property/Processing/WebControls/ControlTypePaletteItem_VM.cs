@@ -5,7 +5,7 @@ using Elsalix.Rooster.ViewModel.Enums;
 
 #pragma warning disable 105
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.ElsalixFrame.Utilities;
 #pragma warning restore 105
 

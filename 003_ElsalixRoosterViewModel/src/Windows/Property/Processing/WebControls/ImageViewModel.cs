@@ -1,4 +1,4 @@
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.Rooster.ViewModel.Common;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Messaging;

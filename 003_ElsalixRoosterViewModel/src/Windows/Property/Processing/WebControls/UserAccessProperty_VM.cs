@@ -6,7 +6,7 @@ using Elsalix.Rooster.Model;
 
 #pragma warning disable 105
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 #pragma warning restore 105
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls

@@ -202,13 +202,13 @@ public class WebColor_VM : GalaSoft.MvvmLight.ViewModelBase
 
     #region Relay Commands
 
-    private GalaSoft.MvvmLight.Command.RelayCommand resetWebColorCommand;
+    private GalaSoft.MvvmLight.CommandWpf.RelayCommand resetWebColorCommand;
     public System.Windows.Input.ICommand ResetWebColorCommand
     {
         get
         {
             if (resetWebColorCommand == null)
-                resetWebColorCommand = new GalaSoft.MvvmLight.Command.RelayCommand(doResetWebColorCommand, canResetWebColor);
+                resetWebColorCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(doResetWebColorCommand, canResetWebColor);
             return resetWebColorCommand;
         }
     }

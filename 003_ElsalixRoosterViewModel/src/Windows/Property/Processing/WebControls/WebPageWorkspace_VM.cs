@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 {
