@@ -750,7 +750,7 @@ namespace Elsalix.Rooster.Model
                 }
                 else
                 {
-                    direction = Direction.Downstream;
+                    direction = Direction.Upstream;
                 }
             }
             else

@@ -230,5 +230,35 @@ namespace Elsalix.Tests
             Assert.Equal(1L, Query("SELECT COUNT(*) FROM XBusChannel"));
             loaded.Close();
         }
+
+        [Fact]
+        public void AUnitsSourceUpToTheHostAndDownToAUnitReleasesEachDirectionOnItsOwn()
+        {
+            ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL3s);
+            Device host = configMgr.ConfiguredHost;
+            Device exp1 = host.Ports[HostExpXPort].AddDevice((uint)DeviceModel.EXP1X, configMgr);
+            Device exp2 = exp1.Ports[ExpExpXPort].AddDevice((uint)DeviceModel.EXP5X, configMgr);
+            Device hostOut = host.Ports[HostRadPort + 1].AddDevice((uint)DeviceModel.RAD16z, configMgr);
+            Device exp1In = exp1.Ports[ExpRadPort].AddDevice((uint)DeviceModel.RAD26, configMgr);
+            Device exp2Out = exp2.Ports[ExpRadPort + 1].AddDevice((uint)DeviceModel.RAD16z, configMgr);
+            XBusManager xBus = configMgr.XBusManager;
+            PeripheralParameter channels = ChannelBlock(exp1In).InputXBusChannelPP;
+
+            // The source's parameter carries both: upstream channel 1 (bits 10-19) to the host,
+            // downstream channel 1 (bits 0-9) to the second unit.
+            Branch up = new Branch(configMgr, null, Source(exp1In), Sink(hostOut), Points(0, 0, 10, 0));
+            Branch down = new Branch(configMgr, null, Source(exp1In), Sink(exp2Out), Points(0, 5, 10, 5));
+            Assert.Equal((1 << 10) | 1, channels.IntegerValue);
+
+            // Either branch deleted releases its own channel; the other direction's stays.
+            down.Delete();
+            Assert.Equal(new[] { 0, 1 }, new[] { xBus.DownstreamChannelCount, xBus.UpstreamChannelCount });
+            Assert.Equal(1 << 10, channels.IntegerValue);
+            new Branch(configMgr, null, Source(exp1In), Sink(exp2Out), Points(0, 5, 10, 5));
+            up.Delete();
+            Assert.Equal(new[] { 1, 0 }, new[] { xBus.DownstreamChannelCount, xBus.UpstreamChannelCount });
+            Assert.Equal(1, channels.IntegerValue);
+            configMgr.Close();
+        }
     }
 }
