@@ -135,13 +135,14 @@ namespace Elsalix.Rooster.Model
             try
             {
                 // The order matters. Hidden wires into or out of type-144 blocks go first, then
-                // the blocks themselves. All channel claims and stored channel values are then
-                // dropped so that recreation allocates again from channel 1.
+                // the blocks themselves. All channel claims, stored channel values and route
+                // entries are then dropped so that recreation allocates again from channel 1.
                 deleteXBusHiddenWires();
                 deleteXBusPassthruBlocks();
                 releaseAllChannels();
                 releasePPChannels();
                 releaseNodeXBusChannels();
+                _configMgr.dbManager.ClearRouteTable();
                 recreateXBusRoutesForCompiler();
             }
             catch (Exception ex)

@@ -260,5 +260,28 @@ namespace Elsalix.Tests
             Assert.Equal(1, channels.IntegerValue);
             configMgr.Close();
         }
+
+        [Fact]
+        public void CompileRebuildsTheRoutesFromAResetTable()
+        {
+            ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL3s);
+            Device host = configMgr.ConfiguredHost;
+            Device exp1 = host.Ports[HostExpXPort].AddDevice((uint)DeviceModel.EXP1X, configMgr);
+            Device hostIn = host.Ports[HostRadPort].AddDevice((uint)DeviceModel.RAD26, configMgr);
+            Device hostIn2 = host.Ports[HostRadPort + 1].AddDevice((uint)DeviceModel.RAD26, configMgr);
+            Device exp1Out = exp1.Ports[ExpRadPort].AddDevice((uint)DeviceModel.RAD16z, configMgr);
+            Device exp1Out2 = exp1.Ports[ExpRadPort + 1].AddDevice((uint)DeviceModel.RAD16z, configMgr);
+
+            // Downstream channels 1 and 2, fed by the host's RAD ports 1 (1552) and 2 (1554).
+            Branch first = new Branch(configMgr, null, Source(hostIn), Sink(exp1Out), Points(0, 0, 10, 0));
+            new Branch(configMgr, null, Source(hostIn2), Sink(exp1Out2), Points(0, 5, 10, 5));
+            first.Delete();
+
+            // The compile gives the remaining branch channel 1, and channel 2's entry goes.
+            configMgr.DSPManager.Compile();
+            Assert.Equal(1, Sink(exp1Out2).XBusChannel);
+            Assert.Equal(new ushort[] { 1554, 2047 }, new[] { configMgr.DSPManager.RouteTable[1024], configMgr.DSPManager.RouteTable[1025] });
+            configMgr.Close();
+        }
     }
 }
