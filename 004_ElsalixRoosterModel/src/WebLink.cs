@@ -132,7 +132,7 @@ namespace Elsalix.Rooster.Model
 				}
 			}
 			// Only the manager's event is hooked here, because the target page may not be loaded
-			// yet.
+			// yet; loadWebLink hooks the target page's.
 			this._configMgr.WebManager.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(WebManager_PropertyChanged);
 			(this._page.WebElements as System.Collections.ObjectModel.Collection<WebElement>).Add(this);
 		}
@@ -288,6 +288,8 @@ namespace Elsalix.Rooster.Model
 		internal void loadWebLink()
 		{
 			this._targetPage = this._configMgr.WebManager.WebPages.getByID(Convert.ToUInt32(this._targetPageID.Value));
+			this._targetPage.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_targetPage_PropertyChanged);
+			this._targetPage.OnObjectDeleted += new ObservableObject.ObjectDeletedHandler(_targetPage_OnObjectDeleted);
 		}
 
 		/// <summary>

@@ -253,5 +253,27 @@ namespace Elsalix.Tests
             MessageBuilder.SendMessage(configMgr, true);
             configMgr.Close();
         }
+
+        [Fact]
+        public void ALinkReadFromTheFileGoesWithItsTargetPage()
+        {
+            ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL2);
+            WebPage main = NewPage(configMgr);
+            main.Name = "MainStage";
+            WebPage back = NewPage(configMgr);
+            back.Name = "Backstage";
+            // A page is deleted only while two others stay.
+            NewPage(configMgr);
+            new WebLink(configMgr, main, back, new Point(10, 10), 30, 100, "#000000");
+            configMgr.Close();
+
+            ConfigManager loaded = ConfigManager.Open(_file);
+            WebPage loadedMain = loaded.WebManager.WebPages.Single(p => p.Name == "MainStage");
+            loaded.WebManager.WebPages.Single(p => p.Name == "Backstage").Delete();
+            Assert.Empty(loadedMain.WebElements.OfType<WebLink>());
+            Assert.DoesNotContain("'Backstage.html'", Written("MainStage.html"));
+            Assert.Equal(0L, Query("SELECT COUNT(*) FROM WebElement WHERE WebElementTypeID = " + (int)WebElementType.Link));
+            loaded.Close();
+        }
     }
 }
