@@ -31,9 +31,8 @@ namespace Elsalix.Rooster.Model
         /// <param name="color"></param>
         public WebHorizontalSeparator(ConfigManager configMgr, WebPage page, System.Windows.Point point, Int32 width, String color) : base(configMgr, page)
         {
-            // The message is built here rather than by the base constructor so that the properties
-            // created next can attach to it before it is written to the store.
-            _elementMessage = new Elsalix.common.messages.model.WebElement();
+            // The base constructor's message, which holds the element's place on the page, takes
+            // the type; the properties created next attach to it before it is written to the store.
             _elementMessage.webElementTypeID = (UInt32)WebElementType.HorizontalSeparator;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);
@@ -212,7 +211,6 @@ namespace Elsalix.Rooster.Model
         {
             // As in the horizontal separator, the message exists before the properties are
             // created. The Size default is Normal and the theme colour is on.
-            _elementMessage = new Elsalix.common.messages.model.WebElement();
             _elementMessage.webElementTypeID = (UInt32)WebElementType.VerticalSeparator;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);

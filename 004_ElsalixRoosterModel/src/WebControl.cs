@@ -43,9 +43,6 @@ namespace Elsalix.Rooster.Model
             // is built.
             if (!page.CanAddControl(control)) throw new ElsalixException(ElsalixException.Severity.Informational, COMPONENT, CLASSNAME, CLASSNAME, ElsalixException.Cause.IncorrectObj);
 
-            // A fresh message replaces the one created by the base class, so properties created
-            // below attach to this message.
-            _elementMessage = new Elsalix.common.messages.model.WebElement();
             _control = control;
 
             // Deleting the control also removes this element from its page.

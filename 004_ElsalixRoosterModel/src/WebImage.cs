@@ -43,7 +43,6 @@ namespace Elsalix.Rooster.Model
         /// <param name="originalImageAspectRatio"></param>
         public WebImage(ConfigManager configMgr, WebPage page, System.Windows.Point point, Int32 height, Int32 width, Image image, double originalImageAspectRatio) : base(configMgr, page)
         {
-            _elementMessage = new Elsalix.common.messages.model.WebElement();
             _elementMessage.webElementTypeID = (UInt32)WebElementType.Image;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);

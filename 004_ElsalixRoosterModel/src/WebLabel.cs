@@ -49,7 +49,6 @@ namespace Elsalix.Rooster.Model
 		/// </summary>
 		public WebLabel(ConfigManager configMgr, WebPage page, Point point, int height, int width, string textColor, string backgroundColor, string borderColor) : base(configMgr, page)
 		{
-			this._elementMessage = new common.messages.model.WebElement();
 			this._elementMessage.webElementTypeID = (uint)(WebElementType.Label);
 
 			this._x = new WebElementProperty(this._configMgr, this, WebElement.WebElementPropertyType.X);

@@ -39,7 +39,6 @@ namespace Elsalix.Rooster.Model
 		{
 			this._targetPage = targetPage;
 
-			this._elementMessage = new common.messages.model.WebElement();
 			this._elementMessage.webElementTypeID = (uint)(WebElementType.Link);
 
 			this._targetPageID = new WebElementProperty(this._configMgr, this, WebElement.WebElementPropertyType.TargetPageID);

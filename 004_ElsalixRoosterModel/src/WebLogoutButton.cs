@@ -35,7 +35,6 @@ namespace Elsalix.Rooster.Model
         public WebLogoutButton(ConfigManager configMgr, WebPage page, System.Windows.Point point, Int32 width, String textColor)
             : base(configMgr, page)
         {
-            _elementMessage = new Elsalix.common.messages.model.WebElement();
             _elementMessage.webElementTypeID = (UInt32)WebElementType.Logout;
 
             _x = new WebElementProperty(_configMgr, this, Model.WebElement.WebElementPropertyType.X);

@@ -275,5 +275,22 @@ namespace Elsalix.Tests
             Assert.Equal(0L, Query("SELECT COUNT(*) FROM WebElement WHERE WebElementTypeID = " + (int)WebElementType.Link));
             loaded.Close();
         }
+
+        [Fact]
+        public void ANewElementComesBackLastAfterTheOthersWereReordered()
+        {
+            ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL2);
+            WebPage page = NewPage(configMgr);
+            WebLabel first = new WebLabel(configMgr, page, new Point(10, 10), 30, 100, "#000000", "#FFFFFF", "#000000");
+            new WebLabel(configMgr, page, new Point(10, 50), 30, 100, "#000000", "#FFFFFF", "#000000");
+            first.MoveToBottom();
+            new WebHorizontalSeparator(configMgr, page, new Point(10, 90), 100, "#000000");
+            configMgr.Close();
+
+            ConfigManager loaded = ConfigManager.Open(_file);
+            Assert.Equal(new[] { typeof(WebLabel), typeof(WebLabel), typeof(WebHorizontalSeparator) },
+                loaded.WebManager.WebPages.Single(p => p.Name == page.Name).WebElements.Select(e => e.GetType()));
+            loaded.Close();
+        }
     }
 }
