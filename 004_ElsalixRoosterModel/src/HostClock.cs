@@ -126,7 +126,9 @@ namespace Elsalix.Rooster.Model
         public void DoNTPUpdate()
         {
             Logger.log(ElsalixException.Severity.Informational, COMPONENT, CLASSNAME, MethodBase.GetCurrentMethod().Name, "", _ntpServer);
-            send(Envelope.Command.set, HostControlMessage.MessageType.NTPUpdate, null);
+            Envelope answer = send(Envelope.Command.set, HostControlMessage.MessageType.NTPUpdate, null);
+            if (answer.hostControlMessage != null)
+                _configMgr.Host.receiveAsyncHostControlMessage(answer.hostControlMessage);
         }
 
         #endregion

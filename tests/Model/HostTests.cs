@@ -264,6 +264,7 @@ namespace Elsalix.Tests
             clock.ClockSyncMode = SyncType.NTP;
 
             clock.DoNTPUpdate();
+            Assert.Equal(Elsalix.common.messages.hostcontrol.TimeStatus.State.Synchronized, clock.ClockStatus);
             Assert.InRange((clock.GetTime() - DateTime.UtcNow).TotalSeconds, -5, 5);
             HostClock seen = Reconnect().Clock;
             WaitFor(() => seen.NTPServer == "ntp.example.org", "the clock settings are read back");
