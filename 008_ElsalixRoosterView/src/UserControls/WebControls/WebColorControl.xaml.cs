@@ -9,8 +9,8 @@ namespace Elsalix.Rooster.View.UserControls.WebControls
 	public partial class WebColorControl : System.Windows.Controls.UserControl
 	{
 		/// <summary>
-		/// Gray is the default. Each change is pushed to the inner picker, but picker edits do not
-		/// flow back through this property.
+		/// Gray is the default. Each change is pushed to the inner picker, and the picker's choice
+		/// comes back through its two-way binding (WebColorControl.xaml).
 		/// </summary>
 		public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register("SelectedColor", typeof(Color), typeof(WebColorControl), new FrameworkPropertyMetadata(Colors.Gray, new PropertyChangedCallback(OnSelectedColorChanged)));
 
