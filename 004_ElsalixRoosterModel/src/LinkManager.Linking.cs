@@ -28,6 +28,21 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
+        /// Adds the controllable to the link, where it is not in it yet and can be linked to its
+        /// first participant; false when it can't.
+        /// </summary>
+        public bool AddToLink(Link link, IControllable controllable)
+        {
+            if (!_links.Contains(link) || link.Participants.Exists(p => p.Controllable == controllable) || !link.Participants[0].Controllable.CanCreateLink(controllable))
+            {
+                return false;
+            }
+            join(link, controllable);
+            checkExclusiveControl();
+            return true;
+        }
+
+        /// <summary>
         /// Takes the link apart: its participants leave it, and the links after it move up in
         /// priority.
         /// </summary>

@@ -1,8 +1,9 @@
 using System.Linq;
 
+using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Messaging;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 
 namespace Elsalix.Rooster.View
@@ -16,8 +17,14 @@ namespace Elsalix.Rooster.View
         private AllLinksProperty_VM _allLinksVM;
 
         /// <summary>
+        /// The links that _allLinksVM lists: those of the configuration loaded when it was made.
+        /// </summary>
+        private LinkManager _allLinksManager;
+
+        /// <summary>
         /// A linking window: all links, the link of a type selected in them, the links of the
-        /// selected hardware control (its references), or a new link.
+        /// participant selected in the selected link (its control's references; the link's first
+        /// participant when none is selected), or a new link.
         /// </summary>
         partial void openLinkWindow(string token)
         {
@@ -26,8 +33,10 @@ namespace Elsalix.Rooster.View
             switch (token)
             {
                 case "All Links Window":
-                case "Create Link Window":
                     viewModel = _allLinksVM;
+                    break;
+                case "Create Link Window":
+                    viewModel = new CreateLinkProperty_VM(VMLocator.ConfigurationStatic.ConfigManager);
                     break;
                 case "Level Link Window":
                     viewModel = selectedLink(_allLinksVM.LevelLinkVMs, _allLinksVM.SelectedLevelIndex);
@@ -42,8 +51,9 @@ namespace Elsalix.Rooster.View
                     viewModel = selectedLink(_allLinksVM.CommandLinkVMs, _allLinksVM.SelectedCommandIndex);
                     break;
                 case "Link References Window":
-                    Controllable_VM controllable = VMLocator.ConfigurationStatic.HardwareWorkspaceVM.SelectionManager.CurrentSelection.OfType<Controllable_VM>().FirstOrDefault();
-                    viewModel = controllable == null ? null : new LinkReferencesProperty_VM(controllable.Controllable);
+                    Link_VM link = _allLinksVM.SelectedLinkVM;
+                    Participant_VM participant = link == null ? null : link.SelectedParticipant ?? link.Participants.FirstOrDefault();
+                    viewModel = participant == null ? null : new LinkReferencesProperty_VM(participant.Participant.Controllable);
                     break;
             }
             if (viewModel == null)
@@ -63,9 +73,15 @@ namespace Elsalix.Rooster.View
 
         private void createAllLinksVM()
         {
-            if (_allLinksVM == null)
+            LinkManager linkManager = VMLocator.ConfigurationStatic.ConfigManager.LinkManager;
+            if (_allLinksVM == null || _allLinksManager != linkManager)
             {
-                _allLinksVM = new AllLinksProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.LinkManager);
+                if (_allLinksVM != null)
+                {
+                    _allLinksVM.Cleanup();
+                }
+                _allLinksVM = new AllLinksProperty_VM(linkManager);
+                _allLinksManager = linkManager;
             }
         }
 

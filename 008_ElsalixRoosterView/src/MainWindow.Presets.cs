@@ -6,15 +6,13 @@ namespace Elsalix.Rooster.View
     public partial class MainWindow
     {
         /// <summary>
-        /// The presets panel, on the preset selected in the processing workspace's presets.
+        /// The presets window, on the processing workspace's presets: presets are added and
+        /// selected there, and the selected one's panel shows beside them.
         /// </summary>
         partial void openPresets()
         {
-            Preset_VM preset = VMLocator.ConfigurationStatic.ProcessingWorkspaceVM.PresetsVM.SelectedPresetVM;
-            if (preset != null)
-            {
-                sendProperty("Presets Window", preset);
-            }
+            Presets_VM presets = VMLocator.ConfigurationStatic.ProcessingWorkspaceVM.PresetsVM;
+            sendProperty("Presets Window", presets);
         }
     }
 }

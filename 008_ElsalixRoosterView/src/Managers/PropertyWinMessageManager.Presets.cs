@@ -6,11 +6,11 @@ namespace Elsalix.Rooster.View.Managers
     public partial class PropertyWinMessageManager
     {
         /// <summary>
-        /// The presets panel, on a preset's VM.
+        /// The presets window, on the presets' VM: their list and the selected one's panel.
         /// </summary>
         partial void registerPresetsWindow(Framework_VM main)
         {
-            register(main.PropertyWinMessenger, "Presets Window", payload => hostWindow("Presets", new PresetControl()));
+            register(main.PropertyWinMessenger, "Presets Window", payload => hostWindow("Presets", new PresetsControl()));
         }
     }
 }

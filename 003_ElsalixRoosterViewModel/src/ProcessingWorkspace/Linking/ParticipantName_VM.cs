@@ -91,6 +91,14 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking
             updateParticipantName();
         }
 
+        /// <summary>
+        /// The controllable named, as the create-link window links it.
+        /// </summary>
+        public IControllable Controllable
+        {
+            get { return _iControllable; }
+        }
+
         private string _name = string.Empty;
         public string Name
         {

@@ -1,5 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
+using System.Windows.Input;
+using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
 
@@ -8,7 +11,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
     /// <summary>
     /// The all-links window: the configuration's links by the type of value they tie (level,
     /// selector, boolean, command: the tabs in LINK_TYPE's order), kept in step with the
-    /// LinkManager.
+    /// LinkManager; the selected link is raised or lowered in priority.
     /// </summary>
     public class AllLinksProperty_VM : BaseProperty_VM
     {
@@ -18,6 +21,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
         private int _selectedSelectIndex = -1;
         private int _selectedBooleanIndex = -1;
         private int _selectedCommandIndex = -1;
+        private RelayCommand _raisePriority;
+        private RelayCommand _lowerPriority;
 
         public AllLinksProperty_VM(LinkManager linkManager)
             : base(WINDOW_OWNER.PROCESSING, WINDOW_FAMILY.DEFAULT)
@@ -72,6 +77,40 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
             get { return _selectedCommandIndex; }
             set { _selectedCommandIndex = value; RaisePropertyChanged("SelectedCommandIndex"); }
         }
+
+        /// <summary>
+        /// The link selected in the tab shown, null when none is.
+        /// </summary>
+        public Link_VM SelectedLinkVM
+        {
+            get
+            {
+                switch ((LINK_TYPE)SelectedLinkType)
+                {
+                    case LINK_TYPE.Level: return at(LevelLinkVMs, SelectedLevelIndex);
+                    case LINK_TYPE.Select: return at(SelectLinkVMs, SelectedSelectIndex);
+                    case LINK_TYPE.Boolean: return at(BooleanLinkVMs, SelectedBooleanIndex);
+                    case LINK_TYPE.Command: return at(CommandLinkVMs, SelectedCommandIndex);
+                    default: return null;
+                }
+            }
+        }
+        #endregion
+
+        #region Commands
+        /// <summary>
+        /// Moves the selected link one place up in priority (towards 1), swapping with the link
+        /// there.
+        /// </summary>
+        public ICommand RaisePriority
+        {
+            get { return _raisePriority ?? (_raisePriority = new RelayCommand(() => movePriority(-1), () => canMovePriority(-1))); }
+        }
+
+        public ICommand LowerPriority
+        {
+            get { return _lowerPriority ?? (_lowerPriority = new RelayCommand(() => movePriority(1), () => canMovePriority(1))); }
+        }
         #endregion
 
         /// <summary>
@@ -107,6 +146,36 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
                 list.Clear();
             }
             base.Cleanup();
+        }
+
+        private static Link_VM at(ObservableCollection<Link_VM> linkVMs, int index)
+        {
+            return index >= 0 && index < linkVMs.Count ? linkVMs[index] : null;
+        }
+
+        /// <summary>
+        /// The link whose priority is step places from the selected link's.
+        /// </summary>
+        private Link neighbour(int step)
+        {
+            Link_VM linkVM = SelectedLinkVM;
+            return linkVM == null ? null : _links.FirstOrDefault(link => link.Priority == linkVM.Link.Priority + step);
+        }
+
+        private bool canMovePriority(int step)
+        {
+            return neighbour(step) != null;
+        }
+
+        private void movePriority(int step)
+        {
+            Link other = neighbour(step);
+            if (other != null)
+            {
+                Link link = SelectedLinkVM.Link;
+                other.Priority = link.Priority;
+                link.Priority = (uint)(link.Priority + step);
+            }
         }
 
         private ObservableCollection<Link_VM> listOf(Link link)

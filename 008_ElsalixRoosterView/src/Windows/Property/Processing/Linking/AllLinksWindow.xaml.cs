@@ -98,8 +98,8 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
 
 		#region Button Methods
 		/// <summary>
-		/// Both priority buttons share this handler and only scroll; the reorder itself happens
-		/// elsewhere, and this keeps the selected link in view afterwards.
+		/// Both priority buttons share this handler and only scroll; their bound commands
+		/// (RaisePriority, LowerPriority) reorder, and this keeps the selected link in view.
 		/// </summary>
 		private void PriorityButton_OnClick(object sender, RoutedEventArgs e)
 		{

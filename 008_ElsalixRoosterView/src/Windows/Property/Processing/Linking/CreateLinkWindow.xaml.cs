@@ -12,7 +12,8 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
 		public CreateLinkWindow()
 		{
 			this.InitializeComponent();
-			// Fixed size; both OK and Cancel close the dialog through the same handler.
+			// Fixed size; both OK and Cancel close the dialog through the same handler (OK's
+			// bound command, run after its Click, makes the link).
 			this.IsResizable = false;
 		}
 		#endregion

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using Elsalix.BridaNix.Controls;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 
 namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
@@ -41,7 +42,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.Linking
 		{
 			if (e.AddedItems.Count > 0)
 			{
-				Link_VM linkVM = e.AddedItems[0] as Link_VM;
+				LinkReference_VM linkVM = e.AddedItems[0] as LinkReference_VM;
 				if (linkVM != null)
 				{
 					_listviewLinks.ScrollIntoView(linkVM);
