@@ -1,9 +1,6 @@
-using System.Linq;
-
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Messaging;
-using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 using Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking;
 
 namespace Elsalix.Rooster.View
@@ -51,9 +48,8 @@ namespace Elsalix.Rooster.View
                     viewModel = selectedLink(_allLinksVM.CommandLinkVMs, _allLinksVM.SelectedCommandIndex);
                     break;
                 case "Link References Window":
-                    Link_VM link = _allLinksVM.SelectedLinkVM;
-                    Participant_VM participant = link == null ? null : link.SelectedParticipant ?? link.Participants.FirstOrDefault();
-                    viewModel = participant == null ? null : new LinkReferencesProperty_VM(participant.Participant.Controllable);
+                    IControllable controllable = _allLinksVM.SelectedControllable;
+                    viewModel = controllable == null ? null : new LinkReferencesProperty_VM(controllable);
                     break;
             }
             if (viewModel == null)

@@ -161,7 +161,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace.Presets
                 MemberVMs.Add(new PresetMember_VM(control, Preset));
                 if (control.Value != null)
                 {
-                    foreach (Link link in control.Value.ControlLinks)
+                    foreach (Link link in control.Value.ControlLinks.Where(l => !LinkVMs.Any(linkVM => linkVM.IsMatch(l))))
                     {
                         LinkVMs.Add(new Link_VM(link));
                     }

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel.Enums;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace.Linking;
 
 namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
 {
@@ -93,6 +94,20 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.Linking
                     case LINK_TYPE.Command: return at(CommandLinkVMs, SelectedCommandIndex);
                     default: return null;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The control whose link references are listed: the participant selected in the
+        /// selected link, else that link's first participant; null without a selected link.
+        /// </summary>
+        public IControllable SelectedControllable
+        {
+            get
+            {
+                Link_VM linkVM = SelectedLinkVM;
+                Participant_VM participantVM = linkVM == null ? null : linkVM.SelectedParticipant ?? linkVM.Participants.FirstOrDefault();
+                return participantVM == null ? null : participantVM.Participant.Controllable;
             }
         }
         #endregion
