@@ -3,7 +3,6 @@ using System.Linq;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
-using Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl;
 
 namespace Elsalix.Rooster.View
 {
@@ -22,17 +21,13 @@ namespace Elsalix.Rooster.View
             }
             switch (device.Model)
             {
+                // The device's own control VM, so that each click finds its open window and the
+                // window is closed with the device.
                 case DEVICE_MODEL.DR1:
-                    sendProperty("Hardware Control Window", new DR1ControlProperty_VM(device));
-                    break;
                 case DEVICE_MODEL.DR2:
-                    sendProperty("Hardware Control Window", new DR2ControlProperty_VM(device));
-                    break;
                 case DEVICE_MODEL.DR3:
-                    sendProperty("Hardware Control Window", new DR3ControlProperty_VM(device));
-                    break;
                 case DEVICE_MODEL.RAD26:
-                    sendProperty("Hardware Control Window", new RAD26ControlProperty_VM(device));
+                    sendProperty("Hardware Control Window", device.ControlPropertyVM);
                     break;
             }
         }

@@ -42,6 +42,10 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             }
             _observerControl = new PropertyObserver<Control>(control)
                 .RegisterHandler(n => n.ControlTypeID, n => Type = Model_IDConverters.GetControlTypeFromControlTypeId(n.ControlTypeID));
+            if (Controllable != null)
+            {
+                Controllable.ControlLinks.CollectionChanged += onControlLinksChanged;
+            }
         }
 
         #region Properties
@@ -120,6 +124,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         {
             get { return _control.Value != null && _control.Value.IsDynamicSelector; }
         }
+
+        /// <summary>
+        /// True while the control's value is the source or target of a link.
+        /// </summary>
+        public bool IsLinked
+        {
+            get { return Controllable != null && Controllable.ControlLinks.Count > 0; }
+        }
         #endregion
 
         #region Commands
@@ -144,9 +156,18 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
         #endregion
 
+        private void onControlLinksChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            RaisePropertyChanged("IsLinked");
+        }
+
         public override void Cleanup()
         {
             _observerControl.UnregisterHandler(n => n.ControlTypeID);
+            if (Controllable != null)
+            {
+                Controllable.ControlLinks.CollectionChanged -= onControlLinksChanged;
+            }
             if (ControlEnableVM != null)
             {
                 ControlEnableVM.Cleanup();

@@ -218,7 +218,8 @@ namespace Elsalix.Rooster.View.Managers
             {
                 object dataContext = openWindow.Window.DataContext;
                 if (source == null || openWindow.Source == source || dataContext == source
-                    || (source is Device_VM && dataContext == (source as Device_VM).PropertyVM))
+                    || (source is Device_VM && dataContext == (source as Device_VM).PropertyVM)
+                    || (source is Device_VM && (source as Device_VM).IsControlPropertyVMSet && dataContext == (source as Device_VM).ControlPropertyVM))
                 {
                     openWindow.Window.Close();
                 }

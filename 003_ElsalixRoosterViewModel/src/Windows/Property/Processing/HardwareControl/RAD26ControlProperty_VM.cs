@@ -473,6 +473,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
                     _selectedDisplayControlIndex = value;
                     RaisePropertyChanged( "SelectedDisplayControlIndex" );
                     RaisePropertyChanged( "SelectedDisplayControlItem" );
+                    // The window's editors show the selected row.
+                    ControlItemVM = SelectedDisplayControlItem;
                 }
             }
         }
@@ -506,6 +508,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
                     _selectedLogicInIndex = value;
                     RaisePropertyChanged( "SelectedLogicInIndex" );
                     RaisePropertyChanged( "SelectedLogicInItem" );
+                    // The window's editors show the selected row.
+                    ControlItemVM = SelectedLogicInItem;
                 }
             }
         }
@@ -537,6 +541,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
                     _selectedLogicOutIndex = value;
                     RaisePropertyChanged( "SelectedLogicOutIndex" );
                     RaisePropertyChanged( "SelectedLogicOutItem" );
+                    // The window's editors show the selected row.
+                    ControlItemVM = SelectedLogicOutItem;
                 }
             }
         }

@@ -15,8 +15,8 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
     public partial class HardwareControlWindow : PropertyWindow
     {
         /// <summary>
-        /// Also set as DataContext, so every stacked editor binds to this view model through
-        /// inheritance.
+        /// Also set as DataContext: the display binds to it, the stacked editors to its
+        /// ControlItemVM (_stackpanelSettings's DataContext).
         /// </summary>
         HardwareControlProperty_VM _hardwareControlPropertyVM;
 
@@ -28,6 +28,29 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             DataContext = _hardwareControlPropertyVM;
 
             InitializeComponent();
+
+            // The editors are built again for each control item the window is given (a RAD26's
+            // selected row).
+            _hardwareControlPropertyVM.PropertyChanged += hardwareControlPropertyVM_PropertyChanged;
+            Closed += (sender, e) => _hardwareControlPropertyVM.PropertyChanged -= hardwareControlPropertyVM_PropertyChanged;
+        }
+
+        private void hardwareControlPropertyVM_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (_loadedEventCalled && e.PropertyName == "ControlItemVM")
+            {
+                _stackpanelSettings.Children.Clear();
+                addHardwareControlSettings();
+            }
+        }
+
+        /// <summary>
+        /// A click in one of a RAD26's lists makes its group (the list's Tag) the one that Add and
+        /// Move act on.
+        /// </summary>
+        private void listRAD26Controls_GotFocus(object sender, RoutedEventArgs e)
+        {
+            ((RAD26ControlProperty_VM)_hardwareControlPropertyVM).SelectedControlGroup = (DEVICE_CONTROL_GROUP)((FrameworkElement)sender).Tag;
         }
 
         /// <summary>
@@ -44,6 +67,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
             }
             _loadedEventCalled = true;
 
+            addDisplay();
             addHardwareControlSettings();
         }
 
@@ -190,16 +214,22 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
                     }
                 }
             }
+        }
 
-            // A DR1's window shows the remote's display above its control's settings.
+        /// <summary>
+        /// The remote's display above its control's settings; a RAD26's lists of controls below
+        /// its display.
+        /// </summary>
+        void addDisplay()
+        {
             if (_hardwareControlPropertyVM is DR1ControlProperty_VM)
             {
-                _stackpanelSettings.Children.Insert(0, new DR1_LCDControl());
+                _stackpanelDisplay.Children.Add(new DR1_LCDControl());
             }
-            // A RAD26's window shows the remote's display above its control's settings.
             else if (_hardwareControlPropertyVM is RAD26ControlProperty_VM)
             {
-                _stackpanelSettings.Children.Insert(0, new System.Windows.Controls.ContentControl { Content = _hardwareControlPropertyVM, ContentTemplate = (DataTemplate)FindResource("Template.RAD26Display") });
+                _stackpanelDisplay.Children.Add(new System.Windows.Controls.ContentControl { Content = _hardwareControlPropertyVM, ContentTemplate = (DataTemplate)FindResource("Template.RAD26Display") });
+                _stackpanelDisplay.Children.Add(new System.Windows.Controls.ContentControl { Content = _hardwareControlPropertyVM, ContentTemplate = (DataTemplate)FindResource("Template.RAD26Controls") });
             }
         }
 
