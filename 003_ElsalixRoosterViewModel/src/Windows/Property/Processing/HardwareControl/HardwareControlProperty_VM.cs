@@ -6,7 +6,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
 {
     /// <summary>
     /// Base of the hardware control windows: the device and the control item whose settings the
-    /// window shows (by default the device's first control item, e.g. a DR1's one control).
+    /// window shows (by default the device's first control item, e.g. a DR1's one control; a
+    /// RAD26's is the row selected in its lists).
     /// </summary>
     public class HardwareControlProperty_VM : BaseHardwareProperty_VM
     {
