@@ -112,6 +112,7 @@ namespace Elsalix.Rooster.ViewModel
             {
                 return;
             }
+            closeHostList();
             closeWorkspaces();
             ResourcesExceededDevices.Clear();
             _configManager.Close();

@@ -17,6 +17,7 @@ namespace Elsalix.Rooster.ViewModel
         private bool _isDragInProgress;
         private bool _isHostConnected;
         private string _webControlsPreferredHostAddress = string.Empty;
+        private BUSY_OPERATION _busyOperation;
         #endregion
 
         public Framework_VM()
@@ -102,6 +103,20 @@ namespace Elsalix.Rooster.ViewModel
             {
                 _webControlsPreferredHostAddress = value;
                 RaisePropertyChanged("WebControlsPreferredHostAddress");
+            }
+        }
+
+        /// <summary>
+        /// The slow operation under way (connecting, disconnecting); the View shows the designer
+        /// busy while it is not None.
+        /// </summary>
+        public BUSY_OPERATION BusyOperation
+        {
+            get { return _busyOperation; }
+            set
+            {
+                _busyOperation = value;
+                RaisePropertyChanged("BusyOperation");
             }
         }
         #endregion

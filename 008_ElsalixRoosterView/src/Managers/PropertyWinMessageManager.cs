@@ -92,6 +92,7 @@ namespace Elsalix.Rooster.View.Managers
             registerPresetsWindow(main);
             registerLinkingWindows(main);
             registerWebControlsWindows(main);
+            registerConnectWindows(main);
 
             // Dragging on a workspace hides the property windows until the drop.
             main.PropertyWinMessenger.Register<MessagingPayload>(this, "Hide All Properties during drag", payload => hideAll());
@@ -306,6 +307,7 @@ namespace Elsalix.Rooster.View.Managers
         partial void registerPresetsWindow(Framework_VM main);
         partial void registerLinkingWindows(Framework_VM main);
         partial void registerWebControlsWindows(Framework_VM main);
+        partial void registerConnectWindows(Framework_VM main);
 
         #endregion Parts
 

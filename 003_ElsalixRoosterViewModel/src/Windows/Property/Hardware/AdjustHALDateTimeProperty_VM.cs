@@ -231,7 +231,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
         }
         private void doShowNetworkSettings()
         {
-            MessagingPayload payload = new MessagingPayload { DataContext = VMLocator.ConfigurationStatic.HardwareWorkspaceVM.HostDeviceVM.PropertyVM };
+            // The network settings of the connected HAL, as the main window's menu opens them.
+            MessagingPayload payload = new MessagingPayload { DataContext = new HALProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.Host) };
             VMLocator.MainStatic.PropertyWinMessenger.Send(payload, (object)"Device Window");
         }
         #endregion
