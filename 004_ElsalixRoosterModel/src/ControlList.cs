@@ -277,6 +277,14 @@ namespace Elsalix.Rooster.Model
             set { _parentDeviceControl = value; }
         }
 
+        /// <summary>
+        /// The most controls the list holds; 0 for no limit.
+        /// </summary>
+        public uint Capacity
+        {
+            get { return _capacity; }
+        }
+
         public bool AddControlEnabled
         {
             get { return _addControlEnabled; }

@@ -20,7 +20,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 
         #region Properties
         /// <summary>
-        /// The port this stands on; null for the HAL.
+        /// The port this stands on; the HAL's holds only the HAL.
         /// </summary>
         public Port_VM PortVM
         {

@@ -214,6 +214,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         /// <summary>
+        /// True when the mode's list of controls holds as many as it can.
+        /// </summary>
+        public bool IsControlListFull
+        {
+            get { return _controlList != null && _controlList.Capacity > 0 && _controlList.Count >= _controlList.Capacity; }
+        }
+
+        /// <summary>
         /// Two-way link with the device control. A change from the view is written to the model
         /// only when it differs, and the model observer then sees an equal value, so the update
         /// does not loop back. Every real change rebuilds the displayed list.

@@ -38,9 +38,12 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             PortGroups = new ObservableCollection<PortGroup_VM>();
             PortGroups.Add(new PortGroup_VM(FAMILY_TYPE.RAD, RadPorts, this));
             PortGroups.Add(new PortGroup_VM(FAMILY_TYPE.DR, DRPorts, this));
-            addIONodes(host, DeviceControl.LOGIC_IN, DEVICE_MODEL.LogicIn, FAMILY_TYPE.LOGIC);
-            addIONodes(host, DeviceControl.RELAY_OUT, DEVICE_MODEL.RelayOut, FAMILY_TYPE.RELAY);
-            addIONodes(host, DeviceControl.HAL2_IR, DEVICE_MODEL.IR, FAMILY_TYPE.IR);
+            LogicPorts = addIONodes(host, DeviceControl.LOGIC_IN, DEVICE_MODEL.LogicIn, FAMILY_TYPE.LOGIC);
+            RelayPorts = addIONodes(host, DeviceControl.RELAY_OUT, DEVICE_MODEL.RelayOut, FAMILY_TYPE.RELAY);
+            IRPorts = addIONodes(host, DeviceControl.HAL2_IR, DEVICE_MODEL.IR, FAMILY_TYPE.IR);
+            // The workspace draws each top-level device through the port it stands on; the HAL's
+            // holds the HAL.
+            new Port_VM(FAMILY_TYPE.HAL, null, this);
             _initInProgress = false;
         }
 
@@ -52,6 +55,15 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         /// The logic inputs, relay outputs and IR inputs.
         /// </summary>
         public ObservableCollection<Port_VM> IONodes { get; private set; }
+
+        /// <summary>
+        /// The logic inputs, relay outputs and IR inputs, each kind for its port view.
+        /// </summary>
+        public ObservableCollection<Port_VM> LogicPorts { get; private set; }
+
+        public ObservableCollection<Port_VM> RelayPorts { get; private set; }
+
+        public ObservableCollection<Port_VM> IRPorts { get; private set; }
 
         /// <summary>
         /// Puts a device of the palette's model on the HAL's first free port of its family (the
@@ -129,16 +141,20 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             base.Cleanup();
         }
 
-        private void addIONodes(Device host, uint deviceControlType, DEVICE_MODEL model, FAMILY_TYPE family)
+        private ObservableCollection<Port_VM> addIONodes(Device host, uint deviceControlType, DEVICE_MODEL model, FAMILY_TYPE family)
         {
+            ObservableCollection<Port_VM> ports = new ObservableCollection<Port_VM>();
             DeviceControlList deviceControls;
             if (host.DeviceControls.TryGetValue(deviceControlType, out deviceControls))
             {
                 foreach (DeviceControl deviceControl in deviceControls)
                 {
-                    IONodes.Add(new Port_VM(family, this, new LogicRelayIO_VM(model, family, deviceControl)));
+                    Port_VM port = new Port_VM(family, this, new LogicRelayIO_VM(model, family, deviceControl));
+                    IONodes.Add(port);
+                    ports.Add(port);
                 }
             }
+            return ports;
         }
     }
 }

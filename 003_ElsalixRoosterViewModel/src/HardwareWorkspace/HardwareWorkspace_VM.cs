@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using Elsalix.Rooster.Model;
@@ -29,7 +30,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             Device host = configMgr.ConfiguredHost;
             HostDeviceVM = new HalBase_VM(Model_IDConverters.GetDeviceModel(host.ModelID), host);
             TopLevelDevices = new ObservableCollection<Device_VM>();
-            updateTopLevelDevices();
+            UpdateTopLevelDevices();
             PaletteFamilies = new ObservableCollection<HardwarePaletteFamily_VM>
             {
                 new HardwarePaletteFamily_VM(FAMILY_TYPE.EXP), new HardwarePaletteFamily_VM(FAMILY_TYPE.RAD), new HardwarePaletteFamily_VM(FAMILY_TYPE.DR)
@@ -62,6 +63,12 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         public ObservableCollection<Device_VM> TopLevelDevices { get; private set; }
 
         /// <summary>
+        /// The free expansion port at the chain's end (its placeholder is EXP0), where an
+        /// expansion is dropped or picked; null when the chain has none.
+        /// </summary>
+        public Port_VM FreeExpansionPortVM { get; private set; }
+
+        /// <summary>
         /// The hardware palette: the models that go on the HAL's ports and down its expansion
         /// chain, by family.
         /// </summary>
@@ -81,7 +88,8 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         /// <summary>
-        /// Asks the View for a model and adds a device of it on the free port.
+        /// Asks the View for a model and puts a device of it on the port, in the place of the
+        /// device there (the Model deletes that one first).
         /// </summary>
         public RelayCommand<Port_VM> PickPortModel
         {
@@ -96,7 +104,12 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                         {
                             if (model is DEVICE_MODEL)
                             {
+                                port.RemoveDevice();
                                 port.AddDevice((DEVICE_MODEL)model);
+                                if (port.Family == FAMILY_TYPE.EXP)
+                                {
+                                    UpdateTopLevelDevices();
+                                }
                             }
                         }
                     };
@@ -146,7 +159,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             port.AddDevice(model);
             if (port.Family == FAMILY_TYPE.EXP)
             {
-                updateTopLevelDevices();
+                UpdateTopLevelDevices();
             }
             return port.ConfiguredDeviceVM as Device_VM;
         }
@@ -164,7 +177,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         /// </summary>
         public void MoveExpDevice(ExpansionBase_VM expansionVM)
         {
-            updateTopLevelDevices();
+            UpdateTopLevelDevices();
         }
 
         /// <summary>
@@ -172,7 +185,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         /// </summary>
         public void SwapExpDevices(ExpansionBase_VM expansionVM1, ExpansionBase_VM expansionVM2)
         {
-            updateTopLevelDevices();
+            UpdateTopLevelDevices();
         }
 
         /// <summary>
@@ -194,8 +207,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             base.Cleanup();
         }
 
-        private void updateTopLevelDevices()
+        /// <summary>
+        /// Lists the chain's devices again (after an expansion was added, moved, swapped or
+        /// removed) and its free expansion port; the device shown keeps its place in the list (the
+        /// HAL when the list got shorter than that).
+        /// </summary>
+        public void UpdateTopLevelDevices()
         {
+            int visible = TopLevelDevices.IndexOf(TopLevelDevices.FirstOrDefault(d => d.IsVisibleInWorkspace));
             TopLevelDevices.Clear();
             TopLevelDevices.Add(HostDeviceVM);
             ExpansionPort_VM expansionPort = HostDeviceVM.ExpansionPortVM;
@@ -205,6 +224,9 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 expansionPort.ExpansionVM.UpdateConnectedPosition();
                 expansionPort = expansionPort.ExpansionVM.ExpansionPortVM;
             }
+            SetVisibleTopLevelDevice(TopLevelDevices[visible >= 0 && visible < TopLevelDevices.Count ? visible : 0]);
+            FreeExpansionPortVM = HostDeviceVM.GetFirstAvailblePortByFamily(FAMILY_TYPE.EXP);
+            RaisePropertyChanged("FreeExpansionPortVM");
         }
         #endregion
     }

@@ -30,5 +30,29 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         {
             get { return Control.ControlTypeID == ControlType.Selector; }
         }
+
+        /// <summary>
+        /// A toggle's sub type (latching, momentary, fixed): the control's switch type.
+        /// </summary>
+        public SwitchType ToggleSubType
+        {
+            get { return Control.SwitchType; }
+            set
+            {
+                if (value != Control.SwitchType)
+                {
+                    Control.SwitchType = value;
+                    RaisePropertyChanged("ToggleSubType");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Whether the control may be edited (its Model control says so).
+        /// </summary>
+        public bool IsEditControlEnabled
+        {
+            get { return Control.IsEditEnabled; }
+        }
     }
 }

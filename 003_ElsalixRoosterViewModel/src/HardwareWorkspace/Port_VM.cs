@@ -80,6 +80,28 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         public DetectedDevice_VM DetectedDeviceVM { get; private set; }
+
+        /// <summary>
+        /// The port's title: its number among its device's ports of its type (an audio port's or
+        /// a logic or relay connection's own number when it has no Model port).
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                AudioPort_VM audioPortVM = _configuredDeviceVM as AudioPort_VM;
+                LogicRelayIO_VM ioVM = _configuredDeviceVM as LogicRelayIO_VM;
+                if (_port != null)
+                {
+                    return _port.Sequence.ToString();
+                }
+                if (audioPortVM != null)
+                {
+                    return audioPortVM.AudioPort.Sequence.ToString();
+                }
+                return ioVM != null && ioVM.DeviceControl != null ? ioVM.DeviceControl.Sequence.ToString() : string.Empty;
+            }
+        }
         #endregion
 
         #region Methods
@@ -92,13 +114,18 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         /// <summary>
-        /// Removes the device on the port, with the devices on its ports.
+        /// Removes the device on the port, with the devices on its ports; an expansion leaves the
+        /// workspace's chain.
         /// </summary>
         public void RemoveDevice()
         {
             if (_port != null && _port.Device != null)
             {
                 _port.Device.Delete();
+                if (Family == FAMILY_TYPE.EXP)
+                {
+                    VMLocator.ConfigurationStatic.HardwareWorkspaceVM.UpdateTopLevelDevices();
+                }
             }
         }
 

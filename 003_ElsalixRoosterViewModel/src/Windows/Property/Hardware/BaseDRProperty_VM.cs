@@ -88,13 +88,16 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
         #endregion
 
         #region Commands
+        /// <summary>
+        /// Adds a control of the selected type to the mode's list while it has room.
+        /// </summary>
         public RelayCommand AddControl
         {
             get
             {
                 return _addControl ?? (_addControl = new RelayCommand(
                     () => DigitalRemoteVM.AddControl(SelectedControlType),
-                    () => HasControlList));
+                    () => HasControlList && !DigitalRemoteVM.IsControlListFull));
             }
         }
 

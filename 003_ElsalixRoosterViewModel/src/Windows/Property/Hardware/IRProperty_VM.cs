@@ -5,7 +5,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
     /// <summary>
     /// Property panel for an IR device; the device model is kept only when it is a LogicRelayIO_VM.
     /// </summary>
-    internal class IRProperty_VM : BaseHardwareProperty_VM
+    public class IRProperty_VM : BaseHardwareProperty_VM
     {
 
         #region Constructor
@@ -24,6 +24,14 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
         #region Properties
 
         public Rooster.ViewModel.HardwareWorkspace.LogicRelayIO_VM LogicRelayIOVM { get; private set; }
+
+        /// <summary>
+        /// The name of the IR input's control, that the panel edits; null without one.
+        /// </summary>
+        public Common.Name_VM NameVM
+        {
+            get { return LogicRelayIOVM != null && LogicRelayIOVM.ControlItemList.Count > 0 ? LogicRelayIOVM.ControlItemList[0].NameVM : null; }
+        }
 
 
         #endregion
