@@ -103,6 +103,10 @@ namespace Elsalix.BridaNix.Controls
                 case LED_TYPE.Locate:
                     stateName = lit ? "GreenOn" : "Green";
                     break;
+                case LED_TYPE.RADStatus_Off:
+                    stateName = "Off";
+                    break;
+                case LED_TYPE.Green:
                 case LED_TYPE.OK:
                 case LED_TYPE.Signal:
                 case LED_TYPE.AES3Lock:

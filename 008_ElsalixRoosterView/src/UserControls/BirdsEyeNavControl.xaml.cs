@@ -17,6 +17,19 @@ namespace Elsalix.Rooster.View.UserControls
         public BirdsEyeNavControl()
         {
             InitializeComponent();
+            DataContextChanged += (sender, e) => updateBESize();
+        }
+
+        /// <summary>
+        /// The navigation manager learns the bird's-eye view's size, that its scale follows.
+        /// </summary>
+        private void updateBESize()
+        {
+            NavigationManager_VM navMgrVM = this.DataContext as NavigationManager_VM;
+            if (navMgrVM != null)
+            {
+                navMgrVM.BE_Size = new Size(BE_Container.ActualWidth, BE_Container.ActualHeight);
+            }
         }
 
         #endregion Constructors and Initializers
@@ -25,10 +38,14 @@ namespace Elsalix.Rooster.View.UserControls
 
         private bool _isResizeThumbDragStarted = false;
 
+        private void BE_Container_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            updateBESize();
+        }
+
         /// <summary>
-        /// Sends the resize to the view model, then moves the thumb by the same delta so it stays
-        /// on the dragged corner. The Canvas offsets must already be set, or GetLeft and GetTop
-        /// return NaN.
+        /// Sends the resize to the view model; the thumb follows the view rectangle's lower right
+        /// corner through its bindings.
         /// </summary>
         private void VR_ResizeThumb_DragDelta (object sender, DragDeltaEventArgs e)
         {
@@ -39,11 +56,6 @@ namespace Elsalix.Rooster.View.UserControls
                 Point topLeftBasedDelta = new Point(e.HorizontalChange, e.VerticalChange);
 
                 navMgrVM.ResizeVR(topLeftBasedDelta);
-
-                Thumb thumb = e.OriginalSource as Thumb;
-
-                Canvas.SetLeft(thumb, Canvas.GetLeft(thumb) + e.HorizontalChange);
-                Canvas.SetTop(thumb, Canvas.GetTop(thumb) + e.VerticalChange);
             }
 
             // The flag makes the hide message go out once per drag rather than on every delta.

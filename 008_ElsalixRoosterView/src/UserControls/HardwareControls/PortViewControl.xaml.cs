@@ -153,12 +153,31 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
           set { SetValue(PortVMCollectionProperty, value); }
       }
       // ------------------------------------------------
+      /// <summary>
+      /// Watches the ports' devices: a device added, moved, swapped or deleted changes the port's
+      /// ConfiguredDeviceVM, and the ports' templates are chosen again.
+      /// </summary>
       static private void OnPortVMCollectionChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
       {
           PortViewControl obj = source as PortViewControl;
           if (obj != null)
           {
-              DataTemplateSelector selector = obj._itemscontrolPortDevice.ItemTemplateSelector;
+              foreach (Port_VM port in (e.OldValue as ObservableCollection<Port_VM>) ?? new ObservableCollection<Port_VM>())
+              {
+                  port.PropertyChanged -= obj.port_PropertyChanged;
+              }
+              foreach (Port_VM port in (e.NewValue as ObservableCollection<Port_VM>) ?? new ObservableCollection<Port_VM>())
+              {
+                  port.PropertyChanged += obj.port_PropertyChanged;
+              }
+          }
+      }
+
+      private void port_PropertyChanged(object sender, PropertyChangedEventArgs e)
+      {
+          if (e.PropertyName == "ConfiguredDeviceVM")
+          {
+              reselectTemplates();
           }
       }
 
@@ -191,15 +210,18 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
             // The selector's flag must be updated before the reset below, so templates are chosen
             // again with the new view mode.
             obj.setTemplateSelectors();
-            {
-                DataTemplateSelector selector = obj._itemscontrolPortDevice.ItemTemplateSelector;
-                // Clearing and reassigning the same selector forces the ItemsControl to reselect
-                // templates for existing items; assigning the same instance alone would not count
-                // as a change.
-                obj._itemscontrolPortDevice.ItemTemplateSelector = null;
-                obj._itemscontrolPortDevice.ItemTemplateSelector = selector;
-            }
+            obj.reselectTemplates();
          }
+      }
+
+      private void reselectTemplates()
+      {
+          DataTemplateSelector selector = _itemscontrolPortDevice.ItemTemplateSelector;
+          // Clearing and reassigning the same selector forces the ItemsControl to reselect
+          // templates for existing items; assigning the same instance alone would not count
+          // as a change.
+          _itemscontrolPortDevice.ItemTemplateSelector = null;
+          _itemscontrolPortDevice.ItemTemplateSelector = selector;
       }
 
       

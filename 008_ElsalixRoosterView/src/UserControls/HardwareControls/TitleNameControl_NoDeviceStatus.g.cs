@@ -112,6 +112,7 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls {
 					n => n.NameSource,
 					n=> { updateNameSource(); }
 					);
+				updateNameSource();
 			}
 		}
 
