@@ -8,6 +8,8 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
     /// </summary>
     public class PinControlItem_VM : ControlItem_VM
     {
+        private LogicSelectorPortCount_VM _portCountVM;
+
         public PinControlItem_VM(Control control, Device_VM deviceVM, bool isSelectable)
             : base(control, deviceVM, isSelectable)
         {
@@ -29,6 +31,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         public bool IsSelectorSubTypeUsed
         {
             get { return Control.ControlTypeID == ControlType.Selector; }
+        }
+
+        /// <summary>
+        /// The number of pins a selector takes, stepped up and down; null for other controls.
+        /// </summary>
+        public LogicSelectorPortCount_VM PortCountVM
+        {
+            get { return IsSelectorSubTypeUsed ? _portCountVM ?? (_portCountVM = new LogicSelectorPortCount_VM(Control)) : null; }
         }
 
         /// <summary>
