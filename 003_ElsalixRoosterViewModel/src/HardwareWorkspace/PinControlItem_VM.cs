@@ -8,6 +8,8 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
     /// </summary>
     public class PinControlItem_VM : ControlItem_VM
     {
+        private LogicSelectorPortCount_VM _portCountVM;
+
         public PinControlItem_VM(Control control, Device_VM deviceVM, bool isSelectable)
             : base(control, deviceVM, isSelectable)
         {
@@ -29,6 +31,38 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         public bool IsSelectorSubTypeUsed
         {
             get { return Control.ControlTypeID == ControlType.Selector; }
+        }
+
+        /// <summary>
+        /// The number of pins a selector takes, stepped up and down; null for other controls.
+        /// </summary>
+        public LogicSelectorPortCount_VM PortCountVM
+        {
+            get { return IsSelectorSubTypeUsed ? _portCountVM ?? (_portCountVM = new LogicSelectorPortCount_VM(Control)) : null; }
+        }
+
+        /// <summary>
+        /// A toggle's sub type (latching, momentary, fixed): the control's switch type.
+        /// </summary>
+        public SwitchType ToggleSubType
+        {
+            get { return Control.SwitchType; }
+            set
+            {
+                if (value != Control.SwitchType)
+                {
+                    Control.SwitchType = value;
+                    RaisePropertyChanged("ToggleSubType");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Whether the control may be edited (its Model control says so).
+        /// </summary>
+        public bool IsEditControlEnabled
+        {
+            get { return Control.IsEditEnabled; }
         }
     }
 }
