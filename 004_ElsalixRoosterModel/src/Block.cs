@@ -446,6 +446,10 @@ namespace Elsalix.Rooster.Model
                             "no audio port for the device block " + blockMessage.blockId);
                     }
                     return new BlockSimpleDeviceLink(configMgr, blockMessage, audioPort, null);
+                case BlockTagSource.BLOCK_TYPE_ID:
+                    return new BlockTagSource(configMgr, blockMessage);
+                case BlockTagDestination.BLOCK_TYPE_ID:
+                    return new BlockTagDestination(configMgr, blockMessage);
                 default:
                     if (blockMessage.blockTypeId == BlockEXP3xZoneProcessor.BLOCK_TYPE_ID)
                     {

@@ -10,6 +10,7 @@ namespace Elsalix.Rooster.Model
     {
         #region Protected and Private Fields and Constants
         private const string CLASSNAME = "BlockTagDestination";
+        internal const uint BLOCK_TYPE_ID = 1138;
         #endregion
 
         internal BlockTagDestination(ConfigManager configMgr, MsgBlock blockMessage)

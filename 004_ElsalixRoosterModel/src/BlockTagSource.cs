@@ -10,6 +10,7 @@ namespace Elsalix.Rooster.Model
     {
         #region Protected and Private Fields and Constants
         private const string CLASSNAME = "BlockTagSource";
+        internal const uint BLOCK_TYPE_ID = 1137;
         private BlockList _targets = new BlockList();
         #endregion
 

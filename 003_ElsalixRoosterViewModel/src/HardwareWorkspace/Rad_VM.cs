@@ -35,6 +35,15 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             IONodes = new ObservableCollection<Port_VM>();
             ControlItemList = new ObservableCollection<ViewModelBase>();
 
+            // The device's audio ports, as the processing palette's hardware tree lists them.
+            foreach (AudioPort audioPort in device.AudioPorts)
+            {
+                Port_VM ioNode = new Port_VM(Enums.FAMILY_TYPE.RAD, this, new AudioPort_VM(audioPort));
+                IONodes.Add(ioNode);
+                (audioPort.Direction == Elsalix.ElsalixFrame.Enums.AudioDirection.Input ? HardwareInputs : HardwareOutputs).Add(ioNode);
+            }
+            PortGroups = new ObservableCollection<PortGroup_VM>() { new PortGroup_VM(Enums.FAMILY_TYPE.RAD, IONodes, this) };
+
             setupControls();
 
             _initInProgress = false;

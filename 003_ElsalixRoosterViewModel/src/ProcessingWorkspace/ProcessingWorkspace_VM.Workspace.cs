@@ -45,9 +45,15 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
             configMgr.Blocks.CollectionChanged += onBlocksChanged;
             configMgr.Branches.CollectionChanged += onBranchesChanged;
             updateRoomProcessorCount();
+            HostProcessingPaletteVM = ProcessingVMManager.CreateProcessingPalette_HostProcessingVM(configMgr, this);
         }
 
         public SelectionManager SelectionManager { get; private set; }
+
+        /// <summary>
+        /// The palette's processing blocks, by category, for this workspace's configuration.
+        /// </summary>
+        public ProcessingPalette_HostProcessing_VM HostProcessingPaletteVM { get; private set; }
 
         /// <summary>
         /// Where the workspace is looked at (scale, offset, bird's-eye view).

@@ -35,7 +35,6 @@ namespace Elsalix.Rooster.View.Managers
         private static Point? _nextWindowPosition;
 
         private readonly Window _mainWindow;
-        private readonly IsBusyManager _isBusyManager;
 
         /// <summary>
         /// The open windows, each with the token family that opened it and what it was opened for.
@@ -71,7 +70,6 @@ namespace Elsalix.Rooster.View.Managers
         public PropertyWinMessageManager(Window mainWindow)
         {
             _mainWindow = mainWindow;
-            _isBusyManager = new IsBusyManager(mainWindow);
 
             Framework_VM main = VMLocator.MainStatic;
 
@@ -218,7 +216,8 @@ namespace Elsalix.Rooster.View.Managers
             {
                 object dataContext = openWindow.Window.DataContext;
                 if (source == null || openWindow.Source == source || dataContext == source
-                    || (source is Device_VM && dataContext == (source as Device_VM).PropertyVM))
+                    || (source is Device_VM && dataContext == (source as Device_VM).PropertyVM)
+                    || (source is ViewModel.ProcessingWorkspace.Block_VM && dataContext == (source as ViewModel.ProcessingWorkspace.Block_VM).PropertyVM))
                 {
                     openWindow.Window.Close();
                 }
@@ -340,11 +339,11 @@ namespace Elsalix.Rooster.View.Managers
         {
             if (payload != null && payload.Parameter is BUSY_ACTION && (BUSY_ACTION)payload.Parameter == BUSY_ACTION.DONE)
             {
-                _isBusyManager.StopBusy();
+                CursorHelper.StopBusy();
             }
             else
             {
-                _isBusyManager.StartBusy();
+                CursorHelper.StartBusy(false);
             }
         }
 

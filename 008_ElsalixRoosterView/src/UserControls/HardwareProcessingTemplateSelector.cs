@@ -66,27 +66,9 @@ namespace Elsalix.Rooster.View.UserControls
             {
                 switch ((item as ViewModel.HardwareWorkspace.Device_VM).Model)
                 {
-                    // Only these models get the hierarchical top-level template, which lets their
-                    // port groups expand beneath them. Any model added to the enum shows empty
-                    // until it is listed here.
-                    case ViewModel.Enums.DEVICE_MODEL.AIO8:
-                    case ViewModel.Enums.DEVICE_MODEL.AIO14:
-                    case ViewModel.Enums.DEVICE_MODEL.AIO32:
-                    case ViewModel.Enums.DEVICE_MODEL.AIO64:
-                    case ViewModel.Enums.DEVICE_MODEL.DAD8:
-                    case ViewModel.Enums.DEVICE_MODEL.IO_BASE:
-                    case ViewModel.Enums.DEVICE_MODEL.IO_RAD:
-                    case ViewModel.Enums.DEVICE_MODEL.SL_MMC:
-                    case ViewModel.Enums.DEVICE_MODEL.LOGIC_15:
-                    case ViewModel.Enums.DEVICE_MODEL.GROUP:
-                    case ViewModel.Enums.DEVICE_MODEL.BROKEN_BENTO:
-                        template = TopLevelTemplate;
-                        break;
-                    // RAD devices are listed apart from the default but map to the same empty
-                    // template.
-                    case ViewModel.Enums.DEVICE_MODEL.RAD:
-                        template = EmptyTemplate;
-                        break;
+                    // The models that get the hierarchical top-level template, which lets their
+                    // port groups expand beneath them, are not in this slice: a device shows empty
+                    // (its audio ports are listed under its port).
                     default:
                         template = EmptyTemplate;
                         break;
@@ -96,23 +78,13 @@ namespace Elsalix.Rooster.View.UserControls
             {
                 switch ((item as ViewModel.HardwareWorkspace.PortGroup_VM).Family)
                 {
-                    // These families expand into their ports. RCP, GPIO_CRIMP, LOGIC and
-                    // LOGIC_VIRTUAL groups show empty in this view, and the control view shows
-                    // several of them instead.
-                    case ViewModel.Enums.FAMILY_TYPE.AUDIO:
+                    // These families expand into their ports; a logic group shows empty in this
+                    // view.
                     case ViewModel.Enums.FAMILY_TYPE.RAD:
-                    case ViewModel.Enums.FAMILY_TYPE.LOGIC_EXTERNAL:
-                    case ViewModel.Enums.FAMILY_TYPE.LOGIC_INTERNAL:
-                    case ViewModel.Enums.FAMILY_TYPE.LOGIC_I2C:
                     case ViewModel.Enums.FAMILY_TYPE.DR:
-                    case ViewModel.Enums.FAMILY_TYPE.DANTE:
-                    case ViewModel.Enums.FAMILY_TYPE.GROUP:
                         template = PortGroupTemplate;
                         break;
-                    case ViewModel.Enums.FAMILY_TYPE.RCP:
-                    case ViewModel.Enums.FAMILY_TYPE.GPIO_CRIMP:
                     case ViewModel.Enums.FAMILY_TYPE.LOGIC:
-                    case ViewModel.Enums.FAMILY_TYPE.LOGIC_VIRTUAL:
                         template = EmptyTemplate;
                         break;
                     default:
@@ -132,16 +104,7 @@ namespace Elsalix.Rooster.View.UserControls
                     // one, so they keep their row in the tree with nothing shown in it.
                     if ((p.ConfiguredDeviceVM as ViewModel.HardwareWorkspace.AudioPort_VM).IsVisibleToUser)
                     {
-                        // Dante and group ports share their own audio port template. Every other
-                        // visible audio port uses the plain one.
-                        if (p.Family == ViewModel.Enums.FAMILY_TYPE.DANTE || p.Family == ViewModel.Enums.FAMILY_TYPE.GROUP)
-                        {
-                            template = DanteAudioPortTemplate;
-                        }
-                        else
-                        {
-                            template = AudioPortTemplate;
-                        }
+                        template = AudioPortTemplate;
                     }
                     else
                     {

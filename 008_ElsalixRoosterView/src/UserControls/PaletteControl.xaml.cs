@@ -9,6 +9,7 @@ using Elsalix.Rooster.View.Utility;
 using static Elsalix.Rooster.View.Utility.PaletteSelection;
 using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
+using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
 using Elsalix.Rooster.ViewModel;
 using Elsalix.BridaNix.Controls;
@@ -197,8 +198,12 @@ namespace Elsalix.Rooster.View.UserControls {
 
         private void ButtonExpandAll_Click(object sender, RoutedEventArgs e) {
             // Acts on whichever tree updateActiveTreeView picked last, not on the tree that raised
-            // the click.
+            // the click. The designer is busy while it expands.
+            MessagingPayload payload = new MessagingPayload() { Parameter = BUSY_ACTION.EXPAND_PALETTE };
+            VMLocator.MainStatic.UIMessenger.Send<MessagingPayload>(payload, "Set Busy Action");
             expandRecursively(_activeTreeView, true);
+            payload.Parameter = BUSY_ACTION.DONE;
+            VMLocator.MainStatic.UIMessenger.Send<MessagingPayload>(payload, "Set Busy Action");
         }
 
         private void ButtonCollapseAll_Click(object sender, RoutedEventArgs e) {

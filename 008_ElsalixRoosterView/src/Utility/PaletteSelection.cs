@@ -15,7 +15,7 @@ namespace Elsalix.Rooster.View.Utility
     public static class PaletteSelection
     {
         /// <summary>
-        /// Selects the audio ports under a top level item (a device, or a port group of it) that
+        /// Selects the audio ports under a top level item (a device, the port it is on, or a port group of it) that
         /// are not yet on the workspace; when all of them are selected already, a second click
         /// deselects them.
         /// </summary>
@@ -50,7 +50,8 @@ namespace Elsalix.Rooster.View.Utility
                 return;
             }
 
-            IEnumerable children = (IEnumerable)(item as Device_VM)?.Children ?? (item as PortGroup_VM)?.Children;
+            IEnumerable children = (IEnumerable)(item as Device_VM)?.Children ?? (IEnumerable)(item as PortGroup_VM)?.Children
+                ?? ((item as Port_VM)?.ConfiguredDeviceVM as Device_VM)?.Children;
             if (children != null)
             {
                 foreach (object child in children)
