@@ -21,6 +21,19 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         public Branch Branch { get; private set; }
 
         /// <summary>
+        /// A branch is drawn from the workspace's origin: its vertices stand where they are on it.
+        /// </summary>
+        public double X_PU
+        {
+            get { return 0; }
+        }
+
+        public double Y_PU
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
         /// Made on first read: the Model adds a new branch to the configuration before its
         /// vertices.
         /// </summary>

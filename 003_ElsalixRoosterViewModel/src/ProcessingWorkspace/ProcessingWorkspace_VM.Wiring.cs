@@ -88,6 +88,34 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
         }
 
         /// <summary>
+        /// The wire drawn so far reaches the branches being drawn: points_PU are where it bends
+        /// and, last, where it ends (pixels). Each source's branch runs from its node or vertex
+        /// through them, a grid row lower for each source after the first (combined, all end at
+        /// the first one's end); its target is the node it ends on, when that is of the searched
+        /// direction, on another block, and takes a branch. True when the first source has one.
+        /// </summary>
+        public bool SetBranchPoints(IList<Point> points_PU, bool combineEndPoints)
+        {
+            for (int index = 0; index < NewBranchSources.Count; index++)
+            {
+                WiringItem_VM sourceWiringItemVM = NewBranchSources[index];
+                sourceWiringItemVM.BranchPoints.Clear();
+                sourceWiringItemVM.BranchPoints.Add(sourceWiringItemVM.NodeVM != null ? new Point(sourceWiringItemVM.NodeVM.GridX, sourceWiringItemVM.NodeVM.GridY)
+                    : new Point(sourceWiringItemVM.VertexVM.Vertex.X, sourceWiringItemVM.VertexVM.Vertex.Y));
+                for (int point = 0; point < points_PU.Count; point++)
+                {
+                    int row = combineEndPoints && point == points_PU.Count - 1 ? 0 : index;
+                    sourceWiringItemVM.BranchPoints.Add(new Point(points_PU[point].X.PixelsToGridUnits_Floor(), points_PU[point].Y.PixelsToGridUnits_Floor() + row));
+                }
+                Point end = sourceWiringItemVM.BranchPoints[sourceWiringItemVM.BranchPoints.Count - 1];
+                Node_VM nodeVM = FindNodeVMAt(end.X, end.Y, sourceWiringItemVM.SearchCriteria.TargetDirection);
+                NewBranchTargets[index].NodeVM = nodeVM != null && nodeVM.BlockVM != sourceWiringItemVM.SearchCriteria.ExcludedBlockVM
+                    && nodeVM.IsAcceptingBranchConnections() ? nodeVM : null;
+            }
+            return NewBranchTargets.Count > 0 && NewBranchTargets[0].NodeVM != null;
+        }
+
+        /// <summary>
         /// Draws a branch on from a branch's vertex: it hangs from that branch and ends on the
         /// target's node, if any, or where its points end.
         /// </summary>
