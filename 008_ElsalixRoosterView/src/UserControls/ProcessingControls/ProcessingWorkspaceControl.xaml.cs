@@ -33,6 +33,10 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
         WiringAdorner _wiringAdorner;
         AdornerLayer _adornerLayer;
         private PropertyObserver<ProcessingWorkspace_VM> _observer;
+        /// <summary>
+        /// Where the context menu was opened, on the canvas: where its Paste puts the clipboard's items.
+        /// </summary>
+        private Point _contextMenuPoint;
         #endregion Private Variables
 
         #region Constructor
@@ -311,6 +315,92 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
             return null;
         }
     
+
+        /// <summary>
+        /// A node pressed starts a branch from it, with the other selected nodes of its direction
+        /// (Ctrl or Shift adds it to them or takes it out, without drawing).
+        /// </summary>
+        private void node_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            Node_VM nodeVM = ((FrameworkElement)sender).DataContext as Node_VM;
+            e.Handled = true;
+            if ((Keyboard.Modifiers & (ModifierKeys.Control | ModifierKeys.Shift)) != ModifierKeys.None)
+            {
+                if (_processingWorkspaceVM.NodeSelectionManager.CurrentSelection.Contains(nodeVM))
+                {
+                    _processingWorkspaceVM.NodeSelectionManager.RemoveFromSelection(nodeVM);
+                }
+                else
+                {
+                    _processingWorkspaceVM.NodeSelectionManager.AddToSelection(nodeVM);
+                }
+                return;
+            }
+            if (!_processingWorkspaceVM.NodeSelectionManager.CurrentSelection.Contains(nodeVM))
+            {
+                _processingWorkspaceVM.NodeSelectionManager.SelectItem(nodeVM);
+            }
+            _processingWorkspaceVM.StartBranch_FromNode(nodeVM);
+        }
+
+        /// <summary>
+        /// A branch's vertex pressed draws a branch on from it.
+        /// </summary>
+        private void vertex_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+            _processingWorkspaceVM.StartBranch_FromVertex(((FrameworkElement)sender).DataContext as Vertex_VM);
+        }
+
+        /// <summary>
+        /// A block or branch clicked is selected (with Ctrl or Shift, added to the selection or taken out).
+        /// </summary>
+        private void item_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            BaseProcessingItem_VM itemVM = ((FrameworkElement)sender).DataContext as BaseProcessingItem_VM;
+            e.Handled = true;
+            if ((Keyboard.Modifiers & (ModifierKeys.Control | ModifierKeys.Shift)) == ModifierKeys.None)
+            {
+                _processingWorkspaceVM.SelectionManager.SelectItem(itemVM);
+            }
+            else if (_processingWorkspaceVM.SelectionManager.CurrentSelection.Contains(itemVM))
+            {
+                _processingWorkspaceVM.SelectionManager.RemoveFromSelection(itemVM);
+            }
+            else
+            {
+                _processingWorkspaceVM.SelectionManager.AddToSelection(itemVM);
+            }
+        }
+
+        /// <summary>
+        /// A click on the empty workspace clears the selections.
+        /// </summary>
+        private void gridBase_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            _processingWorkspaceVM.SelectionManager.DeselectAll();
+            _processingWorkspaceVM.NodeSelectionManager.DeselectAll();
+        }
+
+        private void gridBase_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            _contextMenuPoint = e.GetPosition(_itemscontrolProcessing);
+        }
+
+        private void menuItemCopy_Click(object sender, RoutedEventArgs e)
+        {
+            _processingWorkspaceVM.Copy();
+        }
+
+        private void menuItemPaste_Click(object sender, RoutedEventArgs e)
+        {
+            _processingWorkspaceVM.Paste();
+        }
+
+        private void menuItemPasteHere_Click(object sender, RoutedEventArgs e)
+        {
+            _processingWorkspaceVM.PasteToPoint(_contextMenuPoint);
+        }
 
 		#region Public Methods
 		#endregion Public Methods

@@ -6,14 +6,19 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using Elsalix.ElsalixFrame.Utilities;
+using Elsalix.Rooster.ViewModel.ProcessingWorkspace;
+using Elsalix.Rooster.ViewModel.Utility;
 
 namespace Elsalix.Rooster.View.UserControls.ProcessingControls
 {
     /// <summary>
-    /// Drawn over the processing canvas while a branch is wired: each click sets a bend point and
-    /// the line follows the mouse from the last one. Stacked end points draw the branch's ends one
-    /// grid row apart, combined end points join them at one point, and the stagger direction
-    /// shifts the line a row to the left or right. The workspace's host is not drawn on.
+    /// Drawn over the processing canvas while a branch is wired (its DataContext being the
+    /// workspace): the line runs from where the branch starts, and follows the mouse from the last
+    /// bend point. Released on a node that takes the branch, the branches are made
+    /// (ProcessingWorkspace_VM.EndBranch); released elsewhere, a bend point is set there. Stacked end
+    /// points draw the branch's ends one grid row apart, combined end points join them at one point
+    /// (all the branches end on one node), and the stagger direction shifts the line a row to the
+    /// left or right. The workspace's host is not drawn on.
     /// </summary>
     public class WiringAdorner : Adorner
     {
@@ -26,6 +31,7 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
         private STAGGER_DIRECTION _staggerDirection = STAGGER_DIRECTION.UNSET;
         private bool _combineEndPoints;
         private bool _stackEndPoints;
+        private readonly ProcessingWorkspace_VM _workspaceVM;
 
         #endregion Locals
 
@@ -36,6 +42,7 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
         {
             _pen = new Pen((RH.Get("RFUI.Brush.Selection_Primary") as Brush) ?? Brushes.Blue, 2);
             IsHitTestVisible = true;
+            _workspaceVM = processingCanvas.DataContext as ProcessingWorkspace_VM;
         }
 
         #endregion Constructor
@@ -64,9 +71,13 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
 
         #region Public Methods
 
-        /// <summary>Drops the bend points set so far: the branch being drawn is cancelled.</summary>
+        /// <summary>
+        /// Hands the bend points set so far to the branches being drawn, which the cancel ends
+        /// there (ProcessingWorkspace_VM.CancelBranch), and drops them here.
+        /// </summary>
         public void SetCancelBranchPoints()
         {
+            _workspaceVM.SetBranchPoints(_points, _combineEndPoints);
             _points.Clear();
             _mousePoint = null;
             InvalidateVisual();
@@ -94,10 +105,23 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
             InvalidateVisual();
         }
 
-        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
-            base.OnMouseLeftButtonDown(e);
-            _points.Add(e.GetPosition(AdornedElement));
+            base.OnMouseLeftButtonUp(e);
+            Point point = e.GetPosition(AdornedElement);
+            if (_points.Count == 0 && point.X.PixelsToGridUnits_Floor() == _workspaceVM.WiringStartPoint.X.PixelsToGridUnits_Floor()
+                && point.Y.PixelsToGridUnits_Floor() == _workspaceVM.WiringStartPoint.Y.PixelsToGridUnits_Floor())
+            {
+                // The press that started the branch, released where it started: no bend point.
+                return;
+            }
+            _points.Add(point);
+            if (_workspaceVM.SetBranchPoints(_points, _combineEndPoints))
+            {
+                // Wire mode may go on (Ctrl or Shift held): the next set starts afresh.
+                _points.Clear();
+                _workspaceVM.EndBranch(_combineEndPoints);
+            }
             InvalidateVisual();
         }
 
@@ -106,8 +130,10 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
             // A transparent fill, so that the adorner takes the mouse all over the canvas.
             drawingContext.DrawRectangle(Brushes.Transparent, null, new Rect(AdornedElement.RenderSize));
 
-            List<Point> line = new List<Point>(_points);
-            if (_mousePoint.HasValue && line.Count > 0)
+            double half = ProcessingUtil.GRID_UNIT_PIXELS / 2;
+            List<Point> line = new List<Point>() { new Point(_workspaceVM.WiringStartPoint.X + half, _workspaceVM.WiringStartPoint.Y + half) };
+            line.AddRange(_points);
+            if (_mousePoint.HasValue)
             {
                 line.Add(_mousePoint.Value);
             }
