@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 
+using Elsalix.BridaNix.Utilities;
 using Elsalix.ElsalixFrame.MVVM;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel;
@@ -28,11 +29,11 @@ namespace Elsalix.Rooster.View.Managers
             {
                 if (n.BusyOperation == BUSY_OPERATION.None)
                 {
-                    _isBusyManager.StopBusy();
+                    CursorHelper.StopBusy();
                 }
                 else
                 {
-                    _isBusyManager.StartBusy();
+                    CursorHelper.StartBusy(false);
                 }
             });
         }
