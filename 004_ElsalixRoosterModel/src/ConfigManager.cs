@@ -77,6 +77,7 @@ namespace Elsalix.Rooster.Model
             configMgr._configuredHost.addDeviceControls(true);
             configMgr.loadWeb();
             configMgr._presetManager.load(configMgr);
+            configMgr._linkManager.load(configMgr);
             return configMgr;
         }
 
@@ -103,6 +104,7 @@ namespace Elsalix.Rooster.Model
             configMgr.loadProcessing();
             configMgr.loadWeb();
             configMgr._presetManager.load(configMgr);
+            configMgr._linkManager.load(configMgr);
             return configMgr;
         }
 

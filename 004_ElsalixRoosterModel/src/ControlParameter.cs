@@ -386,9 +386,14 @@ namespace Elsalix.Rooster.Model
             return om;
         }
 
+        /// <summary>
+        /// A link joins linkable parameters of one kind only (a level to levels, a toggle's value
+        /// to toggles' values).
+        /// </summary>
         public bool CanCreateLink(IControllable controllable)
         {
-            return controllable != null && !ReferenceEquals(controllable, this) && IsLinkable && controllable.IsLinkable;
+            ControlParameter cp = controllable as ControlParameter;
+            return cp != null && !ReferenceEquals(cp, this) && IsLinkable && cp.IsLinkable && cp.ControlParameterTypeID == ControlParameterTypeID;
         }
 
         /// <summary>

@@ -1,10 +1,15 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
 namespace Elsalix.Rooster.Model
 {
     /// <summary>
-    /// Links made between two controllables and taken apart again.
+    /// Links made between two controllables and taken apart again, stored with the configuration
+    /// as they change, and loaded with it.
     /// </summary>
     public partial class LinkManager
     {
+        private ConfigManager _configMgr;
         private uint _lastLinkID;
 
         /// <summary>
@@ -20,8 +25,10 @@ namespace Elsalix.Rooster.Model
             Link link = source.IsDynamicSelector || target.IsDynamicSelector ? new SelectorLink(++_lastLinkID) : new Link(++_lastLinkID);
             link.Name = "Link " + link.LinkID;
             link.Priority = (uint)_links.Count + 1;
-            join(link, source);
-            join(link, target);
+            _configMgr.dbManager.CreateLink(link.LinkID, link.Name, link.Priority, link is SelectorLink);
+            link.PropertyChanged += onLinkChanged;
+            join(link, source, true);
+            join(link, target, true);
             _links.Add(link);
             checkExclusiveControl();
             return link;
@@ -37,7 +44,7 @@ namespace Elsalix.Rooster.Model
             {
                 return false;
             }
-            join(link, controllable);
+            join(link, controllable, true);
             checkExclusiveControl();
             return true;
         }
@@ -68,14 +75,57 @@ namespace Elsalix.Rooster.Model
                     other.Priority--;
                 }
             }
+            _configMgr.dbManager.DeleteLink(link.LinkID);
             link.delete();
         }
 
-        private static void join(Link link, IControllable controllable)
+        /// <summary>
+        /// Takes the configuration's stored links: each participant joins its link in the order it
+        /// did, so that each parameter is driven by the link that drove it.
+        /// </summary>
+        internal void load(ConfigManager configMgr)
+        {
+            _configMgr = configMgr;
+            Dictionary<uint, Link> links = new Dictionary<uint, Link>();
+            foreach (DatabaseManager.LinkRow row in configMgr.dbManager.ReadLinks())
+            {
+                Link link = row.Selector ? new SelectorLink(row.LinkID) : new Link(row.LinkID);
+                link.Name = row.Name;
+                link.Priority = row.Priority;
+                link.PropertyChanged += onLinkChanged;
+                links[row.LinkID] = link;
+                _links.Add(link);
+                _lastLinkID = row.LinkID;
+            }
+            foreach (KeyValuePair<uint, uint> participant in configMgr.dbManager.ReadLinkParticipants())
+            {
+                ControlParameter cp;
+                if (links.ContainsKey(participant.Key) && configMgr.ControlParameters.TryGetValue(participant.Value, out cp))
+                {
+                    join(links[participant.Key], cp, false);
+                }
+            }
+            checkExclusiveControl();
+        }
+
+        /// <summary>
+        /// Stores the link's name and priority as they change.
+        /// </summary>
+        private void onLinkChanged(object sender, PropertyChangedEventArgs e)
+        {
+            Link link = (Link)sender;
+            _configMgr.dbManager.UpdateLink(link.LinkID, link.Name, link.Priority);
+        }
+
+        private void join(Link link, IControllable controllable, bool store)
         {
             link.Participants.Add(new Participant(controllable));
             controllable.ControlLinks.Add(link);
             ControlParameter cp = controllable as ControlParameter;
+            if (store)
+            {
+                _configMgr.dbManager.CreateLinkParticipant(link.LinkID, cp.ControlParameterID);
+            }
             if (cp != null && cp.ActiveLink == null)
             {
                 cp.SetActiveLink(link.LinkID);

@@ -105,5 +105,67 @@ namespace Elsalix.Tests
             allLinks.SelectedLinkType = (int)LINK_TYPE.Boolean;
             Assert.Null(allLinks.SelectedControllable);
         }
+
+        [Fact]
+        public void ALevelIsNotLinkedToAToggle()
+        {
+            ControlList list = newRemotesControls();
+            Control volume = list.AddControl(ControlType.Level);
+            Control gain = list.AddControl(ControlType.Level);
+            Control mute = list.AddControl(ControlType.Toggle);
+            CreateLinkProperty_VM create = new CreateLinkProperty_VM(_configuration.ConfigManager);
+            create.SelectedSourceVM = create.ControllableVMs.Single(c => c.Controllable == volume.Value);
+            create.SelectedTargetVM = create.ControllableVMs.Single(c => c.Controllable == mute.Value);
+            Assert.False(create.CreateLink.CanExecute(null));
+
+            // Dropped on a level link, the toggle does not join it.
+            Link_VM linkVM = new LevelLink_VM(_configuration.ConfigManager.LinkManager.CreateLink(volume.Value, gain.Value));
+            Assert.Equal(0, linkVM.AddControls(new ControlList { mute }));
+            Assert.Empty(mute.Value.ControlLinks);
+        }
+
+        [Fact]
+        public void LinksAreStoredWithTheConfiguration()
+        {
+            ControlList list = newRemotesControls();
+            Control volume = list.AddControl(ControlType.Level);
+            Control gain = list.AddControl(ControlType.Level);
+            Control trim = list.AddControl(ControlType.Level);
+            AllLinksProperty_VM allLinks = new AllLinksProperty_VM(_configuration.ConfigManager.LinkManager);
+            CreateLinkProperty_VM create = new CreateLinkProperty_VM(_configuration.ConfigManager);
+            System.Action<Control, Control> link = (source, target) =>
+            {
+                create.SelectedSourceVM = create.ControllableVMs.Single(c => c.Controllable == source.Value);
+                create.SelectedTargetVM = create.ControllableVMs.Single(c => c.Controllable == target.Value);
+                create.CreateLink.Execute(null);
+            };
+
+            // Stage (volume, gain, then trim, which Link 2 drives), Link 2 (gain, trim); a third
+            // link, raised above Link 2, deleted.
+            link(volume, gain);
+            link(gain, trim);
+            allLinks.LevelLinkVMs[0].AddControls(new ControlList { trim });
+            allLinks.LevelLinkVMs[0].Name = "Stage";
+            link(volume, trim);
+            allLinks.SelectedLevelIndex = 2;
+            allLinks.RaisePriority.Execute(null);
+            allLinks.LevelLinkVMs[2].DeleteLink.Execute(null);
+            allLinks.Cleanup();
+
+            _configuration.Open(_file);
+            ConfigManager configMgr = _configuration.ConfigManager;
+            Link[] links = configMgr.LinkManager.Links.ToArray();
+            Assert.Equal(new[] { "Stage", "Link 2" }, links.Select(l => l.Name).ToArray());
+            Assert.Equal(new uint[] { 1, 2 }, links.Select(l => l.Priority).ToArray());
+            Assert.Equal(new[] { volume.ControlID, gain.ControlID, trim.ControlID }, controlIDs(links[0]));
+            Assert.Equal(new[] { gain.ControlID, trim.ControlID }, controlIDs(links[1]));
+            Assert.Same(links[0], configMgr.Controls[gain.ControlID].Value.ActiveLink);
+            Assert.Same(links[1], configMgr.Controls[trim.ControlID].Value.ActiveLink);
+        }
+
+        private static uint[] controlIDs(Link link)
+        {
+            return link.Participants.Select(p => ((ControlParameter)p.Controllable).ParentControl.ControlID).ToArray();
+        }
     }
 }

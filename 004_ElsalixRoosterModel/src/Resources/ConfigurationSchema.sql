@@ -192,3 +192,18 @@ CREATE TABLE IF NOT EXISTS PresetMember (
     Value TEXT,
     PRIMARY KEY (PresetID, ControlID)
 );
+
+-- links; a link's participants in the order they joined it (Sequence runs across the links, so
+-- that a parameter's links come back in the order it joined them)
+CREATE TABLE IF NOT EXISTS Link (
+    LinkID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Priority INTEGER,
+    Selector INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS LinkParticipant (
+    Sequence INTEGER PRIMARY KEY,
+    LinkID INTEGER,
+    ControlParameterID INTEGER
+);
