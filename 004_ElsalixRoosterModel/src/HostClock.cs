@@ -179,12 +179,16 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
-        /// A zone this machine does not know is kept as Unspecified.
+        /// A zone this machine does not know is kept as Unspecified, and listed with the others.
         /// </summary>
         internal void receiveHostTimeZone(string timeZone)
         {
-            HostTimeZone zone = HostTimeZones.FirstOrDefault(z => z.Name == timeZone)
-                ?? new HostTimeZone(timeZone, TimeSpan.Zero, true);
+            HostTimeZone zone = HostTimeZones.FirstOrDefault(z => z.Name == timeZone);
+            if (zone == null)
+            {
+                zone = new HostTimeZone(timeZone, TimeSpan.Zero, true);
+                HostTimeZones.Add(zone);
+            }
             setHostTimeZone(zone);
         }
 

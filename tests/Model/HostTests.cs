@@ -274,6 +274,21 @@ namespace Elsalix.Tests
         }
 
         [Fact]
+        public void AHalsZoneThisMachineDoesNotKnowIsListedAsUnspecified()
+        {
+            StartHal();
+            ConfigManager configMgr = NewConfiguration();
+            Host host = FindHal(configMgr);
+            configMgr.Connect(host);
+            WaitFor(() => host.Clock.HostTimeZone != null, "the time zone is read");
+
+            // The stand-in's UTC is no zone id of Mono's here; the date and time window finds it
+            // in the list and shows it first.
+            Assert.True(host.Clock.HostTimeZone.Unspecified);
+            Assert.Contains(host.Clock.HostTimeZone, host.Clock.HostTimeZones);
+        }
+
+        [Fact]
         public void AConnectedConfigurationKeepsTheHalsCopyInStep()
         {
             StartHal();

@@ -119,7 +119,8 @@ namespace Elsalix.Tests
 
             // The HAL's date and time window (opened by the main window's item while connected)
             // reads the stand-in's clock; its Network Settings button opens the HAL's network settings.
-            // The stand-in's zone (UTC) is not among Mono's zones here: the HAL is set to one that is.
+            // The stand-in's zone (UTC) is not among Mono's zones here, and an unknown zone's label
+            // is a WPF resource: the HAL is set to one that Mono knows.
             WaitFor(() => host.Clock.HostTimeZone != null, "the time zone is read");
             host.Clock.HostTimeZone = host.Clock.HostTimeZones.First(z => z.UtcOffset == TimeSpan.Zero);
             AdjustHALDateTimeProperty_VM dateTime = new AdjustHALDateTimeProperty_VM(host.Clock);
@@ -133,6 +134,17 @@ namespace Elsalix.Tests
             Assert.Equal("", _main.WebControlsPreferredHostAddress);
             Assert.Null(_configuration.ConfigManager.Host);
             Assert.Equal(new[] { "Disconnect", "DISCONNECT LOADING", "DISCONNECT OPERATION_COMPLETE", "DISCONNECT NOT_LOADING", "None" }, seen);
+        }
+
+        [Fact]
+        public void TheHalsPropertiesButtonOpensTheConnectedHalsNetworkSettings()
+        {
+            _configuration.HardwareWorkspaceVM.ShowModelProperties.Execute(_configuration.HardwareWorkspaceVM.HostDeviceVM);
+            Assert.Empty(_sent);
+
+            Assert.True(_configuration.Connect(FindHal()));
+            _configuration.HardwareWorkspaceVM.ShowModelProperties.Execute(_configuration.HardwareWorkspaceVM.HostDeviceVM);
+            Assert.IsType<HALProperty_VM>(_sent.Single().DataContext);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Elsalix.Rooster.Model;
 using Elsalix.Rooster.ViewModel;
@@ -50,15 +51,23 @@ namespace Elsalix.Tests
         }
 
         [Fact]
-        public void APickedModelTakesThePlaceOfTheDeviceOnThePort()
+        public void APickedModelOfThePortsFamilyTakesThePlaceOfTheDeviceOnThePort()
         {
             _configuration.New(_file, DEVICE_MODEL.HAL3);
             Workspace.AddDevice(DEVICE_MODEL.DR2);
             Port_VM port = Workspace.HostDeviceVM.DRPorts[0];
-            VMLocator.MainStatic.PropertyWinMessenger.Register<MessagingPayload>(this, "Device Model Picker Window", p => p.Callback(((Port_VM)p.Parameter).Family == FAMILY_TYPE.EXP ? DEVICE_MODEL.EXP2x : DEVICE_MODEL.DR3));
+            List<DEVICE_MODEL> offered = null;
+            VMLocator.MainStatic.PropertyWinMessenger.Register<MessagingPayload>(this, "Device Model Picker Window", p =>
+            {
+                offered = ((HardwarePaletteFamily_VM)p.DataContext).Children.Select(d => d.Model).ToList();
+                p.Callback(((Port_VM)p.Parameter).Family == FAMILY_TYPE.EXP ? DEVICE_MODEL.EXP2x : DEVICE_MODEL.DR3);
+            }, true);
             try
             {
+                // A remote's port offers the remotes, no HAL.
                 Workspace.PickPortModel.Execute(port);
+                Assert.Contains(DEVICE_MODEL.DR3, offered);
+                Assert.DoesNotContain(DEVICE_MODEL.HAL2, offered);
                 Assert.Equal(DEVICE_MODEL.DR3, ((Device_VM)port.ConfiguredDeviceVM).Model);
                 Assert.Equal((uint)DeviceModel.DR3, port.Port.Device.ModelID);
 

@@ -7,6 +7,7 @@ using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.Managers;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 {
@@ -88,8 +89,9 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         /// <summary>
-        /// Asks the View for a model and puts a device of it on the port, in the place of the
-        /// device there (the Model deletes that one first).
+        /// Asks the View for a model of the port's palette family (the payload's DataContext) and
+        /// puts a device of it on the port, in the place of the device there (the Model deletes
+        /// that one first).
         /// </summary>
         public RelayCommand<Port_VM> PickPortModel
         {
@@ -100,6 +102,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                     MessagingPayload payload = new MessagingPayload
                     {
                         Parameter = port,
+                        DataContext = PaletteFamilies.First(family => family.Family == port.Family),
                         Callback = model =>
                         {
                             if (model is DEVICE_MODEL)
@@ -119,7 +122,8 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
         }
 
         /// <summary>
-        /// Opens the device's property window.
+        /// Opens the device's property window; the HAL's is the network settings of the
+        /// connected HAL, as the main window's menu opens them, while one is connected.
         /// </summary>
         public RelayCommand<BaseDevice_VM> ShowModelProperties
         {
@@ -128,7 +132,15 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 return _showModelProperties ?? (_showModelProperties = new RelayCommand<BaseDevice_VM>(deviceVM =>
                 {
                     Device_VM device = deviceVM as Device_VM;
-                    if (device != null && device.PropertyVM != null)
+                    if (device is HalBase_VM)
+                    {
+                        if (VMLocator.MainStatic.IsHostConnected)
+                        {
+                            MessagingPayload payload = new MessagingPayload { Parameter = device, DataContext = new HALProperty_VM(VMLocator.ConfigurationStatic.ConfigManager.Host) };
+                            VMLocator.MainStatic.PropertyWinMessenger.Send(payload, "Device Window");
+                        }
+                    }
+                    else if (device != null && device.PropertyVM != null)
                     {
                         MessagingPayload payload = new MessagingPayload { Parameter = device, DataContext = device.PropertyVM };
                         VMLocator.MainStatic.PropertyWinMessenger.Send(payload, "Device Window");

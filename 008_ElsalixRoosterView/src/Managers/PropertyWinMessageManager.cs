@@ -13,7 +13,6 @@ using Elsalix.BridaNix.Utilities;
 using Elsalix.Rooster.View.Utility;
 using Elsalix.Rooster.View.Windows.Property.Hardware;
 using Elsalix.Rooster.ViewModel;
-using Elsalix.Rooster.ViewModel.Enums;
 using Elsalix.Rooster.ViewModel.HardwareWorkspace;
 using Elsalix.Rooster.ViewModel.Messaging;
 using Elsalix.Rooster.ViewModel.Utility;
@@ -237,15 +236,15 @@ namespace Elsalix.Rooster.View.Managers
         }
 
         /// <summary>
-        /// The device models to pick from for a port (the payload's Parameter); the one picked
-        /// goes to the payload's Callback.
+        /// The device models to pick from for a port (the payload's Parameter): those of its
+        /// palette family (the payload's DataContext); the one picked goes to the payload's Callback.
         /// </summary>
         private Window modelPickerWindow(MessagingPayload payload)
         {
             ListBox models = new ListBox
             {
                 MinHeight = 200,
-                ItemsSource = Enum.GetValues(typeof(DEVICE_MODEL)).Cast<DEVICE_MODEL>().Where(model => model != DEVICE_MODEL.DEFAULT).ToList()
+                ItemsSource = payload == null ? null : ((HardwarePaletteFamily_VM)payload.DataContext).Children.Select(device => device.Model).ToList()
             };
             Button ok = new Button { Content = "OK", IsDefault = true, Margin = new Thickness(0, 4, 0, 0) };
             DockPanel panel = new DockPanel { Margin = new Thickness(8) };

@@ -12,10 +12,6 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Hardware
         Boolean = 0,
         Command = 1,
         TwoPosSelect = 2,
-        /// <summary>
-        /// The pin driven as an output.
-        /// </summary>
-        OUT = 3,
         }
 
     /// <summary>

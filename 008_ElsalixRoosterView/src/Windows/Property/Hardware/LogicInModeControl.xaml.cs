@@ -84,11 +84,11 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
             };
             BindingOperations.SetBinding(_nameControl, NameControl.DataContextProperty, dataContextBinding);
 
-            // Only used with OUT mode
-            if (mode == LOGICIN_CONTROL_MODE.OUT)
+            // Only used with Boolean (toggle) mode
+            if (mode == LOGICIN_CONTROL_MODE.Boolean)
             {
-                // The toggle sub-type combo box only gets a selection and an enabled state in OUT
-                // mode; in every other mode both are unbound so it stops following the item.
+                // The toggle sub-type combo box only gets a selection and an enabled state in
+                // Boolean mode; in every other mode both are unbound so it stops following the item.
                 BindingOperations.ClearBinding(_comboboxToggleSubType, Selector.SelectedIndexProperty);
                 var bindingToggleSubTypeEnum = new Binding
                 {
