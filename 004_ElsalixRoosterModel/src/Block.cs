@@ -192,7 +192,8 @@ namespace Elsalix.Rooster.Model
         /// <summary>
         /// Makes a block of the type at x, y, stores it and adds it to the configuration's
         /// blocks. Type 144 is the hidden passthru output (not stored), type 83 a device's channel
-        /// (made with its device, not here); every other type is a block of the host's DSP.
+        /// (made with its device, not here); the label and the wire tags have kinds of their own,
+        /// every other type is a block of the host's DSP.
         /// </summary>
         public static Block CreateBlock(ConfigManager configMgr, uint blockTypeID, double x, double y, string name)
         {
@@ -207,12 +208,12 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
-        /// True when a copied block can be pasted as a new block: a block of the host's DSP. A
-        /// device's channel block stands for its channel and is never pasted as a new one.
+        /// True when a copied block can be pasted as a new block: a block of the host's DSP or a
+        /// label. A device's channel block stands for its channel and is never pasted as a new one.
         /// </summary>
         public static bool CanPasteBlock(ConfigManager configMgr, Block block)
         {
-            return block is BlockDSP && configMgr.ConfiguredHost != null;
+            return (block is BlockDSP || block is BlockLabel) && configMgr.ConfiguredHost != null;
         }
 
         /// <summary>
@@ -239,11 +240,11 @@ namespace Elsalix.Rooster.Model
 
         /// <summary>
         /// True when the copy's settings can be pasted onto this block (Paste): a block of the
-        /// same type, other than this one.
+        /// same type, other than this one (a copy of this block carries its id).
         /// </summary>
         public virtual bool IsPasteCompatible(Block copy)
         {
-            return copy != null && copy != this && copy.BlockTypeID == BlockTypeID && !(this is BlockHALXPassthruOutput);
+            return copy != null && copy.BlockID != BlockID && copy.BlockTypeID == BlockTypeID && !(this is BlockHALXPassthruOutput);
         }
 
         /// <summary>
@@ -450,6 +451,8 @@ namespace Elsalix.Rooster.Model
                     return new BlockTagSource(configMgr, blockMessage);
                 case BlockTagDestination.BLOCK_TYPE_ID:
                     return new BlockTagDestination(configMgr, blockMessage);
+                case BlockLabel.BLOCK_TYPE_ID:
+                    return new BlockLabel(configMgr, blockMessage);
                 default:
                     if (blockMessage.blockTypeId == BlockEXP3xZoneProcessor.BLOCK_TYPE_ID)
                     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 using Elsalix.ElsalixFrame.Enums;
 
@@ -38,13 +39,14 @@ namespace Elsalix.Rooster.Model
         }
 
         /// <summary>
-        /// Gives a new device's audio channels their blocks (BlockSimpleDeviceLink).
+        /// Gives a new device's audio channels their blocks (BlockSimpleDeviceLink), each below the
+        /// blocks already on the canvas, as the palette places a block.
         /// </summary>
         private void addLinkBlocks()
         {
             foreach (AudioPort audioPort in _audioPorts)
             {
-                Block.CreateDeviceBlock(_configMgr, audioPort, 0, 0);
+                Block.CreateDeviceBlock(_configMgr, audioPort, 0, _configMgr.Blocks.Count == 0 ? 0 : _configMgr.Blocks.Max(block => block.Y) + 8);
             }
         }
 

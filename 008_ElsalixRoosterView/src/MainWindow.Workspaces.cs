@@ -56,17 +56,7 @@ namespace Elsalix.Rooster.View
         /// </summary>
         private void showHardwareNavigation()
         {
-            const string navigation = "ConfigurationVM.HardwareWorkspaceVM.NavigationManagerVM.";
-            TranslateTransform offset = new TranslateTransform();
-            ScaleTransform scale = new ScaleTransform();
-            BindingOperations.SetBinding(offset, TranslateTransform.XProperty, new Binding(navigation + "WS_Offset.X") { Source = DataContext, Converter = new NegateConverter() });
-            BindingOperations.SetBinding(offset, TranslateTransform.YProperty, new Binding(navigation + "WS_Offset.Y") { Source = DataContext, Converter = new NegateConverter() });
-            BindingOperations.SetBinding(scale, ScaleTransform.ScaleXProperty, new Binding(navigation + "WS_ScaleFactor") { Source = DataContext });
-            BindingOperations.SetBinding(scale, ScaleTransform.ScaleYProperty, new Binding(navigation + "WS_ScaleFactor") { Source = DataContext });
-            TransformGroup transform = new TransformGroup();
-            transform.Children.Add(offset);
-            transform.Children.Add(scale);
-            _hardwareWorkspaceHost.RenderTransform = transform;
+            _hardwareWorkspaceHost.RenderTransform = navigationTransform("ConfigurationVM.HardwareWorkspaceVM.NavigationManagerVM.");
 
             EventHandler updateSizes = (sender, e) =>
             {
@@ -81,6 +71,24 @@ namespace Elsalix.Rooster.View
             _hardwareViewport.SizeChanged += (sender, e) => updateSizes(sender, e);
             _hardwareWorkspaceHost.SizeChanged += (sender, e) => updateSizes(sender, e);
             DependencyPropertyDescriptor.FromProperty(ContentControl.ContentProperty, typeof(ContentControl)).AddValueChanged(_hardwareWorkspaceHost, updateSizes);
+        }
+
+        /// <summary>
+        /// A workspace's transform, bound to the offset and scale of its navigation manager (the
+        /// main view model's member at the path).
+        /// </summary>
+        private Transform navigationTransform(string navigation)
+        {
+            TranslateTransform offset = new TranslateTransform();
+            ScaleTransform scale = new ScaleTransform();
+            BindingOperations.SetBinding(offset, TranslateTransform.XProperty, new Binding(navigation + "WS_Offset.X") { Source = DataContext, Converter = new NegateConverter() });
+            BindingOperations.SetBinding(offset, TranslateTransform.YProperty, new Binding(navigation + "WS_Offset.Y") { Source = DataContext, Converter = new NegateConverter() });
+            BindingOperations.SetBinding(scale, ScaleTransform.ScaleXProperty, new Binding(navigation + "WS_ScaleFactor") { Source = DataContext });
+            BindingOperations.SetBinding(scale, ScaleTransform.ScaleYProperty, new Binding(navigation + "WS_ScaleFactor") { Source = DataContext });
+            TransformGroup transform = new TransformGroup();
+            transform.Children.Add(offset);
+            transform.Children.Add(scale);
+            return transform;
         }
 
         /// <summary>

@@ -170,6 +170,33 @@ namespace Elsalix.Tests
         }
 
         [Fact]
+        public void ACopyIsNotPastedOntoTheBlockItWasCopiedFrom()
+        {
+            ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL3s);
+            Block level = Block.CreateBlock(configMgr, 50, 10, 20, "Level 1");
+
+            // Still selected after Copy, the block is no target of its own copy: Paste adds a new one.
+            Assert.False(level.IsPasteCompatible(Clip(level)));
+            configMgr.Close();
+        }
+
+        [Fact]
+        public void ALabelHasNoNodesAndIsStoredCopiedAndOpenedAsALabel()
+        {
+            ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL3s);
+            Block label = Block.CreateBlock(configMgr, 1136, 10, 20, "Label 1");
+            Assert.Empty(label.InputNodeGroups);
+            Assert.Empty(label.OutputNodeGroups);
+            Assert.True(Block.CreateBlockFromCopy(configMgr, Clip(label), label.X, label.Y));
+            configMgr.Close();
+
+            Assert.Equal(0L, Query("SELECT COUNT(*) FROM Node WHERE BlockID IN (SELECT BlockID FROM Block WHERE BlockTypeID = 1136)"));
+            ConfigManager loaded = ConfigManager.Open(_file);
+            Assert.Equal(2, loaded.Blocks.OfType<BlockLabel>().Count(block => block.Name == "Label 1"));
+            loaded.Close();
+        }
+
+        [Fact]
         public void BranchesBetweenDevicesOfTheBusClaimChannelsAndRoutes()
         {
             ConfigManager configMgr = ConfigManager.New(_file, DeviceModel.HAL3s);

@@ -64,6 +64,22 @@ namespace Elsalix.Tests
         }
 
         [Fact]
+        public void EachChannelBlockOfTheRadsStandsApartBelowTheBlocksThere()
+        {
+            _configuration.New(_file, DEVICE_MODEL.HAL3s);
+            ProcessingWorkspace_VM workspace = _configuration.ProcessingWorkspaceVM;
+            Block level = addFromPalette(BLOCK_CATEGORY.MISC, BLOCK_TYPE.LEVEL);
+            Device rad26 = _configuration.HardwareWorkspaceVM.HostDeviceVM.RadPorts[0].AddDevice(DEVICE_MODEL.RAD26);
+            Device rad16z = _configuration.HardwareWorkspaceVM.HostDeviceVM.RadPorts[1].AddDevice(DEVICE_MODEL.RAD16z);
+
+            // Each is placed below the level, and a branch released on one of its nodes ends on that node.
+            Block_VM[] channels = workspace.BlockVMs.Where(b => b.Block.ParentDevice == rad26 || b.Block.ParentDevice == rad16z).ToArray();
+            Assert.Equal(4, channels.Length);
+            Assert.All(channels, channel => Assert.True(channel.Block.Y >= level.Y + 8));
+            Assert.All(channels.SelectMany(channel => channel.NodeVMs), node => Assert.Same(node, workspace.FindNodeVMAt(node.GridX, node.GridY, node.Direction)));
+        }
+
+        [Fact]
         public void LabelsAndWireTagsAreAddedAsTheirBlocks()
         {
             _configuration.New(_file, DEVICE_MODEL.HAL3);

@@ -340,6 +340,9 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
             {
                 _processingWorkspaceVM.NodeSelectionManager.SelectItem(nodeVM);
             }
+            // The keys that end the branch (Escape, Ctrl or Shift released) reach the workspace
+            // through its host, which a handled press does not focus by itself.
+            (this.Parent as WorkspaceNavControl)?.Focus();
             _processingWorkspaceVM.StartBranch_FromNode(nodeVM);
         }
 
@@ -349,6 +352,7 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
         private void vertex_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
+            (this.Parent as WorkspaceNavControl)?.Focus();
             _processingWorkspaceVM.StartBranch_FromVertex(((FrameworkElement)sender).DataContext as Vertex_VM);
         }
 
