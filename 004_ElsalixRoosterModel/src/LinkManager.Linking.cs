@@ -122,7 +122,7 @@ namespace Elsalix.Rooster.Model
             link.Participants.Add(new Participant(controllable));
             controllable.ControlLinks.Add(link);
             ControlParameter cp = controllable as ControlParameter;
-            if (store)
+            if (store && cp != null)
             {
                 _configMgr.dbManager.CreateLinkParticipant(link.LinkID, cp.ControlParameterID);
             }
