@@ -217,7 +217,16 @@ namespace Elsalix.Rooster.ViewModel.Common
 		{
 			if (e.Action == NotifyCollectionChangedAction.Reset)
 			{
-				ItemVMs.Clear();
+				while (ItemVMs.Count > prependCount)
+				{
+					IMatchable resetItemVM = ItemVMs[ItemVMs.Count - 1];
+					if (resetItemVM is ViewModelBase)
+					{
+						(resetItemVM as ViewModelBase).Cleanup();
+					}
+					ItemVMs.RemoveAt(ItemVMs.Count - 1);
+				}
+				populateItemVMs();
 			}
 			else
 			{
@@ -297,6 +306,28 @@ namespace Elsalix.Rooster.ViewModel.Common
 					}
 				}
 
+				if (e.Action == NotifyCollectionChangedAction.Replace)
+				{
+					if (e.NewItems != null)
+					{
+						int replaceIndex = e.NewStartingIndex + prependCount;
+						foreach (T newModelItem in e.NewItems)
+						{
+							IMatchable oldItemVM = ItemVMs[replaceIndex];
+							if (oldItemVM is ViewModelBase)
+							{
+								(oldItemVM as ViewModelBase).Cleanup();
+							}
+							IMatchable newItemVM = _createVmItem(newModelItem);
+							ItemVMs[replaceIndex++] = newItemVM;
+							if (oldItemVM == CurrentItemVM)
+							{
+								CurrentItemVM = newItemVM;
+							}
+						}
+					}
+				}
+
 				if (e.Action == NotifyCollectionChangedAction.Move)
 				{
 					if (e.NewItems != null)
@@ -304,8 +335,8 @@ namespace Elsalix.Rooster.ViewModel.Common
 						//replicate the reorganized underlying model collection by rearranging the viewmodels.
 						int oldModelCollectionCurrentItemIndex = ItemVMs.IndexOf(CurrentItemVM);
 
-						int oldModelCollectionNewStartIndex = e.NewStartingIndex;
-						int oldModelCollectionOldStartIndex = e.OldStartingIndex;
+						int oldModelCollectionNewStartIndex = e.NewStartingIndex + prependCount;
+						int oldModelCollectionOldStartIndex = e.OldStartingIndex + prependCount;
 
 						foreach (T movedItem in e.NewItems)
 						{
