@@ -39,6 +39,11 @@ namespace Elsalix.Tests
             Assert.ThrowsAny<Exception>(() => item.NameVM.Name = new string('x', 81));
             item.NameVM.RevertNameCommand.Execute(null);
             Assert.Equal("Volume", item.NameVM.Name);
+
+            // An edit not yet taken is reverted too.
+            item.NameVM.ProposedName = "Bass";
+            item.NameVM.RevertNameCommand.Execute(null);
+            Assert.Equal("Volume", item.NameVM.ProposedName);
         }
 
         [Fact]

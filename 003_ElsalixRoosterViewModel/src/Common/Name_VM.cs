@@ -401,9 +401,10 @@ namespace Elsalix.Rooster.ViewModel.Common
         
         private void doRevertNameCommand()
         {
-            // Throws if no renamable object was given. Once Name is set back, nameChanged does not
-            // fire, so ProposedName keeps its old value.
+            // Throws if no renamable object was given. Once Name is set back, ProposedName is reset
+            // to it as well.
             Name = _renamableObject.Name;
+            ProposedName = _name;
         }
 
         #endregion
