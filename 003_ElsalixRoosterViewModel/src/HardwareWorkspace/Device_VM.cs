@@ -68,6 +68,11 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             IsResourcesExceeded = false;
             VMLocator.ConfigurationStatic.UpdateResourcesExceededDevices(this);
 
+            if (_device != null)
+            {
+                _device.OnMove -= device_OnMove;
+            }
+
             if (_observerDeviceName != null)
             {
                 // Detaches the name handler so NameVM no longer calls back into this view model
