@@ -98,10 +98,10 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 // only setup if the device control is not null
                 if (_deviceControl != null)
                 {
-                    // Setting ControlMode builds the control list for the first time; with the
-                    // default mode of 0 the setter returns early and nothing is built until the
-                    // mode changes.
-                    ControlMode = _deviceControl.SelectedModeIndex;
+                    // The mode is stored directly and the control list is built for the first
+                    // time here, so a starting mode equal to the default of 0 is built as well.
+                    _controlMode = _deviceControl.SelectedModeIndex;
+                    repopulateControlItemList();
 
                     // there is only one mode active at a time. init to the model's value
                     _observerDeviceControl = new PropertyObserver<DeviceControl>(_deviceControl)
@@ -135,6 +135,11 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             if(_observerDeviceControl != null)
             {
                 _observerDeviceControl.UnregisterHandler(n => n.SelectedModeIndex);
+            }
+
+            if (_controlList != null)
+            {
+                _controlList.CollectionChanged -= onControlListChanged;
             }
 
             // this could be either a control item or group.
@@ -328,9 +333,9 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                 }
                 if (e.Action == NotifyCollectionChangedAction.Reset)
                 {
-                    // Only the view items are cleared on reset, and nothing is rebuilt from the
-                    // model here.
-                    clearControlItemList();
+                    // On reset the displayed list is rebuilt from the model, keeping the fixed
+                    // leading items and their offset.
+                    repopulateControlItemList();
                 }
             });
         }
