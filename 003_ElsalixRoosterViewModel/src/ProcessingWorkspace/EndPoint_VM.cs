@@ -152,7 +152,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                 double newYPosition = _movementEndPoints[0].YPixelPos;
                 if (oldYPosition != newYPosition)
                 {
-                    double min = System.Math.Max(Utility.ProcessingUtil.GetGridUnits(), newYPosition - _endPointStartY_PU);
+                    double min = System.Math.Max(Utility.ProcessingUtil.GetGridUnits(), newYPosition - oldYPosition);
                     yDelta -= min;
                 }
             }
