@@ -456,11 +456,11 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                                         // offsets.
                                         clipboardBlock.X = item.X_Original - clipData.LeftEdge_GridUnits + gridunitsX;
                                         clipboardBlock.Y = item.Y_Original - clipData.TopEdge_GridUnits + gridunitsY;
-                                        Model.Block.CanPasteBlock(VMLocator.ConfigurationStatic.ConfigManager, clipboardBlock);
                                         // The distributed bus, paging and delay-channel limits are
                                         // checked per block. A block that fails is left out while
                                         // the rest of the selection is still pasted.
-                                        if (!(blockType == BLOCK_TYPE.DIST_PROG_BUS && VMLocator.ConfigurationStatic.ConfigManager.IsDistributedProgramBusPresent)
+                                        if (Model.Block.CanPasteBlock(VMLocator.ConfigurationStatic.ConfigManager, clipboardBlock)
+                                            && !(blockType == BLOCK_TYPE.DIST_PROG_BUS && VMLocator.ConfigurationStatic.ConfigManager.IsDistributedProgramBusPresent)
                                             && !((blockType == BLOCK_TYPE.PAGER1 || blockType == BLOCK_TYPE.PAGING_STATION) && VMLocator.ConfigurationStatic.ConfigManager.PagingManager.Stations.Count >= UIConstants.GetMaxPagingResources()) //  block type is paging and the limit has been exceeded
                                             && !((blockType == BLOCK_TYPE.VOICE_DETECT || blockType == BLOCK_TYPE.DELAY_SIMPLE || blockType == BLOCK_TYPE.DELAY_DISTANCE || blockType == BLOCK_TYPE.DELAY_VIDEO) && !_configManager.CanAddDelayChannel)   // block type contains delays (or vd) and the limit has been exceeded.
                                            )
