@@ -29,7 +29,10 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {
       ControlItemVM = new ControlItem_VM(webControl.Control, null, false);
       // Size is applied before the observers are registered, so its reset logic runs once with the
       // parent's current values.
-      Size = parentControlPageItemVM.Size;
+      _size = parentControlPageItemVM.Size;
+      RaisePropertyChanged("Size");
+      resetLabelWidthHeight();
+      resetLabelPosition();
       LabelTextColor = parentControlPageItemVM.LabelTextWebColorVM.WebColor;
       IsLabelVisible = parentControlPageItemVM.IsLabelVisible;
       IsControlLabel = true;
