@@ -252,6 +252,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 											break;
 										}
 
+										_selectedWebPageTargetIndex = -1;
 										SelectedWebPageTargetIndex = oldSelection;
 									}
 									break;
@@ -271,6 +272,9 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
 		{
 			if (_webLink != null)
 				_webLink.OnObjectDeleted -= webLink_OnObjectDeleted;
+
+			if (_webPageList != null)
+				_webPageList.CollectionChanged -= OnWebPageCollectionChangedHandler;
 
 			if (LabelTextWebColorVM != null)
 			{
