@@ -755,6 +755,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls
                                 else
                                 {
                                     SelectedHomeWebPageTargetIndex = currUserSelectionWebPageSelection;
+                                    _webManager.DefaultPage = HomeWebPageCollectionVM[currUserSelectionWebPageSelection].WebPage;
                                 }
                             }
                             break;
