@@ -70,7 +70,8 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {
     public double PositionX {
       get { return _positionX; }
       // A right edge past the canvas snaps the item back to the nearest horizontal grid line that
-      // fits; a negative result is then raised to 0, so an item wider than the canvas sits at 0.
+      // fits; a negative result is then raised to 0, so an item wider than the canvas sits at 0;
+      // also marks the item as moved horizontally.
       set {
         if ((value + Width) > WebControlsUtil.MAX_WEB_CONTROLS_CANVAS_X)
           value = WebControlsUtil.RoundToClosestGridBoundry_Horz(WebControlsUtil.MAX_WEB_CONTROLS_CANVAS_X - Width);
@@ -79,6 +80,7 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.WebControls {
         _positionX = value;
         RaisePropertyChanged("PositionX");
         updateItemSize();
+        _itemMoved_X = true;
       }
     }
 
