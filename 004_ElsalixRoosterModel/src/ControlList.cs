@@ -339,6 +339,10 @@ namespace Elsalix.Rooster.Model
                 if (_configMgr.PresetManager.BaselinePreset.CanAddControl(ctrl))
                     _configMgr.PresetManager.BaselinePreset.addControl(ctrl, false);
             }
+
+            // Called before SendMessage so the updated counts go out with the same message.
+            _parentDevice.UpdateCounts();
+
             MessageBuilder.SendMessage(_configMgr, startedMessage, false);
             checkAddControlEnabled();
 
