@@ -479,14 +479,15 @@ namespace Elsalix.Rooster.Comm
                 {
                     rspEnv = _adapter.SendSynchMsg(env);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // rspEnv is still null when SendSynchMsg throws, so this log line is never
-                    // reached and the failure is dropped.
-                    if (rspEnv != null && rspEnv.exceptionMessage != null)
-                    {
-                        Logger.log(ElsalixException.Severity.Error, COMPONENT, CLASSNAME, METHODNAME, "comm", rspEnv.exceptionMessage.ToString());
-                    }
+                    // A send that throws is logged and the remaining envelopes are still sent.
+                    Logger.log(ElsalixException.Severity.Error, COMPONENT, CLASSNAME, METHODNAME, "comm", ex.Message);
+                }
+
+                if (rspEnv != null && rspEnv.exceptionMessage != null)
+                {
+                    Logger.log(ElsalixException.Severity.Error, COMPONENT, CLASSNAME, METHODNAME, "comm", rspEnv.exceptionMessage.ToString());
                 }
             }
 
