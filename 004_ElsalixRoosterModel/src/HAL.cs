@@ -62,11 +62,12 @@ namespace Elsalix.Rooster.Model {
         }
 
         /// <summary>
-        /// The copy constructor does not create _pages, register the device or attach the handler.
-        /// On a copied HAL, Pages is null unless the base class sets it.
+        /// The copy constructor creates _pages and attaches the handler, but does not register the device.
         /// </summary>
         internal HAL(ConfigManager configMgr, Device deviceToCopy, bool deep)
             : base(configMgr, deviceToCopy, deep) {
+            _pages = new ControlPageList(_configMgr);
+            _pages.CollectionChanged += _pages_CollectionChanged;
         }
 
         public HAL(SerializationInfo info, StreamingContext context) : base(info, context) {
