@@ -1841,8 +1841,11 @@ namespace Elsalix.Rooster.Model
             // updateHal and its finally block.
             if (exception != null)
             {
-                ra.OnError -= ra_OnError;
-                ra.Disconnect();
+                if (ra != null)
+                {
+                    ra.OnError -= ra_OnError;
+                    ra.Disconnect();
+                }
 
                 throw exception;
             }
@@ -1900,8 +1903,11 @@ namespace Elsalix.Rooster.Model
 
             if (exception != null)
             {
-                ra.OnError -= ra_OnError;
-                ra.Disconnect();
+                if (ra != null)
+                {
+                    ra.OnError -= ra_OnError;
+                    ra.Disconnect();
+                }
                 // On failure the status is put back to what it was before the update began.
                 ConnectionStatus = originalStatus;
 
