@@ -922,12 +922,15 @@ namespace Elsalix.Rooster.Model
 		}
 		
 		/// <summary>
-		/// Escapes single and double quotes so that free text can sit inside the quoted arguments
+		/// Escapes backslashes, line breaks and quotes so that free text can sit inside the quoted arguments
 		/// of the generated script calls. A null value throws a NullReferenceException, because
 		/// Replace is called on it.
 		/// </summary>
 		static string escapeStringChars(string value)
 		{
+			value = value.Replace("\\", "\\\\");
+			value = value.Replace("\r", "\\r");
+			value = value.Replace("\n", "\\n");
 			value = value.Replace("'", "\\'");
 			value = value.Replace("\"", "\\\"");
 			return value;
