@@ -108,7 +108,7 @@ namespace Elsalix.Rooster.Model
                         _webContentID = new WebElementProperty(_configMgr, this, wep);
                         // The Image is found by content ID among the images already loaded, so
                         // images must be loaded before page elements. With no match _image stays
-                        // null and the subscription below throws.
+                        // null and its PropertyChanged event is not subscribed.
                         foreach (Image i in _configMgr.WebManager.Images)
                         {
                             // wep.data is parsed on every loop pass; a non-numeric value throws a
@@ -127,7 +127,8 @@ namespace Elsalix.Rooster.Model
             // Subscribing keeps this element reachable from the shared Images collection until it
             // is unsubscribed.
             _configMgr.WebManager.Images.CollectionChanged += new NotifyCollectionChangedEventHandler(Images_CollectionChanged);
-            _image.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_image_PropertyChanged);
+            if (_image != null)
+                _image.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_image_PropertyChanged);
         }
 
         #region Public Methods
