@@ -36,10 +36,9 @@ namespace Elsalix.Rooster.Model
         //this constructor is used by ConfigManager
         //when a new page is added
         //################################################################################
-        public WebPage(ConfigManager configMgr) : base(true)
+        public WebPage(ConfigManager configMgr) : this(configMgr, false)
         {
             // Delegates to the login-aware constructor with login set to false.
-            new WebPage(configMgr, false);
         }
         //################################################################################
         //this constructor is used by ConfigManager
