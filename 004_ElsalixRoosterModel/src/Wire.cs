@@ -355,7 +355,8 @@ namespace Elsalix.Rooster.Model
                             if (ParentWire.otherEnd(this).ParentNode == null ||
                                 ParentWire.otherEnd(this).ParentNode.Direction != node.Direction)
                             {
-                                ParentWire.matchEndToNode(this, node);
+                                if (!ParentWire.matchEndToNode(this, node))
+                                    continue;
                                 if (node.Direction == AudioDirection.Input)
                                 {
                                     ParentWire.UpdateInputNode(node);
@@ -861,11 +862,11 @@ namespace Elsalix.Rooster.Model
         {
             Logger.log(ElsalixException.Severity.Low, COMPONENT, CLASSNAME, "UpdatePosition", "Processing View Wire Operation", "newX1:" + newX1.ToString() + ", newY1:" + newY1.ToString() +
                 ", newX2:" + newX2.ToString() + ", newY2:" + newY2.ToString());
-            _configMgr.dbManager.UpdateWire(_wireMessage);
             _wireMessage.X1 = newX1;
             _wireMessage.Y1 = newY1;
             _wireMessage.X2 = newX2;
             _wireMessage.Y2 = newY2;
+            _configMgr.dbManager.UpdateWire(_wireMessage);
         }
 
         /// <summary>
