@@ -19,10 +19,10 @@ namespace Elsalix.Rooster.View.Converters
             // An unset binding value is treated as 0 instead of failing the int cast.
             int v = (value == DependencyProperty.UnsetValue) ? 0 : (int)value;
             int min = 0;
-            // A parameter that does not parse leaves min at 0. The test is min < v: with min 3,
-            // values above 3 collapse and 3 or below stay visible.
+            // A parameter that does not parse leaves min at 0. The test is v < min: with min 3,
+            // values below 3 collapse and 3 or above stay visible.
             int.TryParse((string)parameter, out min);
-            return (min < v) ? Visibility.Collapsed : Visibility.Visible;
+            return (v < min) ? Visibility.Collapsed : Visibility.Visible;
         }
     }
 
