@@ -79,13 +79,15 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
     #region Methods
 
         /// <summary>
-        /// Any item that is not a Port_VM, null included, gives a null port, and reading Family
-        /// then throws a NullReferenceException. A family with no case, such as UNKNOWN, returns
+        /// Any item that is not a Port_VM, null included, is passed to the base selector.
+        /// A family with no case, such as UNKNOWN, returns
         /// null, and WPF then shows the item with its default presentation.
         /// </summary>
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             Port_VM port = item as Port_VM;
+            if (port == null)
+                return base.SelectTemplate(item, container);
 
             DataTemplate dataTemplate = null;
 
