@@ -91,6 +91,7 @@ namespace Elsalix.Rooster.View.UserControls
             // Ignores drags from workspaces other than the one this edge control belongs to.
             if (Workspace != VMLocator.MainStatic.ActiveWorkspace)
             {
+                _scrollEnabled = false;
                 return;
             }
 
