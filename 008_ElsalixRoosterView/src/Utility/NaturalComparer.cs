@@ -16,6 +16,16 @@ namespace Elsalix.Rooster.View.Utility
                 return 0;
             }
 
+            if (x == null)
+            {
+                return -1;
+            }
+
+            if (y == null)
+            {
+                return 1;
+            }
+
             // The capture group keeps the digits in the result. "Port10" splits into "Port", "10",
             // "".
             string[] xx = Regex.Split(x.Replace(" ", ""), "([0-9]+)");
