@@ -54,7 +54,13 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
 
             _observerMode = new PropertyObserver<DigitalRemote_VM>(_digitalRemoteVM)
                 .RegisterHandler(n => n.ControlMode,
-                    n => ModeChanged(n.ControlMode));
+                    n =>
+                    {
+                        ModeChanged(n.ControlMode);
+                        comboboxControlType.Visibility = (DR2_CONTROL_MODE)n.ControlMode == DR2_CONTROL_MODE.ListOfBools
+                            ? Visibility.Visible
+                            : Visibility.Collapsed;
+                    });
 
             _observerControlIndex = new PropertyObserver<DR2Property_VM>(viewModel)
                 .RegisterHandler(n => n.SelectedControlIndex,
