@@ -76,6 +76,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
                         textblockControlListLabel.Text = string.Empty;
                         textblockControlListLabel.Visibility = Visibility.Collapsed;
                         stackpanelControlList.Visibility = Visibility.Collapsed;
+                        comboboxControlType.Visibility = Visibility.Collapsed;
 
                         BindingOperations.ClearBinding(_nameLevelControl, NameControl.DataContextProperty);
                         var bindingLevelControl = new Binding
@@ -107,6 +108,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
                         _stackpanelSelectControl.Visibility = Visibility.Collapsed;
                         BindingOperations.ClearBinding(_nameSelectControl, NameControl.DataContextProperty);
                         textblockControlListLabel.Text = SH.Get("String.HWPropWin.DRControl.LBL.DefineListOfBools");
+                        comboboxControlType.Visibility = Visibility.Visible;
                         textblockControlListLabel.Visibility = Visibility.Visible;
                         stackpanelControlList.Visibility = Visibility.Visible;
                         break;
@@ -120,6 +122,7 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
                         _stackpanelSelectControl.Visibility = Visibility.Collapsed;
                         BindingOperations.ClearBinding(_nameSelectControl, NameControl.DataContextProperty);
                         textblockControlListLabel.Text = SH.Get("String.HWPropWin.DRControl.LBL.DefineListOfLevels");
+                        comboboxControlType.Visibility = Visibility.Collapsed;
                         textblockControlListLabel.Visibility = Visibility.Visible;
                         stackpanelControlList.Visibility = Visibility.Visible;
                         break;
