@@ -158,9 +158,9 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
 
     private void buttonSetDefaultGateway_PopupOpening( object sender, RoutedEventArgs e )
     {
-      // Reads _halPropertyVM before the null check below, so this throws if the DataContext was
-      // not a HALProperty_VM.
-      ipAddressControl_DefaultGateway.Address = _halPropertyVM.DefaultGateway;
+      // The address is copied only when the DataContext was a HALProperty_VM.
+      if( _halPropertyVM != null )
+        ipAddressControl_DefaultGateway.Address = _halPropertyVM.DefaultGateway;
       // With an existing value, focus goes to the last octet for editing; otherwise to the first.
       if( _halPropertyVM != null && _halPropertyVM.DefaultGateway != string.Empty )
         ipAddressControl_DefaultGateway.SetInitialFocus_Last();
@@ -175,7 +175,8 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
 
     private void buttonSetPreferredDNSAddress_PopupOpening( object sender, RoutedEventArgs e )
     {
-      ipAddressControl_PreferredDNSAddress.Address = _halPropertyVM.PreferredDNSAddress;
+      if( _halPropertyVM != null )
+        ipAddressControl_PreferredDNSAddress.Address = _halPropertyVM.PreferredDNSAddress;
       if( _halPropertyVM != null && _halPropertyVM.PreferredDNSAddress != string.Empty )
         ipAddressControl_PreferredDNSAddress.SetInitialFocus_Last();
       else
@@ -189,7 +190,8 @@ namespace Elsalix.Rooster.View.Windows.Property.Hardware
 
     private void buttonSetAlternateDNSAddress_PopupOpening( object sender, RoutedEventArgs e )
     {
-      ipAddressControl_AlternateDNSAddress.Address = _halPropertyVM.AlternateDNSAddress;
+      if( _halPropertyVM != null )
+        ipAddressControl_AlternateDNSAddress.Address = _halPropertyVM.AlternateDNSAddress;
       if( _halPropertyVM != null && _halPropertyVM.AlternateDNSAddress != string.Empty )
         ipAddressControl_AlternateDNSAddress.SetInitialFocus_Last();
       else
