@@ -33,7 +33,10 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.Events
 
       _adjustHalDateTimePropertyVM = DataContext as AdjustHALDateTimeProperty_VM;
 
-      _adjustHalDateTimePropertyVM.SetAdjustDateTimeWindowOpen( true );
+      if( _adjustHalDateTimePropertyVM != null )
+      {
+        _adjustHalDateTimePropertyVM.SetAdjustDateTimeWindowOpen( true );
+      }
     }
 
     /// <summary>
