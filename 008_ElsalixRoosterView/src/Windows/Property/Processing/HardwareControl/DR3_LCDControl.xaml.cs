@@ -37,9 +37,14 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
         /// </summary>
         private void DR3_LCDControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            // A DataContext of any other type gives null here, and the next line then throws.
+            // A DataContext of any other type gives null here, and the preview is left as it is.
             _controlPropertyVM = DataContext as DR3ControlProperty_VM;
-            Mode = _controlPropertyVM.ControlMode;
+            if (_controlPropertyVM == null)
+                return;
+            if (Mode == _controlPropertyVM.ControlMode)
+                OnModeChanged(this, default(DependencyPropertyChangedEventArgs));
+            else
+                Mode = _controlPropertyVM.ControlMode;
         }
 
         #region public data
