@@ -99,10 +99,12 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
         }
 
         /// <summary>
-        /// DnDHighlightState is left at DRAG_SOURCE after the drag ends.
+        /// The highlight set in StartDrag is returned here to its initial state once the drag ends.
         /// </summary>
         public void EndDrag(DragSourceInfo dragSourceInfo)
         {
+            this.DnDHighlightState = UI_DND_HIGHLIGHT_STATE.NORMAL;
+
             this.IsPresetDragInProgress = false;
 
             //send None mode

@@ -425,10 +425,12 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
         }
 
         /// <summary>
-        /// The highlight set at drag start is not reset here.
+        /// The highlight set in StartDrag is returned here to its initial state once the drag ends.
         /// </summary>
         public void EndDrag(DragSourceInfo dragSourceInfo)
         {
+            this.DnDHighlightState = UI_DND_HIGHLIGHT_STATE.NORMAL;
+
             this.IsPresetDragInProgress = false;
 
             //send None mode

@@ -1170,10 +1170,11 @@ namespace Elsalix.Rooster.ViewModel.Windows.Property.Processing.HardwareControl
 
         /// <summary>
         /// Sending a null parameter on the same message channel signals that the drag has ended.
-        /// DnDHighlightState is not reset here.
+        /// The highlight set in StartDrag is returned here to its initial state.
         /// </summary>
         public void EndDrag( DragSourceInfo dragSourceInfo )
         {
+            DnDHighlightState = UI_DND_HIGHLIGHT_STATE.NORMAL;
             IsPresetDragInProgress = false;
             MessagingPayload payload = new MessagingPayload( );
             payload.Parameter = null;
