@@ -52,9 +52,10 @@ namespace Elsalix.Rooster.View.UserControls.HardwareControls
         {
             // Leaving OK or DEFAULT plays AnimOut first, and its storyboard's Completed handler
             // then moves to the new status. Leaving any other status goes straight to the new
-            // state with no fade.
+            // state with no fade, except that going to DEFAULT plays AnimOut.
             if ((string.Compare(e.OldValue.ToString(), Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.OK.ToString(), true, System.Globalization.CultureInfo.CurrentCulture) == 0)
-                ||(string.Compare(e.OldValue.ToString(), Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.DEFAULT.ToString(), true, System.Globalization.CultureInfo.CurrentCulture) == 0))
+                ||(string.Compare(e.OldValue.ToString(), Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.DEFAULT.ToString(), true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+                ||((Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL)e.NewValue == Elsalix.Rooster.View.Enums.DEVICE_STATUS_UI_LEVEL.DEFAULT))
                 VisualStateManager.GoToState(source as ExpTitleNameControl_1Column, "AnimOut", false);
 
             else
