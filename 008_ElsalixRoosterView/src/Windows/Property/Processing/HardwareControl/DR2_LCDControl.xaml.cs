@@ -43,12 +43,14 @@ namespace Elsalix.Rooster.View.Windows.Property.Processing.HardwareControl
         /// </summary>
         private void DR2_LCDControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            // The "as" cast gives null for any other DataContext type, and the next line then
-            // throws because it is not checked.
+            // A DataContext of any other type gives null here, and the preview is left as it is.
             _controlPropertyVM = DataContext as DR2ControlProperty_VM;
-            // Setting the same Mode again does not raise OnModeChanged, so the preview is rebuilt
-            // only when the mode actually differs.
-            Mode = _controlPropertyVM.ControlMode;
+            if (_controlPropertyVM == null)
+                return;
+            if (Mode == _controlPropertyVM.ControlMode)
+                OnModeChanged(this, default(DependencyPropertyChangedEventArgs));
+            else
+                Mode = _controlPropertyVM.ControlMode;
         }
 
         #region public data
