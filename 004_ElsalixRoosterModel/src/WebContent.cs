@@ -731,6 +731,10 @@ namespace Elsalix.Rooster.Model
             // The ampersand must be replaced first, or the entities added by the later
             // replacements would be escaped a second time. A null value throws.
             value = value.Replace("&", "&amp;");
+            // A backslash or a line break would end or bend the script's quoted text.
+            value = value.Replace("\\", "\\\\");
+            value = value.Replace("\r", "\\r");
+            value = value.Replace("\n", "\\n");
             value = value.Replace("<", "&lt;");
             value = value.Replace(">", "&gt;");
             // The quote entities keep text from closing the single-quoted script arguments it is

@@ -85,7 +85,7 @@ namespace Elsalix.Tests
             WebPage second = NewPage(configMgr);
             web.DefaultPage = page;
             page.Title.Name = "Lobby";
-            new WebLabel(configMgr, page, new Point(10, 10), 30, 100, "#000000", "#FFFFFF", "#000000");
+            new WebLabel(configMgr, page, new Point(10, 10), 30, 100, "#000000", "#FFFFFF", "#000000").Text = "Doors A\\B\nopen";
             new WebToggleControl(configMgr, page, toggle, new Point(10, 50), 80, 60, 10, 40, "#000000", "#00FF00", "#000000", "#FF0000", "#000000");
             new WebLevelControl(configMgr, page, level, new Point(10, 90), 200, 60, 10, 80, "#000000", "#FFFFFF", "#000000");
             new WebSelectorControl(configMgr, page, selector, new Point(10, 130), 120, 60, 10, 120, "#000000", "#FFFFFF", "#00FF00", "#888888", "#000000");
@@ -104,6 +104,8 @@ namespace Elsalix.Tests
             Assert.Equal(3L + 7L, Query("SELECT COUNT(*) FROM WebElement e JOIN WebPage p ON p.WebPageID = e.WebPageID WHERE p.Name = 'Main'"));
             string html = Written("Main.html");
             Assert.Contains("<title>Lobby</title>", html);
+            // A label's backslash and line break stay inside the script's quoted text.
+            Assert.Contains(@"'Doors A\\B\nopen'", html);
             Assert.Contains("Style.setupToggleSwitch('T-" + toggle.Number + "'", html);
             Assert.Contains("Style.setupLevelVert('L-" + level.Number + "', 'NORMAL'", html);
             Assert.Contains("Style.setupSelectorButtonVert('S-" + selector.Number + "'", html);
