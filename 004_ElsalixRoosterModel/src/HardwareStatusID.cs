@@ -29,12 +29,9 @@ namespace Elsalix.Rooster.Model
 
         // RP-CP port power warning (RAD Port), an indicator at RAD host web and DR audio output module activated/deactivated LED indicator,
         //      only in Rooster body
-        // Reference TK-1919 in Jira
         RemotePortPowerLow = 1 << 12,
         // Non-Redundant RP, GPI, GPO power warning, a RAD host LED indicator,
         //      only in rooster body
-        // Reference TK-1919 in Jira
-        // Renamed the bit flag from RemotePowerInternal to RemotePowerLow per the issue TK-4197
         RemotePowerLow = 1 << 13,
 
         PeripheralFailure = 1 << 14,
