@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using Model_Converters = Elsalix.Rooster.ViewModel.Utility.Model_IDConverters;
 using ViewModel_Converters = Elsalix.Rooster.ViewModel.Utility.Model_ParamConverters;
 using System.Collections.Specialized;
+using Elsalix.Rooster.ViewModel.Windows.Property.Hardware;
 
 namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
 {
@@ -375,7 +376,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             clearControlItemList();
 
             // determine which list to use. each model and mode combination is different.
-            if (Model == DEVICE_MODEL.DR2 && _controlMode == 4)
+            if (Model == DEVICE_MODEL.DR2 && (DR2_CONTROL_MODE)_controlMode == DR2_CONTROL_MODE.ListOfBools)
             {
                 if (_deviceControl.Controls.Count > 0)
                 {
@@ -384,14 +385,14 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             }
             else if (Model == DEVICE_MODEL.DR3)
             {
-                if (_controlMode == 5)
+                if ((DR3_CONTROL_MODE)_controlMode == DR3_CONTROL_MODE.LevelAndListOfBools)
                 {
                     if (_deviceControl.Controls.Count > 1)
                     {
                         _controlList = _deviceControl.Controls[1];
                     }
                 }
-                else if (_controlMode == 24)
+                else if ((DR3_CONTROL_MODE)_controlMode == DR3_CONTROL_MODE.ListOfLevels)
                 {
                     if (_deviceControl.Controls.Count > 0)
                     {
@@ -423,7 +424,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                     ControlItemList.Add(new ControlItem_VM(_deviceControl.Controls[0][0], this, true));
                 }
             }
-            else if (Model == DEVICE_MODEL.DR2 && _controlMode == 2)
+            else if (Model == DEVICE_MODEL.DR2 && (DR2_CONTROL_MODE)_controlMode == DR2_CONTROL_MODE.Select)
             {
                 if (_deviceControl.Controls.Count > 0 && _deviceControl.Controls[0].Count > 0 && _deviceControl.Controls[0][0] != null)
                 {
@@ -432,7 +433,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
             }
             else if (Model == DEVICE_MODEL.DR3)
             {
-                if (_controlMode == 3)
+                if ((DR3_CONTROL_MODE)_controlMode == DR3_CONTROL_MODE.LevelAndSelect)
                 {
                     if (_deviceControl.Controls.Count > 1
                     && _deviceControl.Controls[0].Count > 0 && _deviceControl.Controls[1].Count > 0
@@ -442,7 +443,7 @@ namespace Elsalix.Rooster.ViewModel.HardwareWorkspace
                         ControlItemList.Add(new ControlItem_VM(_deviceControl.Controls[1][0], this, true));
                     }
                 }
-                else if (_controlMode == 5)
+                else if ((DR3_CONTROL_MODE)_controlMode == DR3_CONTROL_MODE.LevelAndListOfBools)
                 {
                     if (_deviceControl.Controls.Count > 0
                         && _deviceControl.Controls[0].Count > 0
