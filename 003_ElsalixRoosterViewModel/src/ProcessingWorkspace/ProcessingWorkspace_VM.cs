@@ -209,7 +209,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                                             // a total of 148 plus a block with 4 processors is
                                             // 152, so that block is skipped while the rest of the
                                             // clip is still pasted.
-                                            if ((blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_MM || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_CONF) && (!IsUnderRoomProcessorLimit || _totalConfigRoomProcessorCount + (clipboardBlock as BaseRoomCombine).RoomProcessorCount > 150))
+                                            if ((blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_MM || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_CONF) && (!IsUnderRoomProcessorLimit || _totalConfigRoomProcessorCount + (clipboardBlock as BaseRoomCombine).RoomProcessorCount > UIConstants.MAX_MAX_ROOMPROCESSORBLOCKS))
                                             {
                                                 // room processor limit exceeded, the block is not pasted
                                             }
@@ -468,7 +468,7 @@ namespace Elsalix.Rooster.ViewModel.ProcessingWorkspace
                                             // Same room-processor rule as in Paste. A block that
                                             // would push the total past 150 is skipped without
                                             // stopping the other items.
-                                            if ((blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_MM || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_CONF) && (!IsUnderRoomProcessorLimit || _totalConfigRoomProcessorCount + (clipboardBlock as BaseRoomCombine).RoomProcessorCount > 150))
+                                            if ((blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_MM || blockType == BLOCK_TYPE.ROOM_COMBINE_PROCESSOR_CONF) && (!IsUnderRoomProcessorLimit || _totalConfigRoomProcessorCount + (clipboardBlock as BaseRoomCombine).RoomProcessorCount > UIConstants.MAX_MAX_ROOMPROCESSORBLOCKS))
                                             {
                                                 // room processor limit exceeded, the block is not pasted
                                             }
