@@ -1774,6 +1774,19 @@ namespace Elsalix.Rooster.Model
             cancelUpdate();
         }
 
+        /// <summary>
+        /// Unhooks and closes the exclusive connection, when one was opened (a host in
+        /// HostFailure gets none).
+        /// </summary>
+        private void closeExclusiveConnection(RemoteAdapter ra)
+        {
+            if (ra != null)
+            {
+                ra.OnError -= ra_OnError;
+                ra.Disconnect();
+            }
+        }
+
         private RemoteAdapter openExclusiveConnection(string address)
         {
             RemoteAdapter ra = null;
@@ -1794,11 +1807,7 @@ namespace Elsalix.Rooster.Model
                     "Firmware Update", "Exception opening exclusive connection: " + address);
                 // On failure the half-open adapter is unhooked and closed before the exception is
                 // wrapped, so no error handler stays attached.
-                if (ra != null)
-                {
-                    ra.OnError -= ra_OnError;
-                    ra.Disconnect();
-                }
+                closeExclusiveConnection(ra);
                 throw new ElsalixException(ElsalixException.Severity.Debug, COMPONENT, CLASSNAME, MethodBase.GetCurrentMethod().Name,
                             ex, ElsalixException.Cause.FirmwareUpdateFailure);
             }
@@ -1841,11 +1850,7 @@ namespace Elsalix.Rooster.Model
             // updateHal and its finally block.
             if (exception != null)
             {
-                if (ra != null)
-                {
-                    ra.OnError -= ra_OnError;
-                    ra.Disconnect();
-                }
+                closeExclusiveConnection(ra);
 
                 throw exception;
             }
@@ -1903,11 +1908,7 @@ namespace Elsalix.Rooster.Model
 
             if (exception != null)
             {
-                if (ra != null)
-                {
-                    ra.OnError -= ra_OnError;
-                    ra.Disconnect();
-                }
+                closeExclusiveConnection(ra);
                 // On failure the status is put back to what it was before the update began.
                 ConnectionStatus = originalStatus;
 
