@@ -53,25 +53,11 @@ namespace Elsalix.Rooster.View.Managers
             columns.Columns.Add(new GridViewColumn { Header = "Address", DisplayMemberBinding = new Binding("PreferredAddress") });
             ListView hosts = new ListView { MinHeight = 150, MinWidth = 300, View = columns };
             hosts.SetBinding(ItemsControl.ItemsSourceProperty, "HostList");
-            Button connect = new Button { Content = "Connect", IsDefault = true, Margin = new Thickness(0, 4, 0, 0) };
-            DockPanel panel = new DockPanel { Margin = new Thickness(8) };
-            DockPanel.SetDock(connect, Dock.Bottom);
-            panel.Children.Add(connect);
-            panel.Children.Add(hosts);
-            Window window = hostWindow("Connect to a HAL", null);
-            window.Content = panel;
-
-            Action pick = () =>
+            return pickerWindow("Connect to a HAL", hosts, "Connect", () =>
             {
                 Host host = hosts.SelectedItem as Host;
-                if (host != null && configuration.Connect(host))
-                {
-                    window.Close();
-                }
-            };
-            connect.Click += (sender, e) => pick();
-            hosts.MouseDoubleClick += (sender, e) => pick();
-            return window;
+                return host != null && configuration.Connect(host);
+            });
         }
 
         private void hostConnectFailed(MessagingPayload payload)

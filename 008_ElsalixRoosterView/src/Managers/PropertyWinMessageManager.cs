@@ -246,24 +246,39 @@ namespace Elsalix.Rooster.View.Managers
                 MinHeight = 200,
                 ItemsSource = payload == null ? null : ((HardwarePaletteFamily_VM)payload.DataContext).Children.Select(device => device.Model).ToList()
             };
-            Button ok = new Button { Content = "OK", IsDefault = true, Margin = new Thickness(0, 4, 0, 0) };
-            DockPanel panel = new DockPanel { Margin = new Thickness(8) };
-            DockPanel.SetDock(ok, Dock.Bottom);
-            panel.Children.Add(ok);
-            panel.Children.Add(models);
-            Window window = hostWindow("Pick Model", null);
-            window.Content = panel;
-
-            Action pick = () =>
+            return pickerWindow("Pick Model", models, "OK", () =>
             {
                 if (models.SelectedItem != null && payload != null && payload.Callback != null)
                 {
                     payload.Callback(models.SelectedItem);
                 }
-                window.Close();
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// A window of a list above one button; the button or a double click in the list runs
+        /// pick, and the window closes when pick returns true.
+        /// </summary>
+        private static Window pickerWindow(string title, Control list, string buttonText, Func<bool> pick)
+        {
+            Button button = new Button { Content = buttonText, IsDefault = true, Margin = new Thickness(0, 4, 0, 0) };
+            DockPanel panel = new DockPanel { Margin = new Thickness(8) };
+            DockPanel.SetDock(button, Dock.Bottom);
+            panel.Children.Add(button);
+            panel.Children.Add(list);
+            Window window = hostWindow(title, null);
+            window.Content = panel;
+
+            Action choose = () =>
+            {
+                if (pick())
+                {
+                    window.Close();
+                }
             };
-            ok.Click += (sender, e) => pick();
-            models.MouseDoubleClick += (sender, e) => pick();
+            button.Click += (sender, e) => choose();
+            list.MouseDoubleClick += (sender, e) => choose();
             return window;
         }
 
