@@ -1,5 +1,6 @@
 #region References
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using ms = Elsalix.common.messages.model;
@@ -770,11 +771,10 @@ namespace Elsalix.Rooster.Model
             sb.Append(number);
             sb.Append("-parent\" ");
             sb.Append("style=\"top:");
-            // Doubles are written with the current culture, so a culture using a decimal comma
-            // would write values like "12,5px".
-            sb.Append(top);
+            // Doubles are written with a decimal point whatever the culture, as CSS needs them.
+            sb.Append(top.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; left:");
-            sb.Append(left);
+            sb.Append(left.ToString(CultureInfo.InvariantCulture));
             sb.Append("px\">");
             sb.AppendLine("</div>");
 
@@ -804,11 +804,11 @@ namespace Elsalix.Rooster.Model
             sb.Append(number);
             sb.Append("-parent\" ");
             sb.Append("style=\"top:");
-            sb.Append(top);
+            sb.Append(top.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; left:");
-            sb.Append(left);
+            sb.Append(left.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; width:");
-            sb.Append(width);
+            sb.Append(width.ToString(CultureInfo.InvariantCulture));
             sb.Append("px\">");
             sb.AppendLine("</div>");
 
@@ -838,11 +838,11 @@ namespace Elsalix.Rooster.Model
             sb.Append(number);
             sb.Append("-parent\" ");
             sb.Append("style=\"top:");
-            sb.Append(top);
+            sb.Append(top.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; left:");
-            sb.Append(left);
+            sb.Append(left.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; height:");
-            sb.Append(height);
+            sb.Append(height.ToString(CultureInfo.InvariantCulture));
             sb.Append("px\">");
             sb.AppendLine("</div>");
 
@@ -873,13 +873,13 @@ namespace Elsalix.Rooster.Model
             sb.Append(number);
             sb.Append("-parent\" ");
             sb.Append("style=\"top:");
-            sb.Append(top);
+            sb.Append(top.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; left:");
-            sb.Append(left);
+            sb.Append(left.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; width:");
-            sb.Append(width);
+            sb.Append(width.ToString(CultureInfo.InvariantCulture));
             sb.Append("px; height:");
-            sb.Append(height);
+            sb.Append(height.ToString(CultureInfo.InvariantCulture));
             sb.Append("px\">");
             // Only error text gets the "{{ error_text }}" child, which the serving side fills in;
             // other types get an empty div.

@@ -1,7 +1,9 @@
 using System;
 using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows;
 using Elsalix.common.messages.ops;
 using WebControl = Elsalix.common.messages.ops.WebControl;
@@ -86,6 +88,18 @@ namespace Elsalix.Tests
             web.DefaultPage = page;
             page.Title.Name = "Lobby";
             new WebLabel(configMgr, page, new Point(10, 10), 30, 100, "#000000", "#FFFFFF", "#000000").Text = "Doors A\\B\nopen";
+            // Under a decimal comma culture a position is still written with a point.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                new WebLabel(configMgr, second, new Point(10.5, 10), 30, 100, "#000000", "#FFFFFF", "#000000");
+                Assert.Contains("top:10px; left:10.5px", Written("Page1.html"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             new WebToggleControl(configMgr, page, toggle, new Point(10, 50), 80, 60, 10, 40, "#000000", "#00FF00", "#000000", "#FF0000", "#000000");
             new WebLevelControl(configMgr, page, level, new Point(10, 90), 200, 60, 10, 80, "#000000", "#FFFFFF", "#000000");
             new WebSelectorControl(configMgr, page, selector, new Point(10, 130), 120, 60, 10, 120, "#000000", "#FFFFFF", "#00FF00", "#888888", "#000000");
