@@ -138,8 +138,8 @@ namespace Elsalix.Rooster.Model
 
 		#region Properties and Events Interface
 		/// <summary>
-		/// Changing the target stores its ID and raises URL as well. Event handlers stay attached
-		/// to the previous target page.
+		/// Changing the target stores its ID and raises URL as well. The name and deletion handlers
+		/// move from the previous target page to the new one.
 		/// </summary>
 		public WebPage TargetPage
 		{
@@ -149,7 +149,11 @@ namespace Elsalix.Rooster.Model
 			}
 			set
 			{
+				this._targetPage.OnObjectDeleted -= _targetPage_OnObjectDeleted;
+				this._targetPage.PropertyChanged -= _targetPage_PropertyChanged;
 				this._targetPage = value;
+				this._targetPage.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_targetPage_PropertyChanged);
+				this._targetPage.OnObjectDeleted += new ObservableObject.ObjectDeletedHandler(_targetPage_OnObjectDeleted);
 				_targetPageID.Value = this._targetPage.WebPageID.ToString();
 				this.RaisePropertyChanged("TargetPage");
 				this.RaisePropertyChanged("URL");

@@ -289,6 +289,13 @@ namespace Elsalix.Tests
             Assert.Empty(loadedMain.WebElements.OfType<WebLink>());
             Assert.DoesNotContain("'Backstage.html'", Written("MainStage.html"));
             Assert.Equal(0L, Query("SELECT COUNT(*) FROM WebElement WHERE WebElementTypeID = " + (int)WebElementType.Link));
+
+            // A link given another target goes with that page.
+            WebPage target = NewPage(loaded);
+            WebLink link = new WebLink(loaded, loadedMain, NewPage(loaded), new Point(10, 10), 30, 100, "#000000");
+            link.TargetPage = target;
+            target.Delete();
+            Assert.Empty(loadedMain.WebElements.OfType<WebLink>());
             loaded.Close();
         }
 
