@@ -676,9 +676,8 @@ namespace Elsalix.Rooster.Model
             else
                 cModelMsg.name = configMgr.dbManager.UniquifyControlName(Control.getControlTypeString((ControlType)originalEvent.ControlType), (ControlType)originalEvent.ControlType, true);
 
-            // Duplicated events are always created read-only, whatever the list's read-only
-            // setting is.
-            cModelMsg.@readonly = true;
+            // Duplicated events take the list's read-only setting, as AddControl's do.
+            cModelMsg.@readonly = cl._readonly;
             cModelMsg.typename = Control.getControlTypeString((ControlType)originalEvent.ControlType);
 
             // set the control's sequence to the end of the current list
