@@ -20,10 +20,10 @@ namespace Elsalix.Rooster.View.Converters
             // An unset binding value is treated as 0 instead of failing the int cast.
             int v = (value == DependencyProperty.UnsetValue) ? 0 : (int)value;
             int max = 0;
-            // A parameter that does not parse leaves max at 0. Note the test is max > v: with max
-            // 3, values 0 to 2 collapse and 3 or more are visible.
+            // A parameter that does not parse leaves max at 0. The test is v > max: with max 3,
+            // values 0 to 3 stay visible and 4 or more collapse.
             int.TryParse((string)parameter, out max);
-            return (max > v) ? Visibility.Collapsed : Visibility.Visible;
+            return (v > max) ? Visibility.Collapsed : Visibility.Visible;
         }
     }
 
