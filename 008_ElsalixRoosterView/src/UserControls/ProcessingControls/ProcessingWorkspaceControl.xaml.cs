@@ -237,6 +237,9 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
                 this._wiringAdorner = new WiringAdorner(_processingCanvas, this.Parent as Control);
                 if (this._wiringAdorner != null)
                 {
+                    // The adorner goes into the layer first: an element outside the visual tree
+                    // can't take the mouse capture.
+                    this._adornerLayer.Add(this._wiringAdorner);
                     if (!this._wiringAdorner.IsMouseCaptured)
                     {
                         // Capturing the mouse makes the overlay receive mouse moves even outside
@@ -255,7 +258,6 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls
                             this._adornerLayer.Clip = new RectangleGeometry(new Rect(parentPosition.X, parentPosition.Y, navControl.ActualWidth, navControl.ActualHeight));
                         }
                     }
-                    this._adornerLayer.Add(this._wiringAdorner);
 
                 }
             }
