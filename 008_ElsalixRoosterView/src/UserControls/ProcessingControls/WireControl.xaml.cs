@@ -195,11 +195,12 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls {
         /// The drag thumb for the endpoint1 has completed the drag.
         /// </summary>
         private void DragEndPoint1Thumb_DragCompleted(object sender, DragCompletedEventArgs e) {
-            // With no movement the cursor stays at HandClicked and StopMovingEndPoint is not
-            // called.
+            // The cursor goes back to HandReady after any press. With no movement
+            // StopMovingEndPoint is not called: a still click on a connected end has just started
+            // a new wire in PreviewMouseUp, which it would end.
+            CursorHelper.SetOnElement(ElsalixCursorType.HandReady, _dragEndPoint1Thumb);
             if (_isDragInProgress) {
                 _isDragInProgress = false;
-                CursorHelper.SetOnElement(ElsalixCursorType.HandReady, _dragEndPoint1Thumb);
                 _wireVM.EndPoint1VM.StopMovingEndPoint();
             }
         }
@@ -352,10 +353,11 @@ namespace Elsalix.Rooster.View.UserControls.ProcessingControls {
         /// The drag thumb for the endpoint2 has completed the drag.
         /// </summary>
         private void DragEndPoint2Thumb_DragCompleted(object sender, DragCompletedEventArgs e) {
-            // Only a drag that actually moved resets the cursor and finishes the move.
+            // The cursor goes back to HandReady after any press; only a drag that actually moved
+            // finishes the move, as for endpoint1.
+            CursorHelper.SetOnElement(ElsalixCursorType.HandReady, _dragEndPoint2Thumb);
             if (_isDragInProgress) {
                 _isDragInProgress = false;
-                CursorHelper.SetOnElement(ElsalixCursorType.HandReady, _dragEndPoint2Thumb);
                 _wireVM.EndPoint2VM.StopMovingEndPoint();
             }
         }
